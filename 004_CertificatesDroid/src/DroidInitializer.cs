@@ -1,0 +1,35 @@
+using Android.Bluetooth;
+using Android.Content;
+using Android.Nfc;
+using Android.OS;
+using Certificates.Droid.BLEScanner;
+using Certificates.Droid.Services;
+using Certificates.Provider;
+using Certificates.Services.PlatformSpecific;
+using Prism;
+using Prism.Ioc;
+using Shared.Services;
+using Shared.Services.PlatformSpecific;
+
+namespace Certificates.Droid
+{
+    /// <summary>
+    /// Container registration for the Android platform.
+    /// </summary>
+    public class DroidInitializer : IPlatformInitializer
+    {
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // Register any platform specific implementations
+            containerRegistry.RegisterSingleton(typeof(IPopup), typeof(Popup));
+            containerRegistry.RegisterSingleton(typeof(IMyIO), typeof(MyIO));
+            containerRegistry.RegisterSingleton(typeof(IBleProvider), typeof(BleProvider));
+            containerRegistry.RegisterSingleton(typeof(IFileShare), typeof(FileShare));
+            containerRegistry.RegisterSingleton(typeof(IImageToByteArray), typeof(ImageToByteArray));
+            containerRegistry.RegisterSingleton(typeof(IPdfMaker), typeof(PdfMaker));
+            containerRegistry.RegisterSingleton(typeof(IPdfViewer), typeof(PdfViewer));
+            
+            containerRegistry.RegisterSingleton<INativeManikinDataProvider, DroidManikinDataProvider>();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace SELDETO.AdvertisedData.Scoring.BusinessLogic
+{
+    public enum Reduction
+    {
+        CompressionDepth,
+        IncompleteCompressionRelease,
+        CompressionRateTooHigh,
+        CompressionRateTooLow,
+        CompressionsPerSet,
+        FlowFraction,
+        ExcessiveVentilationVolume,
+        VentilationsPerSet,
+        TooFewPreVentilations,
+        TooManyPreVentilations
+    }
+}

@@ -1,0 +1,9 @@
+namespace SELDETO.AdvertisedData.Scoring.Context
+{
+    public enum AveragingStrategy
+    {
+        Standard,
+        EachPackage,
+        ActivityAndBreaksBetween
+    }
+}

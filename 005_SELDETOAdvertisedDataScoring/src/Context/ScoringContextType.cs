@@ -1,0 +1,13 @@
+namespace SELDETO.AdvertisedData.Scoring.Context
+{
+    public enum ScoringContextType
+    {
+        LiveTraining,
+        TrainingSummary,
+        LiveTest,
+        TestSummary,
+        LiveRace,
+        RaceSummary,
+        SessionSummary
+    }
+}

@@ -1,0 +1,10 @@
+namespace SELDETO.AdvertisedData.Scoring.Context
+{
+    public enum SessionMode
+    {
+        Training,
+        Test,
+        Race,
+        RetroSpective
+    }
+}

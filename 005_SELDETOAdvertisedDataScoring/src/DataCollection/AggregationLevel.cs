@@ -1,0 +1,12 @@
+namespace SELDETO.AdvertisedData.Scoring.DataCollection
+{
+    public enum AggregationLevel
+    {
+        Unknown,
+        Sample,
+        Subsession,
+        Individual,
+        GroupAverage,
+        GroupAggregate
+    }
+}

@@ -1,0 +1,9 @@
+namespace SELDETO.AdvertisedData.Scoring.DataCollection
+{
+    public enum IncrementStatus
+    {
+        NoActivity,
+        LearnerActivity,
+        CountsReset
+    }
+}

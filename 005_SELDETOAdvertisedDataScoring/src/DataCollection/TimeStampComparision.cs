@@ -1,0 +1,9 @@
+namespace SELDETO.AdvertisedData.Scoring.DataCollection
+{
+    internal enum TimeStampComparision
+    {
+        Reset, // before first
+        Equal,
+        Newer,
+    }
+}

@@ -1,0 +1,14 @@
+namespace SELDETO.AdvertisedData.Scoring.Feedback
+{
+    public static class RaceFeedbackConstants
+    {
+        /// <summary>
+        /// 'Race complete the race and obtain the maximum score' (every compression and ventilation should be flawless).
+        /// </summary>
+        public const float RACE_RESULT_COMPLIMENT_LEVEL_Awesome_THRESHOLD = 99.995f;
+                                
+        public const float RACE_RESULT_COMPLIMENT_LEVEL_Excellent_THRESHOLD = 97f;
+        public const float RACE_RESULT_COMPLIMENT_LEVEL_Nice_THRESHOLD = 95f;
+        public const float RACE_RESULT_COMPLIMENT_LEVEL_Wonderful_THRESHOLD = 90f;
+    }
+}

@@ -1,0 +1,9 @@
+namespace SELDETO.AdvertisedData.Scoring
+{
+    public enum ScoreLevel
+    {
+        Perfect,
+        Good,
+        BelowThreshold
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SELDETO.AdvertisedData.Scoring.Records;
+
+namespace SELDETO.AdvertisedData.Scoring.Scoring
+{
+    internal static class Ranking
+    {
+        public static void RankIndividuals(IEnumerable<IndividualResult> individualResults)
+        {
+            foreach (var currentIndividual in individualResults)
+            {
+                int ix(Func<IndividualResult, float> score) => individualResults.Count(i => score(i) > score(currentIndividual)) + 1;
+
+                currentIndividual.CprScoreRank = ix(i => i.CprScore);
+                currentIndividual.CompressionScoreRank = ix(i => i.CompressionScore);
+                currentIndividual.VentilationScoreRank = ix(i => i.VentilationScore);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public enum Gender
+    {
+        SelectGender,
+        Private,
+        Female,
+        Male,
+        Other
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public enum QualificationSection
+    {
+        Adult,
+        Child,
+        Other
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public enum RoleType 
+    {
+        TestUser,
+        CprInstructor,
+        JuniorInstructor,
+        Student
+    }
+}
