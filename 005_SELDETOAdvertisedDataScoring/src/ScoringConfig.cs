@@ -17,7 +17,7 @@ namespace SELDETO.AdvertisedData.Scoring
 
             StoreLowLevelData = researchMode;
 
-            ProcessSummariesAs = researchMode ? SessionType.Test : SessionType.Active;
+            ProcessSummariesAs = researchMode ? SessionType.ThirtyTwo : SessionType.DetermineBasedOnCompressionAndVentilations;
 
             FlowFractionScoreReductionCalculationStrategy = communityResponder ? AveragingStrategy.Sum : AveragingStrategy.Max;
         }

@@ -4,6 +4,9 @@ namespace SELDETO.AdvertisedData.Scoring.Context
     {
         Standard,
         EachPackage,
-        ActivityAndBreaksBetween
+        ActivityAndBreaksBetween,
+        NoBreak,
+        Sum,
+        Max
     }
 }

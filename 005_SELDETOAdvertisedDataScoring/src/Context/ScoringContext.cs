@@ -32,7 +32,7 @@ namespace SELDETO.AdvertisedData.Scoring.Context
 
 	    public bool CompressionsAreRevelant => SessionType != SessionType.VentilationsOnly;
 
-	    public bool VentilationsAreRelevant => SessionType != SessionType.ChestCompressionsOnly;
+	    public bool VentilationsAreRelevant => SessionType != SessionType.CompressionsOnly;
 
 	    public bool BothCompressionsAndVentilationsAreRelevant => CompressionsAreRevelant && VentilationsAreRelevant;
     }

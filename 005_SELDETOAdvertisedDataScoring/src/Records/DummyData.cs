@@ -123,7 +123,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             var sensorId1 = "012345678901234";
             var manikin2 = "10";
             var sensorId2 = "123456789012345";
-            var scoringContext = new ScoringContext(type: ScoringContextType.TrainingSummary, loggedInUserExperienceProfile: ScoringAndFeedbackProfile.Neutral);
+            var scoringContext = new ScoringContext(ScoringAndFeedbackProfile.Neutral, SessionMode.Training, SessionType.ThirtyTwo, 75f, ScoringContextType.TrainingSummary);
             // A single interpretation instance backs both samples, both individual results and all
             // six sub-sessions.
             var interpretation = new PerformanceDataInterpretation(data, scoringContext);
