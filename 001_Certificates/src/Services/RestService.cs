@@ -19,9 +19,9 @@ namespace Certificates.Services {
         HttpClient _client;
 
         private const string JsonMediaType = "application/json";
-        private const string ApiBaseUri = "https://service.example/api/";
-        private const string PaymentBaseUri = ApiBaseUri + "pay/";
-        private const string VippsBaseUri = PaymentBaseUri + "vipps/";
+        private static readonly string ApiBaseUri = Environment.GetEnvironmentVariable("CERTIFICATES_API") ?? "https://service.example/api/";
+        private static readonly string PaymentBaseUri = ApiBaseUri + "pay/";
+        private static readonly string VippsBaseUri = PaymentBaseUri + "vipps/";
 
         public RestService() {
             _client = new HttpClient();
