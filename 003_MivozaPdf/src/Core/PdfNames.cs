@@ -410,7 +410,7 @@ namespace Mivoza.Pdf.Core
             logID["/Group"] = Group;
             logID["/GTS_PDFA1"] = GTS_PDFA1;
             logID["/GTS_PDFX"] = GTS_PDFX;
-            logID["/GTS_PdfXVersion"] = GTS_PDFXVersion;
+            logID["/GTS_PDFXVersion"] = GTS_PDFXVersion;
             logID["/H"] = H;
             logID["/H2"] = H2;
             logID["/H3"] = H3;
@@ -436,8 +436,8 @@ namespace Mivoza.Pdf.Core
             logID["/ICCBased"] = ICCBased;
             logID["/ID"] = ID;
             logID["/Identity"] = Identity;
-            logID["/IdentityH"] = IdentityH;
-            logID["/IdentityV"] = IdentityV;
+            logID["/Identity-H"] = IdentityH;
+            logID["/Identity-V"] = IdentityV;
             logID["/IF"] =  IF;
             logID["/Image"] = Image;
             logID["/ImageB"] = ImageB;
@@ -600,7 +600,7 @@ namespace Mivoza.Pdf.Core
             logID["/PatternType"] = PatternType;
             logID["/PC"] = PC;
             logID["/PDF"] = PDF;
-            logID["/PdfDocEncoding"] = PdfDocEncoding;
+            logID["/PDFDocEncoding"] = PdfDocEncoding;
             logID["/Perceptual"] = Perceptual;
             logID["/Perms"] = Perms;
             logID["/Pg"] = Pg;
