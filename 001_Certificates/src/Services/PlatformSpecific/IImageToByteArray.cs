@@ -1,0 +1,8 @@
+namespace Certificates.Services.PlatformSpecific
+{
+    public interface IImageToByteArray
+    {
+        byte[] GetZalrevelIcon();
+        byte[] GetRibbonIcon();
+    }
+}

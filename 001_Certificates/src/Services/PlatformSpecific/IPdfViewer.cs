@@ -1,0 +1,7 @@
+namespace Certificates.Services.PlatformSpecific
+{
+    public interface IPdfViewer
+    {
+        void ViewPdf(string fileName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Certificates.Services.PlatformSpecific
+{
+    public interface IPopup
+    {
+        void LongAlert(string message);
+        void ShortAlert(string message);
+    }
+}
