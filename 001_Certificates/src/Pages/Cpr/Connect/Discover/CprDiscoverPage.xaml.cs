@@ -1,7 +1,7 @@
 using System;
+using AsyncAwaitBestPractices;
+using Certificates.Services;
 using Prism.Navigation;
-using Shared.Models;
-using Shared.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -58,5 +58,74 @@ namespace Certificates.Pages.Cpr.Connect.Discover
 
 			_vm.AbortSearch();
 		}
+    }
+
+    public class CprDiscoverPageViewModel : BasePageViewModel
+    {
+        readonly AppService _appService;
+        readonly ManikinDiscoveryService _discoverer;
+        readonly INavigationService _navigationService;
+        public event EventHandler FoundManikin;
+        public event EventHandler SearchTimedOut;
+        public CprDiscoverPageViewModel(AppService appService, ManikinDiscoveryService manikinDiscoveryService, INavigationService navigationService)
+                : base(navigationService)
+        {
+            _appService = appService;
+            _navigationService = navigationService;
+            _discoverer = manikinDiscoveryService;
+            _discoverer.CloseEnoughManikinFound += _discoverer_CloseEnoughManikinFound;
+            _discoverer.SearchTimedOut += _discoverer_SearchTimedOut;
+        }
+        bool _hasFoundManikin;
+        public bool HasFoundManikin
+        {
+            get => _hasFoundManikin;
+            set
+            {
+                _hasFoundManikin = value;
+                RaisePropertyChanged(nameof(HasFoundManikin));
+                RaisePropertyChanged(nameof(IsSearchingForManikin));
+            }
+        }
+        public bool IsSearchingForManikin => !HasFoundManikin;
+        public override void OnNavigatedTo(INavigationParameters parameters)
+        {
+            base.OnNavigatedTo(parameters);
+            FoundManikinText = "";
+            HasFoundManikin = false;
+            _discoverer.StartLookingForClosestManikin().SafeFireAndForget(onException: _ => { });
+        }
+        public override void OnNavigatedFrom(INavigationParameters parameters)
+        {
+            base.OnNavigatedFrom(parameters);
+            AbortSearch();
+        }
+        void _discoverer_SearchTimedOut(object sender, System.EventArgs e) => SearchTimedOut?.Invoke(sender, e);
+        string _foundManikinText;
+        public string FoundManikinText
+        {
+            get => _foundManikinText;
+            set
+            {
+                _foundManikinText = value;
+                RaisePropertyChanged(nameof(FoundManikinText));
+            }
+        }
+        void _discoverer_CloseEnoughManikinFound(object sender, Plugin.BLE.Abstractions.Contracts.IDevice device)
+        {
+            HasFoundManikin = true;
+            _appService.ClosestManikinDevice = device;
+            FoundManikinText = string.Format(Shared.AppResources.Localization.cprManikinDiscoveryPageFound, device.Name);
+            FoundManikin?.Invoke(this, null);
+        }
+        public void AbortSearch()
+        {
+            HasFoundManikin = false;
+            _discoverer.AbortSearch();
+        }
+        public void GoToNextPage()
+        {
+            _navigationService.TryNavigateAsync("CprPhoneNextToPage").SafeFireAndForget();
+        }
     }
 }
