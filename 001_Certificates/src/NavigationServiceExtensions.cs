@@ -121,7 +121,7 @@ namespace Certificates
         }
 
 
-        public static bool IsBackwardsNavigation(INavigationParameters parameters)
+        public static bool IsBackwardsNavigation(this INavigationParameters parameters)
         {
             return parameters.GetNavigationMode() == NavigationMode.Back;
         }
@@ -154,9 +154,14 @@ namespace Certificates
                 "CprScorePage"
             };
 
-        public static string GetNextOnboardingPage(string currentPage)
+        public static string GetNextOnboardingPage(this string currentPage)
         {
             return GetNextPageInSection(currentPage, _onboardingSection);
+        }
+
+        public static string GetNextOnboardingPage(this INavigationService navigationService, string currentPage)
+        {
+            return GetNextOnboardingPage(currentPage);
         }
 
         public static string GetNextQuizPage(string currentPage)

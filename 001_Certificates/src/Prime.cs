@@ -1,0 +1,15 @@
+namespace Certificates
+{
+    /// <summary>
+    /// Names of the pages registered for navigation.
+    /// </summary>
+    public static class Prime
+    {
+        public const string NavigationPage = nameof(NavigationPage);
+        public const string JourneyPage = nameof(JourneyPage);
+        public const string YoutubePage = nameof(YoutubePage);
+        public const string QuizWelcomePage = nameof(QuizWelcomePage);
+        public const string CprActivatePage = nameof(CprActivatePage);
+        public const string CertificatePage = nameof(CertificatePage);
+    }
+}
