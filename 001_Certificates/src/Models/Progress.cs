@@ -82,7 +82,7 @@ namespace Certificates.Models
         }
 
         [JsonIgnore]
-        public HintOfImprovement CprHintOrCompliment { get; internal set; } = HintOfImprovement.NoDataReceived;
+        public HintOfImprovement CprHintOrCompliment { get; internal set; } = HintOfImprovement.UnKnown;
 
         [JsonIgnore]
         private bool _hasPassedCpr;

@@ -6,32 +6,32 @@ namespace Certificates.Provider {
     public static class HintProvider {
         public static string GetHintExplanation(HintOfImprovement hintOfImprovement, SessionType sessionType) {
             switch (hintOfImprovement) {
-                case HintOfImprovement.SmallerCompressions:
+                case HintOfImprovement.CompressDeeper:
                     return Localization.EnsureYouCompressDeepEnough;
-                case HintOfImprovement.TooFewCompressions:
+                case HintOfImprovement.CompressionCycles:
                     return Localization.AimForCompressionsPerCycle;
-                case HintOfImprovement.InterruptionOfCompressions:
-                    if (sessionType == SessionType.Adult)
+                case HintOfImprovement.FlowFraction:
+                    if (sessionType == SessionType.ThirtyTwo)
                     {
                         return Localization.MinimizeInterruptionsWhileCompress;
                     }
                     return Localization.MinimizeInterruptions;
-                case HintOfImprovement.LargerCompressions:
+                case HintOfImprovement.CompressionTooDeep:
                     return Localization.EnsureDoNotCompressDeep;
-                case HintOfImprovement.ChestnotClosedCompletely:
-                case HintOfImprovement.TooFewComprssionsPerCycle:
+                case HintOfImprovement.TooHighRate:
+                case HintOfImprovement.TooLowRate:
                     return Localization.AimForACompression;
-                case HintOfImprovement.ChestNotRerlesadCompletely:
+                case HintOfImprovement.IncompleteRelease:
                     return Localization.EnsureReleaseCompletely;
-                case HintOfImprovement.Perfect:
+                case HintOfImprovement.Good:
                     return Localization.GoodJob;
 
-                case HintOfImprovement.VentilateTwiceToManyPerCycle:
+                case HintOfImprovement.VentilationCycles:
                     return Localization.VentilateTwoTimesPerCycle;
-                case HintOfImprovement.Ventilate:
+                case HintOfImprovement.VentilationVolume:
                     return Localization.VentilateUntilChestRise;
-                case HintOfImprovement.StartCompression:
-                case HintOfImprovement.StartCompressionChild:
+                case HintOfImprovement.PreVentsTooManyScoreReduction:
+                case HintOfImprovement.PreVentsTooFewScoreReduction:
                     return Localization.StartingCPROnAChild;
             }
 

@@ -59,11 +59,11 @@ namespace Certificates.Provider
 
         private void SetUpDataCollectionContext()
         {
-            _scoringConfig = new ScoringConfig(ScoringAndFeedbackProfile.Certification) {ShowDataCollectionInfoInConsole = true}; 
+            _scoringConfig = new ScoringConfig(ScoringAndFeedbackProfile.Neutral) {ShowDataCollectionInfoInConsole = true}; 
             var sessionType = _appService.GetSessionType();
             _liveFeedbackScoreThreshold = 95;
-            _liveTrainingScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.TrainingLive, SessionType.Adult, _liveFeedbackScoreThreshold);
-            _liveTestScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.TestLive, sessionType, _liveFeedbackScoreThreshold); 
+            _liveTrainingScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.LiveTraining, SessionType.ThirtyTwo, _liveFeedbackScoreThreshold);
+            _liveTestScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.LiveTest, sessionType, _liveFeedbackScoreThreshold); 
             _testSummaryScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.TestSummary, sessionType, 99);
             _closestManikinDevice = _appService.ClosestManikinDevice;
 
@@ -84,7 +84,7 @@ namespace Certificates.Provider
 
         public void SetTrainingFeedbackType(SessionType sessionType)
         {
-            _liveTrainingScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.TrainingLive, sessionType, _liveFeedbackScoreThreshold);
+            _liveTrainingScoringContext = ScoringContextFactory.CreateScoringContextForType(_scoringConfig, ScoringContextType.LiveTraining, sessionType, _liveFeedbackScoreThreshold);
             _virtualSensor.ScoringContext = _liveTrainingScoringContext;
             _virtualSensor.PrepareForNewASubSession();
         }
@@ -158,7 +158,7 @@ namespace Certificates.Provider
 #pragma warning restore 612
                 var timestamp = DataSetBase.DeserializeTimeStamp(manufactureData);
                 Log.Debug($"Timestamp: {timestamp} DatasetType: {dataSetType}");                
-                if (dataSetType == DataSetType.UdiDataSet)
+                if (dataSetType == DataSetType.DataSetUid)
                 {
                     //If it's already set, ignore it. (It can happen that the UDI dataset comes before any other, multiple times.)
                     if (!String.IsNullOrEmpty(_virtualSensor.SensorId))

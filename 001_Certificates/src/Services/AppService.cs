@@ -10,6 +10,7 @@ using Shared.Payment;
 using Certificates.Helpers;
 using Certificates.Services.PlatformSpecific;
 using Plugin.BLE.Abstractions.Contracts;
+using SELDETO.AdvertisedData.Scoring.Context;
 
 namespace Certificates.Services
 {
@@ -69,17 +70,12 @@ namespace Certificates.Services
         {
             switch (country)
             {
-                case Shared.Enums.Country.JP:
+                case Shared.Enums.Country.Japan:
                     return "ja";
-                case Shared.Enums.Country.KR:
+                case Shared.Enums.Country.Korea:
                     return "ko";
-                case Shared.Enums.Country.NO:
+                case Shared.Enums.Country.Norway:
                     return "no";
-                case Shared.Enums.Country.SE:
-                case Shared.Enums.Country.NL:
-                case Shared.Enums.Country.GB:
-                case Shared.Enums.Country.US:
-                case Shared.Enums.Country.BR:
                 default:
                     return "en";
             }
@@ -180,7 +176,7 @@ namespace Certificates.Services
             CurrentCourse = course;
             CoursePersistence.Store(CurrentCourse);
 
-            UploadEvent(EventType.CourseAssigned, CurrentCourse.Id);
+            UploadEvent(EventType.CourseSelected, CurrentCourse.Id);
 
             CurrentProgress = new Progress { CourseLink = CurrentCourse.Id };
 
@@ -189,7 +185,7 @@ namespace Certificates.Services
             {
                 CurrentUser.Id = (int)userId;
                 UserPersistence.Store(CurrentUser);
-                UploadEvent(EventType.UserCreated, null);
+                UploadEvent(EventType.UserRegistered, null);
             }
         }
 
@@ -204,7 +200,7 @@ namespace Certificates.Services
             ProgressPersistence.Store(CurrentProgress);
 
             await _restService.UpdateUser(CurrentUser, CurrentCourse, CurrentRole);
-            UploadEvent(EventType.RoleAssigned, CurrentRole.Id);
+            UploadEvent(EventType.RoleSelected, CurrentRole.Id);
         }
 
         #endregion
@@ -229,14 +225,14 @@ namespace Certificates.Services
 
             EnableCertificationIfReady();
 
-            UploadEvent(EventType.PassedTheory, summary.Score);
+            UploadEvent(EventType.TheoryPassed, summary.Score);
         }
 
         public void OnFailedTheory(TheoryTestSummary summary)
         {
             CurrentProgress.SetTheoryScore(summary.Score);
 
-            UploadEvent(EventType.FailedTheory, summary.Score);
+            UploadEvent(EventType.TheoryFailed, summary.Score);
         }
         #endregion
 
@@ -248,7 +244,7 @@ namespace Certificates.Services
             CurrentProgress.SetCprScore(summary.Score);
             EnableCertificationIfReady();
 
-            var type = summary.HasPassed ? EventType.PassedPractice : EventType.FailedPractice;
+            var type = summary.HasPassed ? EventType.CprPassed : EventType.CprFailed;
             double value = summary.Score;
             UploadEvent(type, value);
         }
@@ -296,9 +292,9 @@ namespace Certificates.Services
             EnableCertificationIfReady();
 
             if(cheating)
-                UploadEvent(EventType.DeveloperOption, CurrentRole.CertificateFee);
+                UploadEvent(EventType.BypassPayment, CurrentRole.CertificateFee);
             else
-                UploadEvent(EventType.PaymentCompleted, CurrentRole.CertificateFee);
+                UploadEvent(EventType.CertificatePaid, CurrentRole.CertificateFee);
         }
 
         public async void OnCertificateDownloaded()
@@ -321,7 +317,7 @@ namespace Certificates.Services
             }
         }
 
-        public async Task UploadEvent(EventType type, double? value, string text = "")
+        public async Task UploadEvent(EventType type, double? value = null, string text = "")
         {
             var newEvent = new EventDTO(type);
             if (value != null)
@@ -375,7 +371,7 @@ namespace Certificates.Services
             bool containsVentilations = CurrentRole.CprMinimalVentilations > 0;
 
             if (containsCompressions && containsVentilations)
-                return SessionType.CompressionsAndVentilations;
+                return SessionType.ThirtyTwo;
 
             if (containsCompressions)
                 return SessionType.CompressionsOnly;

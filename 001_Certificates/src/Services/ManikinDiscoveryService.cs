@@ -130,9 +130,7 @@ namespace Certificates.Services
                     return false;
                 }
 
-                // Check that it has theory and cpr score
-                var dataSetType = DataSetBase.DeserializeDataSetType(data.Data);
-                return dataSetType != DataSetType.ProgressionDataSet;
+                return true;
             }
         }
     }

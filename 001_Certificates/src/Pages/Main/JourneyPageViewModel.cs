@@ -61,7 +61,7 @@ namespace Certificates.Pages.Main
         private void StartElearning()
         {
             _ = Launcher.OpenAsync(new Uri(this._appService.CurrentCourse.LearningPortalLink));
-            this._appService.UploadEvent(EventType.e_learning_opened);
+            this._appService.UploadEvent(EventType.TheoryLearn);
             if (!_appService.CurrentProgress.HasClickedELearning)
             {
                 _appService.CurrentProgress.HasClickedELearning = true;
@@ -78,7 +78,7 @@ namespace Certificates.Pages.Main
         {
             if (!CanDoSkillLearning) { return; }
 
-            _appService.UploadEvent(EventType.SkillLearningStarted);
+            _appService.UploadEvent(EventType.SkillLearningOpened);
             if (!_appService.CurrentProgress.HasDoneSkillLearning)
             {
                 _appService.CurrentProgress.HasDoneSkillLearning = true;

@@ -22,10 +22,10 @@ namespace Certificates.ViewComponents.LiveFeedback
             }
         }
 
-        public bool IsGood => _hint == HintOfImprovement.GoodCpr;
-        public bool ShowWarning => !IsGood && _hint != HintOfImprovement.NoData;
+        public bool IsGood => _hint == HintOfImprovement.Good;
+        public bool ShowWarning => !IsGood && _hint != HintOfImprovement.UnKnown;
 
-        private HintOfImprovement _hint = HintOfImprovement.NoData;
+        private HintOfImprovement _hint = HintOfImprovement.UnKnown;
 
         // platform specific names
         private readonly string _prefixActive;
@@ -65,7 +65,7 @@ namespace Certificates.ViewComponents.LiveFeedback
             {
                 switch (hint.Value)
                 {
-                    case HintOfImprovement.GoodCpr:
+                    case HintOfImprovement.Good:
                         switch (sessionType)
                         {
                             case SessionType.CompressionsOnly:
@@ -75,25 +75,25 @@ namespace Certificates.ViewComponents.LiveFeedback
                             default:
                                 return $"{_prefixActive}good_cpr.png";
                         }
-                    case HintOfImprovement.NotReleasing:
+                    case HintOfImprovement.IncompleteRelease:
                         return $"{_prefixActive}not_releasing.png";
-                    case HintOfImprovement.TooFast:
+                    case HintOfImprovement.TooHighRate:
                         return $"{_prefixActive}too_fast.png";
-                    case HintOfImprovement.TooSlow:
+                    case HintOfImprovement.TooLowRate:
                         return $"{_prefixActive}too_slow.png";
-                    case HintOfImprovement.NotDeepEnough:
+                    case HintOfImprovement.CompressDeeper:
                         return $"{_prefixActive}not_deep_enough.png";
-                    case HintOfImprovement.NotDeepEnoughSmallVentilation:
+                    case HintOfImprovement.VentilationVolume:
                         return $"{_prefixActive}yellow_lung.png";
-                    case HintOfImprovement.NotDeepEnoughNormalOrLargeVentilation:
+                    case HintOfImprovement.VentilationVolumeGood:
                         return $"{_prefixActive}green_lung.png";
-                    case HintOfImprovement.Not30vs2:
+                    case HintOfImprovement.CompressionCycles:
                         return $"{_prefixActive}not_30_versus_2.png";
-                    case HintOfImprovement.Not2vs30:
+                    case HintOfImprovement.VentilationCycles:
                         return $"{_prefixActive}not_2_versus_30.png";
                     case HintOfImprovement.FlowFraction:
                         return $"{_prefixActive}flow_fraction.png";
-                    case HintOfImprovement.NoData:
+                    case HintOfImprovement.UnKnown:
                         switch (sessionType)
                         {
                             case SessionType.CompressionsOnly:

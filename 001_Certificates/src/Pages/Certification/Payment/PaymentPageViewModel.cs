@@ -7,10 +7,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Certificates.Pages.Modals;
 using ZXing.Net.Mobile.Forms;
 using ProgressRing.Forms.Plugin;
 using Shared.DTOs;
+using Shared.Enums;
 using AsyncAwaitBestPractices;
 
 namespace Certificates.Pages.Certification.Payment
@@ -28,7 +28,7 @@ namespace Certificates.Pages.Certification.Payment
         private bool _hasCorrectVippsApp;
         private bool _blockPaymentConfirmationTask;
 
-        public bool VippsIsPaymentOption => _appService.CurrentCourse.Currency == Shared.Payment.Currency.NOK;
+        public bool VippsIsPaymentOption => _appService.CurrentCourse.Currency == Shared.Payment.Currency.NOK_ore;
         public PaymentPageViewModel(
             AppService appService,
             RestService restService,
@@ -77,7 +77,7 @@ namespace Certificates.Pages.Certification.Payment
             User.FirstName?.Trim().Length > 1 &&
             User.LastName?.Trim().Length > 1 &&
             User.BirthDate.HasValue &&
-            User.Gender != Shared.Gender.None;
+            User.Gender != Shared.Gender.SelectGender;
 
         public bool UserStillNeedsToPay => Role.CertificateFee > 0 && !CurrentProgress.HasPaid;
 
@@ -103,7 +103,7 @@ namespace Certificates.Pages.Certification.Payment
 
         void InitCertificatePayment()
         {
-            if (_appService.Country != Country.NO)
+            if (_appService.Country != Country.Norway)
             {
                 InitStripeCommand.Execute(true);
             }

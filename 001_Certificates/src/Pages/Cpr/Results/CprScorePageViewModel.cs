@@ -1,6 +1,8 @@
 using System.Windows.Input;
 using AsyncAwaitBestPractices;
 using Certificates.Helpers;
+using Certificates.Pages.Cpr.Connect.PhoneOnTop;
+using Certificates.Pages.Main;
 using Certificates.Provider;
 using Certificates.Services;
 using Prism.Navigation;
@@ -33,7 +35,7 @@ namespace Certificates.Pages.Cpr.Results
             {
                 ScorePercentage = "74%";
                 Encouragement = EncouragementProvider.GetEncouragement(74, 75);
-                Hint = HintProvider.GetHintExplanation(SELDETO.AdvertisedData.Scoring.Feedback.HintOfImprovement.PushHarder, SELDETO.AdvertisedData.Scoring.Context.SessionType.CompressionsOnly);
+                Hint = HintProvider.GetHintExplanation(SELDETO.AdvertisedData.Scoring.Feedback.HintOfImprovement.CompressDeeper, SELDETO.AdvertisedData.Scoring.Context.SessionType.CompressionsOnly);
                 return;
             }
 

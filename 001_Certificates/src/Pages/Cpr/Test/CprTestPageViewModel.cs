@@ -49,7 +49,7 @@ namespace Certificates.Pages.Cpr.Test
 			CurrentSessionType = appService.GetSessionType();
 			ConnectedToManikinNumber = Localization.connectedTo + " " + appService.ClosestManikinDevice.Name;
 			
-			ImagePath = CurrentSessionType == SELDETO.AdvertisedData.Scoring.Context.SessionType.Compression
+			ImagePath = CurrentSessionType == SELDETO.AdvertisedData.Scoring.Context.SessionType.CompressionsOnly
 				? "cpr_ongoing.png"
 				: "cpr_ongoing_ventilations.png";
 
@@ -192,7 +192,7 @@ namespace Certificates.Pages.Cpr.Test
 		{
 			var result = _scoringDataProvider.EndTest();
 			var scoreThreshold = _app.CurrentRole.CprPassThresholdScore;
-			var score = result.CprScore.RoundToInt();
+			var score = Rounding.RoundToInt(result.CprScore);
 			var passScore = score >= scoreThreshold;
 			
 			var compressionThreshold = _app.CurrentRole.CprMinimalCompressions;
@@ -252,10 +252,10 @@ namespace Certificates.Pages.Cpr.Test
 
 		private void ScoringDataProviderOnCompleteSample(object sender, Sample performanceData)
 		{
-			CompressionScore = performanceData.CompressionScore.RoundToInt();
+			CompressionScore = Rounding.RoundToInt(performanceData.CompressionScore);
 			RaisePropertyChanged(nameof(CompressionScore));
 			
-			VentilationScore = performanceData.VentilationScore.RoundToInt();
+			VentilationScore = Rounding.RoundToInt(performanceData.VentilationScore);
 			RaisePropertyChanged(nameof(VentilationScore));
 			
 			Compressions = performanceData.Compressions;

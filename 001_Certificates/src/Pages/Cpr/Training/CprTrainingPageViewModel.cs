@@ -69,14 +69,14 @@ namespace Certificates.Pages.Cpr.Training
             new Command(() => ChangeLiveFeedback(SessionType.VentilationsOnly));
 
         public ICommand ThirtyTwoCommand =>
-            new Command(() => ChangeLiveFeedback(SessionType.Cpr));
+            new Command(() => ChangeLiveFeedback(SessionType.ThirtyTwo));
 
         public ICommand DoneTrainingCommand =>
             new Command(ContinueToTest);
 
         public bool IsCompressionsOnlySelected => CurrentSessionType == SessionType.CompressionsOnly;
         public bool IsVentilationsOnlySelected => CurrentSessionType == SessionType.VentilationsOnly;
-        public bool CprSelected => CurrentSessionType == SessionType.Cpr;
+        public bool CprSelected => CurrentSessionType == SessionType.ThirtyTwo;
 
         public Color CompressionsOnlyButtonColor => IsCompressionsOnlySelected ? _activeColor : _notActiveColor;
         public Color VentilationsOnlyButtonColor => IsVentilationsOnlySelected ? _activeColor : _notActiveColor;

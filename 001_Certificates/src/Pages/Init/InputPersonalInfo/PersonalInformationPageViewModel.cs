@@ -37,7 +37,7 @@ namespace Certificates.Pages.Init.InputPersonalInfo
 				{
 					return false;
 				}
-				if (_gender == Gender.Unknown)
+				if (_gender == Gender.SelectGender)
 				{
 					return false;
 				}
@@ -72,7 +72,7 @@ namespace Certificates.Pages.Init.InputPersonalInfo
 			IsValidBirthYear ? _validInputColor : _invalidInputColor;
 
 		public Color GenderBorderColor =>
-			_gender == Gender.Unknown ? _invalidInputColor : _validInputColor;
+			_gender == Gender.SelectGender ? _invalidInputColor : _validInputColor;
 
 		public string Name
 		{

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AsyncAwaitBestPractices;
-using Certificates.Models.CourseModel;
 using Certificates.Services;
 using Certificates.Services.PlatformSpecific;
 using Plugin.Connectivity;
@@ -187,12 +186,6 @@ namespace Certificates.Pages.Init.PickCourse
 
             switch(country)
             {
-                case Country.sweden:
-                    return courses.Where(c => c.Currency == Currency.SEK);
-                case Country.denmark:
-                    return courses.Where(c => c.Currency == Currency.DKK);
-                case Country.russia:
-                    return courses.Where(c => c.Id == 7);
                 default:
                     return courses;
             }

@@ -1,4 +1,3 @@
-using Shared.Models.PlatformAbstraction;
 using System.Windows.Input;
 using AsyncAwaitBestPractices;
 using Certificates.Services;

@@ -5,6 +5,8 @@ using Certificates.Models;
 using Certificates.ViewComponents;
 using ProgressRingControl.Forms.Plugin;
 using Xamarin.Forms;
+using RadioButton = Certificates.ViewComponents.RadioButton;
+using RadioButtonGroup = Certificates.ViewComponents.RadioButtonGroup;
 
 namespace Certificates.Pages.Quiz.Questions
 {

@@ -11,6 +11,7 @@ using Prism.Navigation;
 using SELDETO.AdvertisedData.Scoring;
 using Shared;
 using Xamarin.Forms;
+using RadioButton = Certificates.ViewComponents.RadioButton;
 
 namespace Certificates.Pages.Quiz.Questions
 {
@@ -124,7 +125,7 @@ namespace Certificates.Pages.Quiz.Questions
 
             Device.BeginInvokeOnMainThread(() =>
             {
-                _appService.UploadEvent(EventType.RespondedCorrectlyInTest, _currentQuestion.Id);
+                _appService.UploadEvent(EventType.QuestionCorrect, _currentQuestion.Id);
             });
         }
 
@@ -136,7 +137,7 @@ namespace Certificates.Pages.Quiz.Questions
             
             Device.BeginInvokeOnMainThread(() =>
             {
-                _appService.UploadEvent(EventType.RespondedWrongInTest, _currentQuestion.Id);
+                _appService.UploadEvent(EventType.QuestionWrong, _currentQuestion.Id);
             });
         }
 
@@ -169,7 +170,7 @@ namespace Certificates.Pages.Quiz.Questions
             CurrentQuestion.CheckAwnser(null);
             Device.BeginInvokeOnMainThread(() =>
             {
-                _appService.UploadEvent(EventType.ReachedDeadlineInTest, _currentQuestion.Id);
+                _appService.UploadEvent(EventType.QuestionTimeOut, _currentQuestion.Id);
             });
             if (HasNextQuestion)
             {
@@ -225,7 +226,7 @@ namespace Certificates.Pages.Quiz.Questions
                 {
                     _appService.OnFailedTheory(args);
                 }
-                _navigationService.TryNavigateAsync(nameof(Pages.Quiz.QuizResult.QuizResultPage)).SafeFireAndForget();
+                _navigationService.TryNavigateAsync(nameof(Pages.Quiz.Result.QuizResultPage)).SafeFireAndForget();
             });
             // Assigned through the field, so the bound header and progress are not notified.
             _nextQuestionIndex = 0;
@@ -233,7 +234,7 @@ namespace Certificates.Pages.Quiz.Questions
 
         public void GoBackToMainPage()
         { 
-            _navigationService.GoBackToPageOrRoot(nameof(Pages.Journey.JourneyPage)).SafeFireAndForget();
+            _navigationService.GoBackToPageOrRoot(nameof(Pages.Main.JourneyPage)).SafeFireAndForget();
         }
     }
 }

@@ -5,7 +5,6 @@ using Prism.Navigation;
 using Shared.AppResources;
 using Xamarin.Forms;
 using AsyncAwaitBestPractices;
-using Certificates.Navigation;
 
 namespace Certificates.Pages.Quiz.Welcome
 {

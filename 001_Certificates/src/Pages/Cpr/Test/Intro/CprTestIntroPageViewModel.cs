@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using AsyncAwaitBestPractices;
 using Certificates.Services;
-using Certificates.ViewModels;
 using Prism.Navigation;
 using SELDETO.AdvertisedData.Scoring.Context;
 using Shared.AppResources;
