@@ -25,6 +25,7 @@ using Xamarin.Forms.Xaml;
 using Certificates.Pages.Cpr.Connect.Activate;
 using Certificates.Provider;
 using Certificates.Services;
+using Certificates.Services.PlatformSpecific;
 using AsyncAwaitBestPractices;
 using Certificates.Helpers;
 using Xamarin.Essentials;
@@ -71,6 +72,7 @@ namespace Certificates
             containerRegistry.RegisterSingleton<CrossConnectivityService>();
             containerRegistry.RegisterSingleton<ManikinDiscoveryService>();
             containerRegistry.RegisterSingleton<PdfService>();
+            containerRegistry.RegisterSingleton<IPdfMaker, PdfMaker>();
         }
 
         private void RegisterProviders(IContainerRegistry containerRegistry)

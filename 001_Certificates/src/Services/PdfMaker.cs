@@ -14,7 +14,7 @@ using Mivoza.Pdf.Graphics;
 
 namespace Certificates.Services
 {
-    public class PdfMaker
+    public class PdfMaker : IPdfMaker
     {
 
         private readonly IImageToByteArray _imageToByteArray;
@@ -22,6 +22,8 @@ namespace Certificates.Services
         {
             _imageToByteArray = imageToByteArray;
         }
+
+        public byte[] CreatePdf(CertificateRequest request, CourseRoleDTO role) => MakePdf(request, null, role, null, false);
 
         public byte[] MakePdf(CertificateRequest request, CourseDTO course, CourseRoleDTO role, BytesAndMime background, bool isPreview)
         {
