@@ -1,5 +1,4 @@
 using Shared.DTOs;
-using Shared.Entities;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -38,6 +37,7 @@ namespace Certificates.Models
         
         public MultipleChoiceQuestionApp(MultipleChoiceQuestionDTO dto)
         {
+            Id = dto.Id;
             Question = dto.Question;
             FileId = dto.FileId;
             TimeInSeconds = dto.TimeInSeconds ?? 30;

@@ -10,7 +10,7 @@ namespace Certificates.Pages.Certification
         {
             InitializeComponent();
 
-            if (appService.CurrentProgress.HasPaid)
+            if (!appService.CurrentProgress.HasPaid)
             {
                 NextButtonGrid.IsVisible = true;
                 draftLabel.IsVisible = true;
