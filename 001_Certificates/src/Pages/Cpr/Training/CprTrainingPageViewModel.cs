@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices;
 using Certificates.Helpers;
 using Certificates.Provider;
 using Certificates.Services;

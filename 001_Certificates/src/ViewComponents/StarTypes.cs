@@ -1,0 +1,13 @@
+namespace Certificates.ViewComponents
+{
+    public enum StarAlignment
+    {
+        Triangle
+    }
+
+    public enum StarType
+    {
+        Regular,
+        Solid
+    }
+}
