@@ -1,6 +1,5 @@
 using Android.Bluetooth;
 using Android.Content;
-using Android.Nfc;
 using Android.OS;
 using Certificates.Droid.BLEScanner;
 using Certificates.Droid.Services;
@@ -8,8 +7,6 @@ using Certificates.Provider;
 using Certificates.Services.PlatformSpecific;
 using Prism;
 using Prism.Ioc;
-using Shared.Services;
-using Shared.Services.PlatformSpecific;
 
 namespace Certificates.Droid
 {
@@ -28,6 +25,7 @@ namespace Certificates.Droid
             containerRegistry.RegisterSingleton(typeof(IImageToByteArray), typeof(ImageToByteArray));
             containerRegistry.RegisterSingleton(typeof(IPdfMaker), typeof(PdfMaker));
             containerRegistry.RegisterSingleton(typeof(IPdfViewer), typeof(PdfViewer));
+            containerRegistry.RegisterSingleton(typeof(ILaunchVipps), typeof(LaunchVipps));
             
             containerRegistry.RegisterSingleton<INativeManikinDataProvider, DroidManikinDataProvider>();
         }

@@ -12,7 +12,6 @@ using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Shared.Payment.Vipps;
-using Shared.Services.PlatformSpecific;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Forms;
