@@ -30,6 +30,7 @@ using AsyncAwaitBestPractices;
 using Certificates.Helpers;
 using Xamarin.Essentials;
 using Prism.Navigation;
+using System.Linq;
 
 namespace Certificates
 {
@@ -125,6 +126,23 @@ namespace Certificates
             _appService.Initialize();
             var startPage = _appService.GetStartPageName();
             NavigationService.TryNavigateAsync("NavigationPage/" + startPage).SafeFireAndForget();
+            Container.Resolve<CrossConnectivityService>().Current.ConnectivityChanged += OnConnectivityChanged;
+        }
+
+        /// <summary>
+        /// Tells the pages that listen whether the phone is online, and shows the offline page while it is not.
+        /// </summary>
+        private void OnConnectivityChanged(object sender, Plugin.Connectivity.Abstractions.ConnectivityChangedEventArgs e)
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                MessagingCenter.Send(this, "IsOnline", e.IsConnected);
+                var offlinePageShown = MainPage?.Navigation.ModalStack.LastOrDefault() is OfflinePage;
+                if (!e.IsConnected && !offlinePageShown)
+                    await NavigationService.TryNavigateModallyAsync(nameof(OfflinePage));
+                else if (e.IsConnected && offlinePageShown)
+                    await MainPage.Navigation.PopModalAsync();
+            });
         }
 
         protected override void OnSleep()

@@ -6,7 +6,7 @@ namespace Certificates
     public static class Prime
     {
         public const string NavigationPage = nameof(NavigationPage);
-        public const string JourneyPage = nameof(JourneyPage);
+        public const string LandingPage = nameof(LandingPage);
         public const string YoutubePage = nameof(YoutubePage);
         public const string QuizWelcomePage = nameof(QuizWelcomePage);
         public const string CprActivatePage = nameof(CprActivatePage);

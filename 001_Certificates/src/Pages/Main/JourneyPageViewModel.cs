@@ -117,7 +117,7 @@ namespace Certificates.Pages.Main
                 {
                     _appService.ResetAllData();
                     await _navigationService.GoBackToRootAsync();
-                    _navigationService.TryNavigateAsync($"{nameof(Prime.NavigationPage)}/{nameof(Prime.JourneyPage)}").SafeFireAndForget();
+                    _navigationService.TryNavigateAsync($"{nameof(Prime.NavigationPage)}/{nameof(Prime.LandingPage)}").SafeFireAndForget();
                 }
             });
 

@@ -210,6 +210,8 @@ namespace Certificates.Pages.Certification.Payment
 
             if (CurrentProgress.CanStoreHash)
             {
+                _appService.OnPaidCertificate();
+                _appService.OnCertificateDownloaded();
                 _navigationService.TryNavigateAsync("CertificatePage").SafeFireAndForget();
             }
 
