@@ -178,8 +178,8 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                     AddSample(false);
                     break;
                 case IncrementStatus.LearnerActivity:
-                    AddSample(true);
                     OnLearnerActivity();
+                    AddSample(true);
                     break;
                 case IncrementStatus.CountsReset:
                     OnCountsReset();
