@@ -58,6 +58,8 @@ namespace Scoring.Tests
             Assert.Equal(SensorState.InProgress, manikin.Sensor.SensorState);
             Assert.Equal(10, samples.Count);
             Assert.Equal(80, samples.Last().Compressions);
+            Assert.Equal(3000, samples.Last().FirstTimeStamp); // the first sample with compressions
+            Assert.Equal(12000, samples.Last().LastTimeStamp);
             Assert.Equal(56, samples.Last().CompressionScore, 3);
 
             manikin.Sensor.FinishSubsession();
@@ -166,7 +168,7 @@ namespace Scoring.Tests
             var subSessions = new List<SubSessionDataSet>
             {
                 SubSessionResultGenerator.GetResult(context, start, start, new List<IndividualResult> { Result("1", 30, 2, context, depth: 40) }),
-                SubSessionResultGenerator.GetResult(context, start, start, new List<IndividualResult> { Result("1", 90, 6, context, volume: 20) }),
+                SubSessionResultGenerator.GetResult(context, start, start, new List<IndividualResult> { Result("1", 90, 2, context, volume: 20) }),
             };
             var dto = new ScoringDataSetDto
             {
@@ -178,9 +180,9 @@ namespace Scoring.Tests
 
             var individual = dto.IndividualsSummaries[0];
             Assert.Equal(90, individual.CompressionScore, 3); // (30 * 60 + 90 * 100) / 120
-            Assert.Equal(85, individual.VentilationScore, 3); // (2 * 100 + 6 * 80) / 8
-            Assert.Equal(88.75, individual.CprScore, 3);
-            Assert.Equal(88.75, dto.SessionSummary.CprScore, 3);
+            Assert.Equal(90, individual.VentilationScore, 3); // (2 * 100 + 2 * 80) / 4
+            Assert.Equal(90, individual.CprScore, 3);
+            Assert.Equal(90, dto.SessionSummary.CprScore, 3);
         }
 
         [Fact]
