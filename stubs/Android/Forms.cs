@@ -126,6 +126,7 @@ namespace Xamarin.Forms.Platform.Android
     // Application.Properties, as JSON in the app data folder.
     internal class PropertyStore : IDeserializer
     {
+        private static readonly JsonSerializerOptions Relaxed = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         private static string FilePath => Path.Combine(Phone.DataFolder, "PropertyStore.forms");
 
         public Task<IDictionary<string, object>> DeserializePropertiesAsync()
@@ -147,7 +148,7 @@ namespace Xamarin.Forms.Platform.Android
         public Task SerializePropertiesAsync(IDictionary<string, object> properties)
         {
             Directory.CreateDirectory(Phone.DataFolder);
-            File.WriteAllText(FilePath + ".new", JsonSerializer.Serialize(properties.ToDictionary(p => p.Key, p => p.Value)));
+            File.WriteAllText(FilePath + ".new", JsonSerializer.Serialize(properties.ToDictionary(p => p.Key, p => p.Value), Relaxed));
             File.Move(FilePath + ".new", FilePath, true);
             return Task.CompletedTask;
         }

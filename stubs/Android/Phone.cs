@@ -163,9 +163,9 @@ namespace Xamarin.Forms.Platform.Android
             Show(root, leaf);
             var lines = new List<Line>();
             Walk(leaf, lines);
-            var text = new StringBuilder($"--- {leaf.GetType().Name}: {Clean(leaf.Title)}");
+            var text = new StringBuilder($"--- {leaf.GetType().Name}: {Clean(leaf.Title)}".TrimEnd());
             foreach (var line in lines)
-                text.Append($"\n{line.Kind}: {line.Text}{(line.Element is Button { IsEnabled: false } ? " (disabled)" : "")}");
+                text.Append($"\n{line.Kind}: {line.Text}{Note(line)}");
             foreach (var dialog in Dialogs)
                 text.Append(dialog is AlertArguments a
                     ? $"\nalert: {Clean(a.Title)} | {Clean(a.Message)} | {string.Join(", ", new[] { a.Accept, a.Cancel }.Where(b => b != null))}"
@@ -213,7 +213,7 @@ namespace Xamarin.Forms.Platform.Android
                 case Switch toggle: Add("switch", toggle.IsToggled ? "on" : "off"); return;
                 case WebView web: Add("web", web.Source is UrlWebViewSource url ? url.Url : "html"); return;
                 case ActivityIndicator indicator: Add("activity", indicator.IsRunning ? "running" : null); return;
-                case ProgressBar bar: Add("progress", bar.Progress.ToString("0.00", CultureInfo.InvariantCulture)); return;
+                case ProgressBar bar: Add("progress", bar.Progress.ToString("0.0", CultureInfo.InvariantCulture)); return;
                 case ListView list:
                     var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
                     for (var i = 0; i < cells.Count; i++)
@@ -231,12 +231,16 @@ namespace Xamarin.Forms.Platform.Android
                     return;
             }
             if (e.GetType().GetProperty("Progress", typeof(double))?.GetValue(e) is double progress)
-                Add("progress", progress.ToString("0.00", CultureInfo.InvariantCulture));
+                Add("progress", progress.ToString("0.0", CultureInfo.InvariantCulture));
             if (e.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(e) is ImageSource source)
                 Add("image", Name(source));
             foreach (var child in ((IElementController)e).LogicalChildren)
                 Walk(child, lines);
         }
+
+        private static string Note(Line line) => line.Element is Button { IsEnabled: false } ? " (disabled)"
+            : line.Kind == "item" && (line.Element is ListView list ? list.SelectedItem != null && list.SelectedItem == ((ITemplatedItemsView<Cell>)list).TemplatedItems[line.Index].BindingContext
+                : line.Element is SelectableItemsView items && items.SelectedItem != null && items.SelectedItem == line.Item) ? " (selected)" : "";
 
         private static string Texts(IEnumerable<Element> elements)
         {
@@ -345,9 +349,18 @@ namespace Xamarin.Forms.Platform.Android
             Print($"! no alert button \"{button}\"");
         }
 
-        // Android's back key: the page (and its navigation page) may handle it; else a modal page is popped, else the app is left.
+        // Android's back key: an open alert is canceled; else the page (and its navigation page) may handle it; else a
+        // modal page is popped, else the app is left.
         private static void Back()
         {
+            if (Dialogs.Count > 0)
+            {
+                var dialog = Dialogs[Dialogs.Count - 1];
+                Dialogs.Remove(dialog);
+                (dialog as AlertArguments)?.SetResult(false);
+                (dialog as ActionSheetArguments)?.SetResult(null);
+                return;
+            }
             var app = global::Xamarin.Forms.Application.Current;
             var root = Root(out _);
             if (root == null || root.SendBackButtonPressed())

@@ -4,6 +4,7 @@ using Android.Graphics.Pdf;
 using Certificates.Services.PlatformSpecific;
 using Shared;
 using Shared.DTOs;
+using AppResources = Shared.AppResources;
 
 namespace Certificates.Droid.Services
 {
