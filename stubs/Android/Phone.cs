@@ -1,7 +1,7 @@
 // Stand-in for the phone itself, which can't run here: its main thread, its launcher, and its screen and touch as
 // text. The screen prints the current page whenever it changes ("--- <PageType>: <Title>", then one line per visible
-// element) and reads typed actions from standard input: show, tap, type, pick, answer, back, wait, quit, and those
-// that other stand-ins add to Actions (see README).
+// element, then an empty line) and reads typed actions from standard input: show, tap, type, pick, answer, back,
+// wait, quit, and those that other stand-ins add to Actions (see README).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -171,7 +171,7 @@ namespace Xamarin.Forms.Platform.Android
                     ? $"\nalert: {Clean(a.Title)} | {Clean(a.Message)} | {string.Join(", ", new[] { a.Accept, a.Cancel }.Where(b => b != null))}"
                     : dialog is ActionSheetArguments s ? $"\nsheet: {Clean(s.Title)} | {string.Join(", ", Buttons(s))}" : "");
             if (text.ToString() != _screen)
-                Print(_screen = text.ToString());
+                Print((_screen = text.ToString()) + "\n");
         }
 
         // What the platform's renderers do for the pages they show: enable them and send Appearing and Disappearing.
