@@ -163,7 +163,7 @@ namespace Xamarin.Forms.Platform.Android
             Show(root, leaf);
             var lines = new List<Line>();
             Walk(leaf, lines);
-            var text = new StringBuilder($"--- {leaf.GetType().Name}: {Clean(leaf.Title)}".TrimEnd());
+            var text = new StringBuilder($"--- {leaf.GetType().Name}{(string.IsNullOrEmpty(leaf.Title) ? "" : ": " + Clean(leaf.Title))}");
             foreach (var line in lines)
                 text.Append($"\n{line.Kind}: {line.Text}{Note(line)}");
             foreach (var dialog in Dialogs)
