@@ -130,6 +130,7 @@ namespace Certificates.Pages.Main
             var progress = _appService.CurrentProgress;
 
             CanDoSkillLearning = !string.IsNullOrEmpty(_appService.CurrentCourse.SkillLearningLink);
+            RaisePropertyChanged(nameof(CanDoSkillLearning));
 
             
             HasClickedElearning = progress.HasClickedELearning;

@@ -36,10 +36,17 @@ namespace Certificates.Pages.Quiz.Result
     public class QuizResultPageViewModel : BasePageViewModel
     {
         readonly INavigationService _navigationService;
-        public QuizResultPageViewModel(INavigationService navigationService) : base(navigationService)
+        public QuizResultPageViewModel(AppService appService, INavigationService navigationService) : base(navigationService)
         {
             _navigationService = navigationService;
+            var score = appService.CurrentProgress.CurrentTheoryScore;
+            ScorePercentage = $"{score}%";
+            Encouragement = EncouragementProvider.GetEncouragement(score, appService.CurrentRole.TheoryPassThresholdScore);
         }
+
+        public string ScorePercentage { get; }
+
+        public string Encouragement { get; }
 
         public Command RetryCommand =>
             new Command(() => _navigationService.GoBackToPageOrRoot("QuizWelcomePage", null).SafeFireAndForget());
