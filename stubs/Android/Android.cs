@@ -66,7 +66,6 @@ namespace Android.App
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Content.Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         internal void Create(OS.Bundle bundle) => OnCreate(bundle);
-        internal void SendResult(int requestCode, Result resultCode) => OnActivityResult(requestCode, resultCode, null);
 
         // The started app is the phone's user's to answer: on the stand-in nobody acts in it, so it comes back canceled.
         public void StartActivityForResult(Content.Intent intent, int requestCode)
@@ -102,7 +101,7 @@ namespace Android.Content
             ActionChooser = "android.intent.action.CHOOSER", CategoryBrowsable = "android.intent.category.BROWSABLE",
             CategoryDefault = "android.intent.category.DEFAULT", ExtraStream = "android.intent.extra.STREAM",
             ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT",
-            ExtraEmail = "android.intent.extra.EMAIL", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
+            ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE";
         private readonly Dictionary<string, object> _extras = new Dictionary<string, object>();
 
         public Intent(string action) { Action = action; }
@@ -112,7 +111,6 @@ namespace Android.Content
         public string Type { get; private set; }
         public string Package { get; private set; }
         public ActivityFlags Flags { get; private set; }
-        public object GetExtra(string name) => _extras.TryGetValue(name, out var value) ? value : null;
         public Intent PutExtra(string name, object value) { _extras[name] = value; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetType(string type) { Type = type; return this; }
@@ -121,7 +119,7 @@ namespace Android.Content
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraTitle, title).PutExtra(ExtraIntent, target);
 
         public override string ToString() => string.Join(" ", new[] { Action, Data?.ToString(), Type == null ? null : "type=" + Type, Package == null ? null : "package=" + Package }
-            .Concat(_extras.Select(e => e.Key + "=" + (e.Value is Intent i ? "[" + i + "]" : e.Value is string[] a ? string.Join(",", a) : e.Value)))
+            .Concat(_extras.Select(e => e.Key + "=" + (e.Value is Intent i ? "[" + i + "]" : e.Value)))
             .Where(s => s != null));
     }
 }
@@ -154,7 +152,6 @@ namespace Android.Content.PM
 
     public class PackageInfo
     {
-        public string PackageName { get; set; }
         public string VersionName { get; set; }
     }
 
@@ -167,7 +164,7 @@ namespace Android.Content.PM
         }
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-            packageName == Phone.PackageName ? new PackageInfo { PackageName = packageName, VersionName = "1.0" } : throw new NameNotFoundException(packageName);
+            packageName == Phone.PackageName ? new PackageInfo { VersionName = "1.0" } : throw new NameNotFoundException(packageName);
     }
 }
 
@@ -268,10 +265,7 @@ namespace Java.IO
     public class File
     {
         public File(string path) { AbsolutePath = System.IO.Path.GetFullPath(path); }
-        public File(File dir, string name) : this(System.IO.Path.Combine(dir.AbsolutePath, name)) { }
         public string AbsolutePath { get; }
-        public string Path => AbsolutePath;
-        public string Name => System.IO.Path.GetFileName(AbsolutePath);
         public bool Exists() => System.IO.File.Exists(AbsolutePath) || Directory.Exists(AbsolutePath);
         public bool CanRead() => Exists();
         public bool SetReadable(bool readable, bool ownerOnly = true) => Exists();

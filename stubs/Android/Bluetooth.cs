@@ -12,11 +12,6 @@ using System.Threading;
 
 namespace Android.Bluetooth
 {
-    public class BluetoothManager
-    {
-        public BluetoothAdapter Adapter => BluetoothAdapter.DefaultAdapter;
-    }
-
     public class BluetoothAdapter
     {
         public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
@@ -38,12 +33,10 @@ namespace Android.Bluetooth.LE
 {
     public enum ScanMode { Opportunistic = -1, LowPower = 0, Balanced = 1, LowLatency = 2 }
     public enum ScanCallbackType { AllMatches = 1 }
-    public enum ScanFailure { AlreadyStarted = 1 }
 
     public abstract class ScanCallback
     {
         public virtual void OnScanResult(ScanCallbackType callbackType, ScanResult result) { }
-        public virtual void OnScanFailed(ScanFailure errorCode) { }
     }
 
     public class ScanRecord
@@ -75,14 +68,13 @@ namespace Android.Bluetooth.LE
 
     public class ScanFilter
     {
-        private string _address, _name;
-        internal bool Matches(ScanResult result) => (_address == null || _address == result.Device.Address) && (_name == null || _name == result.Device.Name);
+        private string _address;
+        internal bool Matches(ScanResult result) => _address == null || _address == result.Device.Address;
 
         public class Builder
         {
             private readonly ScanFilter _filter = new ScanFilter();
             public Builder SetDeviceAddress(string deviceAddress) { _filter._address = deviceAddress; return this; }
-            public Builder SetDeviceName(string deviceName) { _filter._name = deviceName; return this; }
             public ScanFilter Build() => _filter;
         }
     }
