@@ -83,7 +83,8 @@ namespace App.Tests
             _app.BeginErrorReadLine();
         }
 
-        // A screen ("--- " line to empty line) is one record, every other line is one; null is the output's end.
+        // A screen ("--- " line to empty line) is one record, every other line but the echo of an action ("> ") is one;
+        // null is the output's end.
         private void Add(string line)
         {
             lock (_records)
@@ -94,7 +95,7 @@ namespace App.Tests
                     _block = line;
                 else if (_block != null && line != "")
                     _block += "\n" + line;
-                else if (_block != null || line != "")
+                else if (_block != null || line != "" && !line.StartsWith("> "))
                 {
                     _records.Add(_block ?? line);
                     _block = null;
@@ -112,7 +113,7 @@ namespace App.Tests
         }
 
         /// <summary>
-        /// Waits for the next screen or line, after those already matched, that contains text, and returns it;
+        /// Waits for the next screen or printed line, after those already matched, that contains text, and returns it;
         /// fails with the whole output if it doesn't come within the timeout or the app ends.
         /// </summary>
         public string WaitFor(string text, TimeSpan? timeout = null)
