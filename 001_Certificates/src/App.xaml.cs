@@ -25,7 +25,6 @@ using Xamarin.Forms.Xaml;
 using Certificates.Pages.Cpr.Connect.Activate;
 using Certificates.Provider;
 using Certificates.Services;
-using Certificates.Services.PlatformSpecific;
 using AsyncAwaitBestPractices;
 using Certificates.Helpers;
 using Xamarin.Essentials;
@@ -73,7 +72,6 @@ namespace Certificates
             containerRegistry.RegisterSingleton<CrossConnectivityService>();
             containerRegistry.RegisterSingleton<ManikinDiscoveryService>();
             containerRegistry.RegisterSingleton<PdfService>();
-            containerRegistry.RegisterSingleton<IPdfMaker, PdfMaker>();
         }
 
         private void RegisterProviders(IContainerRegistry containerRegistry)

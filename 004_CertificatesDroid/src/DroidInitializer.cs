@@ -23,7 +23,7 @@ namespace Certificates.Droid
             containerRegistry.RegisterSingleton(typeof(IBleProvider), typeof(BleProvider));
             containerRegistry.RegisterSingleton(typeof(IFileShare), typeof(FileShare));
             containerRegistry.RegisterSingleton(typeof(IImageToByteArray), typeof(ImageToByteArray));
-            containerRegistry.RegisterSingleton(typeof(IPdfMaker), typeof(PdfMaker));
+            containerRegistry.RegisterSingleton(typeof(IPdfMaker), typeof(Certificates.Services.PdfMaker));
             containerRegistry.RegisterSingleton(typeof(IPdfViewer), typeof(PdfViewer));
             containerRegistry.RegisterSingleton(typeof(ILaunchVipps), typeof(LaunchVipps));
             
