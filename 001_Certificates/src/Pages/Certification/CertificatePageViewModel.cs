@@ -62,6 +62,7 @@ namespace Certificates.Pages.Certification
                 _appService.CurrentProgress.LocalCertificatePath = pdfFilePath;
                 _appService.CurrentProgress.HasLocalCertificate = true;
                 _fileShare.Share(pdfFilePath, "application/pdf");
+                _appService.OnCertificateDownloaded();
             }
         }
 

@@ -109,7 +109,9 @@ namespace Certificates.Pages.Certification.Payment
             }
             else
             {
-                InitVippsCommand.Execute(true);
+                UpdateVippsCommand.Execute(null);
+                if (HasCorrectVippsApp)
+                    InitVippsCommand.Execute(true);
             }
         }
 
@@ -211,7 +213,6 @@ namespace Certificates.Pages.Certification.Payment
             if (CurrentProgress.CanStoreHash)
             {
                 _appService.OnPaidCertificate();
-                _appService.OnCertificateDownloaded();
                 _navigationService.TryNavigateAsync("CertificatePage").SafeFireAndForget();
             }
 
