@@ -155,7 +155,8 @@ namespace Android.Content.PM
         public string VersionName { get; set; }
     }
 
-    // Only the app itself is installed on the stand-in phone.
+    // Installed on the stand-in phone: the app itself and the Vipps payment app (no.dnb.vipps), a billing app whose
+    // stand-in is StartActivityForResult: every payment started in it comes back canceled.
     public class PackageManager
     {
         public class NameNotFoundException : Exception
@@ -164,7 +165,8 @@ namespace Android.Content.PM
         }
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-            packageName == Phone.PackageName ? new PackageInfo { VersionName = "1.0" } : throw new NameNotFoundException(packageName);
+            packageName == Phone.PackageName ? new PackageInfo { VersionName = "1.0" }
+            : packageName == "no.dnb.vipps" ? new PackageInfo { VersionName = "2.0.0" } : throw new NameNotFoundException(packageName);
     }
 }
 
