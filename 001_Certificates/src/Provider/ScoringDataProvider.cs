@@ -103,7 +103,7 @@ namespace Certificates.Provider
         {
             _hasStartedTest = true;
             _virtualSensor.ScoringContext = _liveTestScoringContext;
-            _virtualSensor.PrepareForNewASubSession();
+            _virtualSensor.FinishSubsession();
             AttachEventListeners();
             _manikinDataProvider.StartScanning();
         }
