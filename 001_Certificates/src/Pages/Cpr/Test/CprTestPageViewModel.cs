@@ -134,6 +134,7 @@ namespace Certificates.Pages.Cpr.Test
 			_sessionStarted = DateTime.UtcNow;
 			
 			CPROnGoing = Localization.cprOngoing;
+			RaisePropertyChanged(nameof(CPROnGoing));
 			TestStarted?.Invoke(this, EventArgs.Empty);
 			_scoringDataProvider.OnCompleteSample += OnNewSample;
 			Task.Run(() =>
