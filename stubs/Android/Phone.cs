@@ -204,7 +204,7 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             switch (e)
             {
-                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any(): Add("tappable", Texts(((IElementController)view).LogicalChildren)); return;
+                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any(): Add("tappable", view is Label tapped ? tapped.Text : Texts(((IElementController)view).LogicalChildren)); return;
                 case Label label: Add("label", label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text); return;
                 case Button button: Add("button", button.Text ?? Name(button.ImageSource)); return;
                 case ImageButton button: Add("button", Name(button.Source)); return;
