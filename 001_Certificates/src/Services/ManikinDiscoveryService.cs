@@ -37,6 +37,7 @@ namespace Certificates.Services
             adapter.ScanMode = ScanMode.LowLatency;
             adapter.ScanTimeout = InitialSCanDurationMs;
             
+            adapter.ScanTimeoutElapsed -= OnStartLookingForClosestManikinTimeOut;
             adapter.ScanTimeoutElapsed += OnStartLookingForClosestManikinTimeOut;
             _currentRssiTresholdToConnect = InitialRssiTreshold;
             await adapter.StartScanningForDevicesAsync(deviceFilter: SELDETOSensorFilter, allowDuplicatesKey: true);
