@@ -110,6 +110,8 @@ namespace App.Tests
                 Assert.Equal(2, page.GetImages().Count()); // the ribbon and the logo from the drawables
                 Assert.Equal("https://certificates.example/Certificates/Check", Assert.IsType<UriAction>(Assert.Single(page.GetAnnotations()).Action).Uri);
             }
+            phone.Do("tap " + Text("home", "ja"));
+            phone.WaitFor("--- JourneyPage");
         }
     }
 }
