@@ -91,7 +91,7 @@ namespace App.Tests
                 using var phone = OpenJourney(server, feed);
                 Discover(phone);
                 phone.WaitFor("--- CprPhoneNextToPage");
-                for (var tap = 0; tap < 9; tap++)
+                for (var tap = 0; tap < 8; tap++)
                     phone.Do("tap " + Localization.cprPhoneNextToManikinPageText);
                 phone.WaitFor("alert: Debug mode | You are now in debug mode | Ok");
                 phone.Do("answer Ok");

@@ -22,7 +22,7 @@ namespace Certificates.Pages.Cpr.Connect.PhoneOnTop
         }
 
         private void _headerTapped(object a) {
-            if (_numberOfTimesHeadTapped++ > 7) {
+            if (++_numberOfTimesHeadTapped > 7) {
                 App.IsInDebugMode = true;
                 DisplayAlert("Debug mode", "You are now in debug mode", "Ok");
             }
