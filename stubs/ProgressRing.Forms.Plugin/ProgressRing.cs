@@ -34,11 +34,3 @@ namespace ProgressRingControl.Forms.Plugin
         }
     }
 }
-
-namespace ProgressRing.Forms.Plugin
-{
-    // Holds the namespace that PaymentPageViewModel names in a using directive; nothing of it is called.
-    internal static class NamespaceMarker
-    {
-    }
-}

@@ -67,11 +67,3 @@ namespace ZXing.Net.Mobile.Android
         }
     }
 }
-
-namespace ZXing.Net.Mobile.Forms
-{
-    // Holds the namespace that PaymentPageViewModel names in a using directive; nothing of it is called.
-    internal static class NamespaceMarker
-    {
-    }
-}

@@ -7,8 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using ZXing.Net.Mobile.Forms;
-using ProgressRing.Forms.Plugin;
 using Shared.DTOs;
 using Shared.Enums;
 using AsyncAwaitBestPractices;
