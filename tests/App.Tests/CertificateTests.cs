@@ -25,13 +25,9 @@ namespace App.Tests
         {
             var phone = new TestPhone(server.Environment);
             var role = server.Store.Roles.First(r => r.CourseId == courseId && !r.HasPassword);
-            phone.StoreProperty("CourseJSON", JsonConvert.SerializeObject(server.Store.Course(courseId)));
-            phone.StoreProperty("RoleJSON", JsonConvert.SerializeObject(role));
-            phone.StoreProperty("ProgressJSON", JsonConvert.SerializeObject(new Progress
-                { CourseLink = courseId, RoleLink = role.Id, HasPassedTheory = true, HasPassedCpr = true, CanGenerateCertificate = true }));
             phone.StoreProperty("UserJSON", JsonConvert.SerializeObject(new AppUser { Id = 1, FirstName = firstName, LastName = lastName, BirthYear = 1990, Gender = Gender.Female }));
-            phone.Launch();
-            phone.WaitFor("--- JourneyPage");
+            phone.OpenJourney(server.Store.Course(courseId), role, new Progress
+                { CourseLink = courseId, RoleLink = role.Id, HasPassedTheory = true, HasPassedCpr = true, CanGenerateCertificate = true });
             phone.Do("tap menu_item_ribbon");
             return phone;
         }

@@ -160,15 +160,8 @@ namespace App.Tests
 
         // The journey of role 11 with the theory passed, stored as the app keeps it (see StartTests).
         private static TestPhone OpenJourney(TestServer server, ManikinFeed feed)
-        {
-            var phone = new TestPhone(new Dictionary<string, string>(server.Environment) { ["MANIKIN_FEED"] = feed.Path });
-            phone.StoreProperty("CourseJSON", JsonConvert.SerializeObject(server.Store.Course(1)));
-            phone.StoreProperty("RoleJSON", JsonConvert.SerializeObject(server.Store.Role(11)));
-            phone.StoreProperty("ProgressJSON", JsonConvert.SerializeObject(new Progress { CourseLink = 1, RoleLink = 11, HasPassedTheory = true }));
-            phone.Launch();
-            phone.WaitFor("--- JourneyPage");
-            return phone;
-        }
+            => new TestPhone(new Dictionary<string, string>(server.Environment) { ["MANIKIN_FEED"] = feed.Path })
+                .OpenJourney(server.Store.Course(1), server.Store.Role(11), new Progress { CourseLink = 1, RoleLink = 11, HasPassedTheory = true });
 
         // From the journey through the activate and phone-on-top pages to a running search.
         private static Stopwatch Discover(TestPhone phone)

@@ -183,15 +183,7 @@ namespace App.Tests
 
         // The journey of a role, stored as the app keeps it after onboarding (see StartTests).
         private static TestPhone OpenJourney(Dictionary<string, string> environment, CourseDTO course, CourseRoleDTO role)
-        {
-            var phone = new TestPhone(environment);
-            phone.StoreProperty("CourseJSON", JsonConvert.SerializeObject(course));
-            phone.StoreProperty("RoleJSON", JsonConvert.SerializeObject(role));
-            phone.StoreProperty("ProgressJSON", JsonConvert.SerializeObject(new Progress { CourseLink = course.Id, RoleLink = role.Id }));
-            phone.Launch();
-            phone.WaitFor("--- JourneyPage");
-            return phone;
-        }
+            => new TestPhone(environment).OpenJourney(course, role, new Progress { CourseLink = course.Id, RoleLink = role.Id });
 
         private static string Text(string name, string culture) => Localization.ResourceManager.GetString(name, new CultureInfo(culture));
 

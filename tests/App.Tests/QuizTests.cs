@@ -110,16 +110,8 @@ namespace App.Tests
         }
 
         // The journey of role 11, stored as the app keeps it after onboarding (see StartTests).
-        private static TestPhone OpenJourney(TestServer server)
-        {
-            var phone = new TestPhone(server.Environment);
-            phone.StoreProperty("CourseJSON", JsonConvert.SerializeObject(server.Store.Course(1)));
-            phone.StoreProperty("RoleJSON", JsonConvert.SerializeObject(server.Store.Role(11)));
-            phone.StoreProperty("ProgressJSON", JsonConvert.SerializeObject(new Progress { CourseLink = 1, RoleLink = 11 }));
-            phone.Launch();
-            phone.WaitFor("--- JourneyPage");
-            return phone;
-        }
+        private static TestPhone OpenJourney(TestServer server) =>
+            new TestPhone(server.Environment).OpenJourney(server.Store.Course(1), server.Store.Role(11), new Progress { CourseLink = 1, RoleLink = 11 });
 
         private static TestPhone StartQuiz(TestServer server)
         {

@@ -51,9 +51,8 @@ namespace App.Tests
 
         private static void Store(TestPhone phone, int courseLink, int roleLink)
         {
-            phone.StoreProperty("CourseJSON", JsonConvert.SerializeObject(new CourseDTO { Id = 1, Name = "Basic CPR Norway", IsActive = true }));
-            phone.StoreProperty("RoleJSON", JsonConvert.SerializeObject(new CourseRoleDTO { Id = 11, CourseId = 1, IsActive = true }));
-            phone.StoreProperty("ProgressJSON", JsonConvert.SerializeObject(new Progress { CourseLink = courseLink, RoleLink = roleLink }));
+            phone.StoreJourney(new CourseDTO { Id = 1, Name = "Basic CPR Norway", IsActive = true }, new CourseRoleDTO { Id = 11, CourseId = 1, IsActive = true },
+                new Progress { CourseLink = courseLink, RoleLink = roleLink });
         }
     }
 }

@@ -5,6 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading;
+using Certificates.Models;
+using JsonConvert = Newtonsoft.Json.JsonConvert;
+using Shared.DTOs;
 
 namespace App.Tests
 {
@@ -62,6 +65,23 @@ namespace App.Tests
             var properties = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, object>>(File.ReadAllText(file)) : new Dictionary<string, object>();
             properties[key] = value;
             File.WriteAllText(file, JsonSerializer.Serialize(properties));
+        }
+
+        /// <summary>Course, role and progress stored as the app keeps them after onboarding.</summary>
+        public void StoreJourney(CourseDTO course, CourseRoleDTO role, Progress progress)
+        {
+            StoreProperty("CourseJSON", JsonConvert.SerializeObject(course));
+            StoreProperty("RoleJSON", JsonConvert.SerializeObject(role));
+            StoreProperty("ProgressJSON", JsonConvert.SerializeObject(progress));
+        }
+
+        /// <summary>Stores the journey of a role (StoreJourney) and launches the app, which opens Journey.</summary>
+        public TestPhone OpenJourney(CourseDTO course, CourseRoleDTO role, Progress progress)
+        {
+            StoreJourney(course, role, progress);
+            Launch();
+            WaitFor("--- JourneyPage");
+            return this;
         }
 
         public IDictionary<string, JsonElement> StoredProperties() =>
