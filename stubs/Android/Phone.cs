@@ -202,6 +202,9 @@ namespace Xamarin.Forms.Platform.Android
 
             if (e is VisualElement { IsVisible: false })
                 return;
+            if (e is Page page)
+                foreach (var tool in page.ToolbarItems)
+                    lines.Add(new Line("toolbar", Clean(tool.Text), tool));
             switch (e)
             {
                 case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any(): Add("tappable", view is Label tapped ? tapped.Text : Texts(((IElementController)view).LogicalChildren)); return;
@@ -282,8 +285,9 @@ namespace Xamarin.Forms.Platform.Android
 
         private static void Tap(string name)
         {
-            switch (Find(name, "button", "tappable")?.Element)
+            switch (Find(name, "button", "tappable", "toolbar")?.Element)
             {
+                case ToolbarItem tool: ((IMenuItemController)tool).Activate(); break;
                 case Button { IsEnabled: false }: Print($"! \"{name}\" is disabled"); break;
                 case Button button: button.SendClicked(); break;
                 case ImageButton button: button.SendClicked(); break;
