@@ -11,6 +11,6 @@ namespace Shared
         public const string apiUrl = "https://portal.example/api/";
         public const string apiPaymentUrl = "https://portal.example/api/pay/";
         public const string vippsApi = "https://portal.example/api/pay/vipps/";
-        public const string seldetoApi = "http://training-service.example/api/certificate";
+        public const string seldetoApi = "https://training-service.example/api/certificate";
     }
 }
