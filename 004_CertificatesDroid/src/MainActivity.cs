@@ -105,10 +105,13 @@ namespace Certificates.Droid
         /// <returns></returns>
         public async Task<bool> AwaitPermissions(String[] requiredPermissions, TaskCompletionSource<bool> source)
         {
-            RecievedPermissons += (o, e) =>
+            EventHandler<string[]> handler = null;
+            handler = (o, e) =>
             {
+                RecievedPermissons -= handler;
                 OnReveivedPermissions(o, e, requiredPermissions, source);
             };
+            RecievedPermissons += handler;
             GetPermissions(requiredPermissions);
             return await source.Task;
         }
@@ -141,10 +144,7 @@ namespace Certificates.Droid
         /// <param name="source"></param>
         private void OnReveivedPermissions(object sender, string[] grantedPermissions, string[] requiredPermissions, TaskCompletionSource<bool> source)
         {
-            if (SelfCheckPermissions(requiredPermissions))
-            {
-                source.TrySetResult(true);
-            }
+            source.TrySetResult(SelfCheckPermissions(requiredPermissions));
         }
         /// <summary>
         /// Convenience method for checking permissions that are returned from the native Android popup window asking for permissions.

@@ -81,6 +81,7 @@ namespace Android.Graphics.Pdf
         public Page StartPage(PageInfo pageInfo) => new Page();
         public void FinishPage(Page page) { }
         public void WriteTo(Stream stream) { }
+        public void Close() { }
 
         public class Page
         {

@@ -139,6 +139,7 @@ namespace Certificates.Droid.Services
         ms.Flush();
         pdfBytes = ms.ToArray();
       }
+      document.Close();
       return pdfBytes;
     }
   }

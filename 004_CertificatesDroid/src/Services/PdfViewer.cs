@@ -28,7 +28,7 @@ namespace Certificates.Droid.Services
       // Open file with user selected app
       Intent intent = new Intent(Intent.ActionView);
       intent.SetDataAndType(uri, "application/pdf");
-      intent.AddFlags(ActivityFlags.NewTask | ActivityFlags.NewDocument);
+      intent.AddFlags(ActivityFlags.NewTask | ActivityFlags.NewDocument | ActivityFlags.GrantReadUriPermission);
       MainActivity.Instance.GrantUriPermission(MainActivity.Instance.PackageName, uri, ActivityFlags.GrantReadUriPermission | ActivityFlags.GrantWriteUriPermission);
       MainActivity.Instance.StartActivity(intent);
     }
