@@ -220,4 +220,35 @@ namespace App.Tests
             Assert.Equal("JourneyPage", navigation.Calls.Last());
         }
     }
+
+    public class CertificateServiceTests
+    {
+        [Fact]
+        public void PdfMaker_DatesTheCompletionOnThePassDateAndTheRenewalFromIt()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en");
+            var request = new CertificateRequest { FirstName = "Ada", LastName = "Lovelace", PassedOn = new DateTime(2030, 3, 1) };
+            var bytes = new Certificates.Services.PdfMaker(new NoImages()).CreatePdf(request, new CourseRoleDTO { CertificateDurationInMonths = 12 });
+            using var pdf = UglyToad.PdfPig.PdfDocument.Open(bytes);
+            var text = pdf.GetPage(1).Text.Replace(" ", "");
+            Assert.Contains("March12030", text);
+            Assert.Contains("March12031", text);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task RestService_DownloadsTheBackgroundAndStoresTheHash_OnItsClientThatHasSentBefore()
+        {
+            var store = InProcessBackend.Server.Store;
+            var rest = new Certificates.Services.RestService();
+            var background = await rest.DownloadImage(1);
+            Assert.Equal(store.Files[1].Mime, background.Mime);
+            Assert.Equal(store.Files[1].Bytes, background.Bytes);
+
+            var payment = await rest.GetPayment(11);
+            store.FindPayment(payment.Id).Status = Shared.Payment.PaymentStatus.Captured;
+            var hash = new byte[] { 1, 2, 3 };
+            Assert.True(await rest.StoreCertificateHash(new ValidCertificateWithPaymentPassword { CourseId = 1, PaymentPassword = payment.Password, Hash = hash, ValidUntil = DateTime.UtcNow.AddYears(1) }, payment.Id));
+            Assert.True(await rest.ConfirmCertificateValidity(hash));
+        }
+    }
 }

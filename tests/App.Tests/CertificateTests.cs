@@ -94,7 +94,9 @@ namespace App.Tests
             var file = Assert.Single(Directory.GetFiles(Path.Combine(phone.AppData, "external"), "CPR_certificate_*.pdf"));
             Assert.Contains("content://com.zalrevelmedical.certification.myfileprovider/external/" + Path.GetFileName(file), intent);
             Assert.Contains("application/pdf", intent);
-            phone.WaitFor("calendar: Your Basic CPR Japan Certificate expires soon");
+            // The reminder falls when the certificate expires.
+            var expiry = System.DateTime.Now.AddMonths(server.Store.Role(21).CertificateDurationInMonths).AddHours(1);
+            phone.WaitFor($"calendar: Your Basic CPR Japan Certificate expires soon | {expiry:yyyy-MM-dd} |");
             using (var pdf = PdfDocument.Open(file))
             {
                 var page = pdf.GetPage(1);

@@ -48,6 +48,13 @@ namespace App.Tests
         public override AppUser CurrentUser => User;
     }
 
+    /// <summary>A phone without the ribbon and logo pictures.</summary>
+    class NoImages : Certificates.Services.PlatformSpecific.IImageToByteArray
+    {
+        public byte[] GetZalrevelIcon() => null;
+        public byte[] GetRibbonIcon() => null;
+    }
+
     /// <summary>Xamarin.Forms platform services of an Android phone, for view models that ask for the platform.</summary>
     public class AndroidPlatform : DispatchProxy
     {

@@ -36,6 +36,11 @@ namespace App.Tests
                 // -62 clears the threshold of the fourth scan (-65), after scans of 2, 4, 6 and 8 seconds
                 Assert.True(clock.Elapsed > TimeSpan.FromSeconds(12), "found after " + clock.Elapsed);
                 Assert.Contains("label: " + Localization.connectedTo + " 123", phone.WaitFor("--- CprPhoneNextToPage"));
+                // Back on the search page, it searches again and goes on again.
+                phone.Do("back");
+                phone.WaitFor("label: " + Localization.cprManikinDiscoveryPageDiscovering);
+                phone.WaitFor("label: " + string.Format(Localization.cprManikinDiscoveryPageFound, "123"));
+                phone.WaitFor("--- CprPhoneNextToPage");
             }
         }
 

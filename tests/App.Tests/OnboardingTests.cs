@@ -101,6 +101,9 @@ namespace App.Tests
             Assert.DoesNotContain("--- YoutubePage", phone.Output);
             WaitForEvent(server, EventType.RoleSelected, 42);
             Assert.Contains(server.Store.Users.Values, u => u.CourseId == 4 && u.RoleId == 42);
+            // The progress of the role picked is stored at each change, not only when the app goes to sleep.
+            phone.Do("tap " + Localization.journeyELearning);
+            Assert.True(SpinWait.SpinUntil(() => Stored(phone).Contains("HasClickedELearning\\\":true"), TestPhone.Timeout), Stored(phone));
             File.Delete(camera);
         }
 

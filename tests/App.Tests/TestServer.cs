@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Certificates.Server;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -32,5 +33,16 @@ namespace App.Tests
         public Dictionary<string, string> Environment => new Dictionary<string, string> { ["CERTIFICATES_API"] = Address };
 
         public void Dispose() => _app.StopAsync().GetAwaiter().GetResult();
+    }
+
+    /// <summary>
+    /// The backend stand-in for the app's code that runs in the test process: RestService reads CERTIFICATES_API once.
+    /// </summary>
+    static class InProcessBackend
+    {
+        internal static readonly TestServer Server = new TestServer();
+
+        [ModuleInitializer]
+        internal static void PointTheAppAtIt() => System.Environment.SetEnvironmentVariable("CERTIFICATES_API", Server.Address);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System;
 using System.Threading.Tasks;
 using Certificates.Models;
@@ -192,6 +193,7 @@ namespace Certificates.Services
         public async Task AssignRole(CourseRoleDTO role)
         {
             CurrentProgress = new Progress { CourseLink = CurrentCourse.Id };
+            CurrentProgress.PropertyChanged += (a, c) => Xamarin.Forms.Device.BeginInvokeOnMainThread(() => ProgressPersistence.Store(CurrentProgress));
 
             CurrentRole = role;
             CurrentProgress.RoleLink = CurrentRole.Id;
@@ -336,6 +338,7 @@ namespace Certificates.Services
         public async void BatchSendEvents(List<EventDTO> events)
         {
             var toRemove = new List<EventDTO>();
+            var sending = events.Count;
 
             foreach(var ev in events)
             {
@@ -349,6 +352,8 @@ namespace Certificates.Services
             {
                 events.Remove(toRemove[i]);
             }
+            // Events that failed while these were sending were added behind them.
+            events.AddRange(EventPersistence.Load().Skip(sending));
 
             if (events.Count == 0)
                 EventPersistence.Reset();

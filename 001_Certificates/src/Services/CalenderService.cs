@@ -36,8 +36,8 @@ namespace Certificates.Services
             calendarEvent = new CalendarEvent
             {
                 Name = title,
-                Start = DateTime.Now.AddHours(1),
-                End = DateTime.Now.AddHours(2),
+                Start = DateTime.Now.AddMonths(inMonthsFromNow).AddHours(1),
+                End = DateTime.Now.AddMonths(inMonthsFromNow).AddHours(2),
                 Description = description,
                 Reminders = reminders,
             };

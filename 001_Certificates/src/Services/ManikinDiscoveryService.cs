@@ -32,7 +32,11 @@ namespace Certificates.Services
         // Try to find a close manikin.
         public async Task StartLookingForClosestManikin()
         {
-            await EnableBleAsync();
+            if (!await EnableBleAsync())
+            {
+                SearchTimedOut?.Invoke(this, null);
+                return;
+            }
             var adapter = CrossBluetoothLE.Current.Adapter;
             adapter.ScanMode = ScanMode.LowLatency;
             adapter.ScanTimeout = InitialSCanDurationMs;

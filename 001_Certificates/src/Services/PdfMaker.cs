@@ -53,7 +53,7 @@ namespace Certificates.Services
             lastY = AddTitle(request, role, page, large, lastY);
             lastY = AddName(request, page, courier, lastY);
             lastY = AddCompletedText(page, huge, lastY);
-            lastY = AddCompletionDate(page, huge, lastY);
+            lastY = AddCompletionDate(request, page, huge, lastY);
             lastY = AddCompletionText(page, huge, lastY);
             lastY = AddRenewalDate(request, role, page, huge, lastY);
             lastY = AddRenewalText(page, huge, lastY);
@@ -173,7 +173,7 @@ namespace Certificates.Services
             return lastY;
         }
 
-        private static double AddCompletionDate(PdfPage page, PdfStandardFont helvetica, double lastY)
+        private static double AddCompletionDate(CertificateRequest request, PdfPage page, PdfStandardFont helvetica, double lastY)
         {
             var blueBrush = new PdfBrush();
             lastY += 25;
@@ -191,7 +191,7 @@ namespace Certificates.Services
                 HorizontalAlign = PdfStringHorizontalAlign.Center
             };
 
-            page.Graphics.DrawString(DateTime.UtcNow.ToString("MMMM d yyyy"), appearanceOptions, layoutOptions);
+            page.Graphics.DrawString(request.PassedOn.ToString("MMMM d yyyy"), appearanceOptions, layoutOptions);
             lastY += helvetica.Size;
 
 

@@ -65,6 +65,8 @@ namespace Certificates.Services
             await _restService.DownloadImage(_appService.CurrentCourse.CertificateFileId.Value);
             var request = MakeRequest();
             var bytes = _pdfMaker.CreatePdf(request, _appService.CurrentRole);
+            if (bytes == null)
+                return null;
 
             var hash = _myIo.CalculateHash(bytes);
 

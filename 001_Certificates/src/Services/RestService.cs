@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Certificates.Helpers;
 using Certificates.Models;
@@ -203,26 +204,25 @@ namespace Certificates.Services {
             IEnumerable<string> values = new List<string>();
             response.Content.Headers.TryGetValues("Content-Type", out values);
 
-            var valuesList = values as List<string>;
+            var valuesList = values.ToList();
 
             var bytesAndMime = new BytesAndMime {Bytes = serializedImageBytes, Mime = valuesList[0]};
             return bytesAndMime;
         }
 
         public async Task<bool> StoreCertificateHash(ValidCertificateWithPaymentPassword certificate, int paymentId) {
-            var defaultTimeout = _client.Timeout;
-            _client.Timeout = TimeSpan.FromSeconds(60);
+            var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
             var content = new StringContent(JsonConvert.SerializeObject(certificate), Encoding.UTF8, JsonMediaType);
             var uri = $"{ApiBaseUri}certificates/{paymentId}";
             var response = new HttpResponseMessage();
             try {
-                response = await _client.PostAsync(uri, content);
+                response = await _client.PostAsync(uri, content, timeout.Token);
             }
             catch (Exception) {
                 return false;
             }
             finally {
-                _client.Timeout = defaultTimeout;
+                timeout.Dispose();
             }
 
             return response.StatusCode == HttpStatusCode.Created;

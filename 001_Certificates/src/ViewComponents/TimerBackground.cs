@@ -12,7 +12,7 @@ namespace Certificates.ViewComponents
 
                 HasShadow = false;
                 Padding = 0;
-                var layout = new RelativeLayout();
+                var layout = new RelativeLayout { WidthRequest = Width, HeightRequest = Height };
 
                 if (HeightRequest > -1)
                 {

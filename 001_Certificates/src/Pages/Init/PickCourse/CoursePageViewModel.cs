@@ -115,7 +115,7 @@ namespace Certificates.Pages.Init.PickCourse
                                                      }
                                                      CodeScannerService codeScannerService = new CodeScannerService();
                                                      string url = await codeScannerService.ScanQrCodeAsync();
-                                                     ProcessUrl(url);
+                                                     await ProcessUrl(url);
                                                  }
                                                  catch (Exception)
                                                  {
@@ -191,7 +191,7 @@ namespace Certificates.Pages.Init.PickCourse
             }
         }
 
-        private async void ProcessUrl(string url)
+        private async Task ProcessUrl(string url)
         {
             if(string.IsNullOrEmpty(url))
             {

@@ -102,7 +102,9 @@ namespace Certificates.Pages.Quiz.Questions
         async void OnChoice(object a)
         {
             var para = (AnswerParameter) a;
-            
+            if (!CurrentQuestion.CanBeAnwsered)
+                return;
+
             if(CurrentQuestion.CheckAwnser(para.Answer))
             {
                 OnCorrectAnswer(para.Frame); 
@@ -145,6 +147,7 @@ namespace Certificates.Pages.Quiz.Questions
         {
             if (e.PropertyName == nameof(BackButtonPressed) && !BackButtonPressed)
             {
+                PropertyChanged -= DelayOnTimeOut;
                 OnTimeOut(true);
             }
         }

@@ -23,10 +23,15 @@ namespace Certificates.Pages.Cpr.Connect.Discover
 			_vm = BindingContext as CprDiscoverPageViewModel;
 
 			if (_vm is null) return;
+        }
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
 
 			_vm.FoundManikin += _vm_FoundManikin;
 			_vm.SearchTimedOut += _vm_SearchTimedOut;
-        }
+		}
 		
 
         private void _vm_SearchTimedOut(object sender, EventArgs e)
@@ -93,7 +98,7 @@ namespace Certificates.Pages.Cpr.Connect.Discover
             base.OnNavigatedTo(parameters);
             FoundManikinText = "";
             HasFoundManikin = false;
-            _discoverer.StartLookingForClosestManikin().SafeFireAndForget(onException: _ => { });
+            _discoverer.StartLookingForClosestManikin().SafeFireAndForget(onException: _ => SearchTimedOut?.Invoke(this, null));
         }
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
