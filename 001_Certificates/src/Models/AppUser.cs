@@ -32,7 +32,7 @@ namespace Certificates.Models
         public int BirthYear
         {
             get => (birthDate.HasValue) ? birthDate.Value.Year : 0;
-            set => birthDate = new DateTime(value, 6, 15); // Safe approximation
+            set => BirthDate = new DateTime(value, 6, 15); // Safe approximation
         }
 
         public DateTime? BirthDate

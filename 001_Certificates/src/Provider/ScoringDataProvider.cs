@@ -195,7 +195,9 @@ namespace Certificates.Provider
 
         private void RefreshLiveFeedback(object sender, ElapsedEventArgs e)
         {
-            HintOfImprovement hintOfImprovement = _virtualSensor.GetLiveHintOfImprovement(_liveTrainingScoringContext);
+            HintOfImprovement hintOfImprovement;
+            lock (_dataGatheringLock)
+                hintOfImprovement = _virtualSensor.GetLiveHintOfImprovement(_liveTrainingScoringContext);
             OnTrainingFeedback?.Invoke(this, hintOfImprovement);
         }
 

@@ -69,6 +69,8 @@ namespace Certificates.ViewComponents
             else
             {
                 // right cover only
+                _rightCircleTop.IsVisible = false;
+                _leftCoverUp.Rotation = 0;
                 _rightCoverUp.RotateTo(GetDegree(progress), animationDurationMs);
             }
         }
@@ -91,6 +93,8 @@ namespace Certificates.ViewComponents
             else
             {
                 // right cover only
+                _rightCircleTop.IsVisible = false;
+                _leftCoverUp.Rotation = 0;
                 _rightCoverUp.Rotation = GetDegree(progress);
             }
         }

@@ -70,7 +70,7 @@ namespace Certificates.ViewComponents
 
             if (numberOfStars > 1)
             {
-                var secondStar = firstStar.ContinueWith(task => AnimateStar(_star2, singleAnimationDuration));
+                var secondStar = firstStar.ContinueWith(task => AnimateStar(_star2, singleAnimationDuration)).Unwrap();
 
                 if (numberOfStars > 2)
                 {

@@ -119,9 +119,8 @@ namespace Certificates.Pages.Main
                     await _navigationService.GoBackToRootAsync();
                     _navigationService.TryNavigateAsync($"{nameof(Prime.NavigationPage)}/{nameof(Prime.LandingPage)}").SafeFireAndForget();
                 }
+                _confirmationOngoing = false;
             });
-
-            _confirmationOngoing = false;
         }
 
 

@@ -28,7 +28,7 @@ namespace Certificates.Pages.Cpr.Test
 		private Timer _secondsRemainingTimer = new Timer {Interval = 500};
 		private string _feedbackText;
 		private string _remainingSessionDuration = "";
-		private const int ONE_HOUR_IN_SECONDS = 60 * 60 * 24;
+		private const int ONE_HOUR_IN_SECONDS = 60 * 60;
 		public int SessionDurationSeconds;
 		private DateTime _sessionStarted;
 		private bool _notStarted = true;

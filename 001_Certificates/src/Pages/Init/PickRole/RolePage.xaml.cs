@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices;
 using Certificates.Services;
 using Shared.DTOs;
 using Xamarin.Forms;
@@ -157,7 +158,7 @@ namespace Certificates.Pages.Init.PickRole
                 _enteredPassword = value;
                 if (_selectedRole != null && _selectedRole.PasswordLength == _enteredPassword.Length)
                 {
-                    CheckPassword().ConfigureAwait(false);
+                    CheckPassword().SafeFireAndForget();
                 }
                 RaisePropertyChanged(nameof(NeedsAuthentication));
                 RaisePropertyChanged(nameof(IsAuthenticated));

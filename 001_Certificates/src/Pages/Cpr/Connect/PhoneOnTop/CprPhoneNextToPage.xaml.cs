@@ -52,7 +52,7 @@ namespace Certificates.Pages.Cpr.Connect.PhoneOnTop
 
         private void GoToNextPage() {
             bool doTrainingInCprMode = _appService.CurrentCourse.RequireCprTrainingBeforeTest;
-            string nextPage = "CprTrainingPage";
+            string nextPage = doTrainingInCprMode ? "CprTrainingPage" : "CprTestIntroPage";
 
             _navigationService.TryNavigateAsync(nextPage).SafeFireAndForget();
         }
