@@ -65,6 +65,18 @@ namespace Scoring.Tests
             Assert.Equal(noFlow, summary.PercentNoFlowTime);
         }
 
+        [Fact]
+        public void PartialSampleAfterAResetIsReadWithTheLastKnownFirmware()
+        {
+            var manikin = new ManikinData(Context(ScoringContextType.LiveTest, SessionType.CompressionsOnly)) { NoFlowPercent = 7 };
+            var collector = new SampleCollector();
+            collector.ProcessScanRecord(DataSetType.DeviceInfo, manikin.TimeStamp, manikin.DeviceInfo());
+            collector.Reset(); // as the sensor does when the manikin resets its counts
+            collector.ProcessScanRecord(DataSetType.DataSetScoring, 0, manikin.Scoring());
+
+            Assert.Equal(7, collector.GetCurrentSample().PercentNoFlowTime);
+        }
+
         [Theory]
         [InlineData(ScoringAndFeedbackProfile.Neutral, HintOfImprovement.CompressDeeper)]
         [InlineData(ScoringAndFeedbackProfile.CommunityResponders, HintOfImprovement.Good)]

@@ -117,7 +117,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             }
             if (HasRawScoringDataset)
             {
-                _scoringDataset = new ScoringDataSet(_scoringRaw, _firmwareVersion);
+                _scoringDataset = new ScoringDataSet(_scoringRaw, _firmwareVersion ?? lastKnownFirmwareVersion);
             }
 
             if (HasScoringDataset)
