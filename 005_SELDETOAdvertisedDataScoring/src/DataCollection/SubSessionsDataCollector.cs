@@ -100,7 +100,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         public void FinishSubsession()
         {
             // Finishes without a group tag.
-            FinishCurrentSubSession(null);
+            FinishSubSession(null);
         }
 
         public void FinishSubSession(string groupTag)
