@@ -449,7 +449,8 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             Log.Debug("Awaiting learner start");
             while (true)
             {
-                if (VirtualSensorsThatParticipateInHeat.All(m => m.PlayerIsActive) || token.IsCancellationRequested) return;
+                lock (_scanResultLockObject)
+                    if (VirtualSensorsThatParticipateInHeat.All(m => m.PlayerIsActive) || token.IsCancellationRequested) return;
                 await Task.Delay(100).ConfigureAwait(false);
             }
         }
@@ -457,10 +458,13 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private void SendRaceScore()
         {
             Log.Debug("Sending Race scores");
-            foreach (var virtualSensor in VirtualSensorsThatParticipateInHeat)
+            lock (_scanResultLockObject)
             {
-                int raceScore = virtualSensor.GetLiveRaceScore();
-                OnRaceScore?.Invoke(virtualSensor.IdLabel, raceScore);
+                foreach (var virtualSensor in VirtualSensorsThatParticipateInHeat)
+                {
+                    int raceScore = virtualSensor.GetLiveRaceScore();
+                    OnRaceScore?.Invoke(virtualSensor.IdLabel, raceScore);
+                }
             }
         }
 
