@@ -20,7 +20,7 @@ namespace SELDETO.AdvertisedData.Scoring
             }
 
             AssertAggregationLevels(originalSamples, AggregationLevel.Sample);
-            var samples = new List<PerformanceData>(originalSamples);
+            var samples = originalSamples.Select(s => s.Copy()).ToList();
             var offset = offsetOriginal?.Copy() ?? new PerformanceData();
 
             var performance = GetWeightedAverageOverSamples(samples, offset);
