@@ -58,7 +58,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             {
                 AddScanRecord();
                 //Check inactive
-                if (SensorState == SensorState.InActive && _previousSensorState != SensorState.InActive)
+                if (_currentDataSetType == DataSetType.DeviceInfo && SensorState == SensorState.InActive && _previousSensorState != SensorState.InActive)
                 {
                     return DataStatus.SensorBecameInactive;
                 }
