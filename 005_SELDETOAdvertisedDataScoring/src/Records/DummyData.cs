@@ -171,7 +171,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 ManikinName = manikin2,
                 CprScoreRank = 2,
                 CompressionScoreRank = 2,
-                VentilationScoreRank = 3,
+                VentilationScoreRank = 2,
                 SensorId = sensorId2,
                 Interpretation = interpretation
             };
