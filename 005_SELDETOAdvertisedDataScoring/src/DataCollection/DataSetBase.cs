@@ -21,7 +21,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection {
 
         public static DataSetType DeserializeDataSetType(byte[] scanRecord) {
             var value = ByteParserHelper.GetU8(scanRecord, 4);
-            return Enum.TryParse(value.ToString(), out DataSetType dataSetType) ? dataSetType : DataSetType.Unknown;
+            return Enum.TryParse(value.ToString(), out DataSetType dataSetType) && Enum.IsDefined(typeof(DataSetType), dataSetType) ? dataSetType : DataSetType.Unknown;
         }
 
         public static int DeserializeTimeStamp(byte[] scanRecord) {
