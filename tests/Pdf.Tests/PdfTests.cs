@@ -9,6 +9,7 @@ using Mivoza.Pdf.Actions;
 using Mivoza.Pdf.Annotations;
 using Mivoza.Pdf.Core;
 using Mivoza.Pdf.Graphics;
+using Mivoza.Pdf.Pcl;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Actions;
 using Xunit;
@@ -65,6 +66,14 @@ namespace Pdf.Tests
             Assert.Equal("/NotRegistered", unknown.Value);
             Assert.NotSame(unknown, PdfNames.GetMatchingName("/NotRegistered"));
             Assert.NotSame(PdfNames.Type, PdfNames.GetMatchingName("Type"));
+        }
+
+        [Fact]
+        public void CleanWindowWritesNegativeWholeNumbers()
+        {
+            var stream = new MemoryStream();
+            TextFileStack.CleanWindow(stream, -5, 0, 120, -3071);
+            Assert.Equal("-5 0 120 -3071 ", Encoding.ASCII.GetString(stream.ToArray()));
         }
 
         /// <summary>

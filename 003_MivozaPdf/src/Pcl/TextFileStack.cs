@@ -326,7 +326,7 @@ namespace Mivoza.Pdf.Pcl
                     int index2 = buffer.Length;
                     while (index != 0)
                     {
-                        byte index3 = (byte) (index%10);
+                        byte index3 = (byte) (index < 0 ? -(index%10) : index%10);
                         index /= 10;
                         index2--;
                         buffer[index2] = (byte) (index3 + '0');
