@@ -8,6 +8,7 @@ using Mivoza.Pdf;
 using Mivoza.Pdf.Actions;
 using Mivoza.Pdf.Annotations;
 using Mivoza.Pdf.Core;
+using Mivoza.Pdf.Core.Cos;
 using Mivoza.Pdf.Graphics;
 using Mivoza.Pdf.Pcl;
 using UglyToad.PdfPig;
@@ -74,6 +75,29 @@ namespace Pdf.Tests
             var stream = new MemoryStream();
             TextFileStack.CleanWindow(stream, -5, 0, 120, -3071);
             Assert.Equal("-5 0 120 -3071 ", Encoding.ASCII.GetString(stream.ToArray()));
+        }
+
+        [Fact]
+        public void CcittDecoderDecodesAgainAfterReset()
+        {
+            // Rows of 8 pixels, 0 black. K 1: tag bit 1 (1D), white run 0, black run 8, twice. K -1:
+            // horizontal mode, white 0, black 8; then vertical 0 on what must again be a white row.
+            foreach (var (k, first, second, rows) in new[]
+            {
+                (1, new byte[] { 0x9A, 0x8A }, new byte[] { 0x9A, 0x8A }, new byte[] { 0x00, 0x00 }),
+                (-1, new byte[] { 0x26, 0xA2, 0x80 }, new byte[] { 0x80 }, new byte[] { 0x00, 0xFF })
+            })
+            {
+                var parameters = new PdfCosDictionary();
+                parameters[PdfNames.GetMatchingName("/K")] = new PdfCosNumber(k);
+                parameters[PdfNames.GetMatchingName("/Columns")] = new PdfCosNumber(8);
+                var decoder = new AspectScope(parameters);
+                var bitmaps = new[] { new PdfBlockStream(), new PdfBlockStream() };
+                decoder.TogglePath(new MemoryStream(first), bitmaps[0]);
+                decoder.ClearResource();
+                decoder.TogglePath(new MemoryStream(second), bitmaps[1]);
+                Assert.Equal(rows, bitmaps.SelectMany(b => b.ToArray()));
+            }
         }
 
         /// <summary>

@@ -111,9 +111,10 @@ namespace Mivoza.Pdf.Pcl
             this.rowIndex = 0;
             this.inputBufferCapacity = 32;
             this.inputBuffer = 0;
-            this.codingPosition = 0;
+            this.codingPosition = -1;
             this.isBlack = false;
             this.eolCount = 0;
+            Array.Clear(this.referenceRow, 0, this.referenceRow.Length);
         }
 
         /// Read ahead.
