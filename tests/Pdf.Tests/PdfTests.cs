@@ -100,6 +100,27 @@ namespace Pdf.Tests
             }
         }
 
+        [Fact]
+        public void XmlDocumentSavesWellFormedXml()
+        {
+            foreach (string xml in new[] { "<root a=\"1\"><child>text</child></root>" })
+            {
+                var document = new Mivoza.Pdf.Core.Xml.XmlDocument();
+                document.Load(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+                var saved = new MemoryStream();
+                // A stream that can't seek, as a compressing one, shows a byte order mark written late.
+                using (var deflate = new DeflateStream(saved, CompressionLevel.Optimal, true))
+                {
+                    document.Save(deflate);
+                }
+                var read = new System.Xml.XmlDocument();
+                read.Load(new DeflateStream(new MemoryStream(saved.ToArray()), CompressionMode.Decompress));
+                Assert.Equal(XmlNormal(xml), XmlNormal(read.DocumentElement.OuterXml));
+            }
+        }
+
+        private static string XmlNormal(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+
         /// <summary>
         /// The calls PdfMaker.MakePdf makes, in its order, with both pictures and the link.
         /// </summary>

@@ -216,7 +216,8 @@ namespace Mivoza.Pdf.Core.Xml
 		{
 			Mivoza.Pdf.Pcl.TextFileStack.BuildNode(stream, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n");
 			XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
-			xmlWriterSettings.Encoding = System.Text.Encoding.UTF8;
+			xmlWriterSettings.Encoding = new System.Text.UTF8Encoding(false);
+			xmlWriterSettings.OmitXmlDeclaration = true;
 			XmlWriter xmlWriter = XmlWriter.Create(stream, xmlWriterSettings);
 			this.root.Save(xmlWriter);
 			// The flush makes buffered output reach the stream before returning.
