@@ -103,7 +103,7 @@ namespace Pdf.Tests
         [Fact]
         public void XmlDocumentSavesWellFormedXml()
         {
-            foreach (string xml in new[] { "<root a=\"1\"><child>text</child></root>" })
+            foreach (string xml in new[] { "<root a=\"1\"><child>text</child></root>", "<root xmlns=\"urn:x\"><child /></root>" })
             {
                 var document = new Mivoza.Pdf.Core.Xml.XmlDocument();
                 document.Load(new MemoryStream(Encoding.UTF8.GetBytes(xml)));

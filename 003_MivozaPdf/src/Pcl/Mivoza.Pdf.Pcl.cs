@@ -810,7 +810,14 @@ namespace Mivoza.Pdf.Core.Xml
 				}
 				else
 				{
-					xtw.WriteStartElement(this.name.Value);
+					// Started in the default namespace that the node's own xmlns declares, if any, so
+					// that writing that attribute below redefines nothing.
+					string text2 = null;
+					if (this.attributes != null)
+					{
+						this.attributes.TryGetValue(new XmlName("xmlns"), out text2);
+					}
+					xtw.WriteStartElement(this.name.Value, text2);
 				}
 				if (this.attributes != null)
 				{
