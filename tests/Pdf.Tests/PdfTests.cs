@@ -9,6 +9,7 @@ using Mivoza.Pdf.Actions;
 using Mivoza.Pdf.Annotations;
 using Mivoza.Pdf.Core;
 using Mivoza.Pdf.Core.Cos;
+using Mivoza.Pdf.Destinations;
 using Mivoza.Pdf.Graphics;
 using Mivoza.Pdf.Pcl;
 using UglyToad.PdfPig;
@@ -119,7 +120,37 @@ namespace Pdf.Tests
             }
         }
 
+        [Fact]
+        public void NamedDestinationsStayInStepWithTheirNameArray()
+        {
+            // A bare destination array, as a document may hold it, then set through the collection.
+            var collection = Destinations("b", "a");
+            var page3 = new PdfPageNumberDestination(PdfFixedDocument.CreateArray(3, 0, 792, 1));
+            collection["a"].Destination = page3;
+            Assert.Same(page3.CosArray, ((PdfCosDictionary)collection.NamesArray[3])[PdfNames.D]);
+        }
+
         private static string XmlNormal(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+
+        /// <summary>
+        /// A lookup collection over a catalog whose /Names /Dests tree holds each name with a bare array.
+        /// </summary>
+        private static PdfNamedDestinationCollection Destinations(params string[] names)
+        {
+            var pairs = new PdfCosArray();
+            foreach (string name in names)
+            {
+                pairs.Add(new PdfCosString(name));
+                pairs.Add(PdfFixedDocument.CreateArray(0, 0, 792, 1));
+            }
+            var tree = new PdfCosDictionary();
+            tree[PdfNames.Names] = pairs;
+            var nameDictionary = new PdfCosDictionary();
+            nameDictionary[PdfNames.Dests] = tree;
+            var catalog = new PdfCosDictionary();
+            catalog[PdfNames.Names] = nameDictionary;
+            return new PdfNamedDestinationCollection(catalog, true);
+        }
 
         /// <summary>
         /// The calls PdfMaker.MakePdf makes, in its order, with both pictures and the link.

@@ -1118,9 +1118,11 @@ namespace Mivoza.Pdf.Destinations
 					if (pdfCosArray != null)
 					{
 						// A bare destination array is wrapped in a new dictionary under /D so
-						// every item has one.
+						// every item has one. The wrapper takes the array's place in namesArray,
+						// so a destination set on the item is kept there.
 						pdfCosDictionary3 = new PdfCosDictionary();
 						pdfCosDictionary3[PdfNames.D] = pdfCosArray;
+						this.namesArray[i + 1] = pdfCosDictionary3;
 					}
 				}
 				if (pdfCosDictionary3 != null)
