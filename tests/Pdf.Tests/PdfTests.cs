@@ -128,6 +128,15 @@ namespace Pdf.Tests
             var page3 = new PdfPageNumberDestination(PdfFixedDocument.CreateArray(3, 0, 792, 1));
             collection["a"].Destination = page3;
             Assert.Same(page3.CosArray, ((PdfCosDictionary)collection.NamesArray[3])[PdfNames.D]);
+
+            // The lookup follows additions, replacements and removals.
+            collection.Add(new PdfNamedDestination("c"));
+            collection[0] = new PdfNamedDestination("B");
+            collection.RemoveAt(1);
+            Assert.Equal("c", collection["c"].Name);
+            Assert.Equal("B", collection["B"].Name);
+            Assert.Null(collection["a"]);
+            Assert.Null(collection["b"]);
         }
 
         private static string XmlNormal(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);

@@ -1137,8 +1137,9 @@ namespace Mivoza.Pdf.Destinations
 			}
 			if (buildLookup)
 			{
-				// Built once here. With duplicate names the lookup keeps the last entry, while the
-				// linear scan in the indexer finds the first.
+				// Built here, emptied by each change to the items and built again by the indexer.
+				// With duplicate names the lookup keeps the last entry, while the linear scan in the
+				// indexer finds the first.
 				this.nameLookup = new Dictionary<string, PdfNamedDestination>();
 				for (int j = 0; j < base.Count; j++)
 				{
@@ -1216,6 +1217,7 @@ namespace Mivoza.Pdf.Destinations
 					this.namesArray.Insert(index * 2, newItem.CosName);
 				}
 				this.namesArray.Insert(index * 2 + 1, newItem.CosDictionary);
+				this.nameLookup?.Clear();
 			}
 		}
 
@@ -1224,6 +1226,7 @@ namespace Mivoza.Pdf.Destinations
 			base.SetItem(index, newItem);
 			this.namesArray[index * 2] = newItem.CosName;
 			this.namesArray[index * 2 + 1] = newItem.CosDictionary;
+			this.nameLookup?.Clear();
 		}
 
 		protected override void RemoveItem(int index)
@@ -1233,12 +1236,14 @@ namespace Mivoza.Pdf.Destinations
 			// removed.
 			this.namesArray.RemoveAt(index * 2 + 1);
 			this.namesArray.RemoveAt(index * 2);
+			this.nameLookup?.Clear();
 		}
 
 		protected override void ClearItems()
 		{
 			this.namesArray.Clear();
 			base.ClearItems();
+			this.nameLookup?.Clear();
 		}
 		internal void Sort()
 		{
@@ -1267,6 +1272,13 @@ namespace Mivoza.Pdf.Destinations
 				PdfNamedDestination result = null;
 				if (this.nameLookup != null)
 				{
+					if (this.nameLookup.Count == 0)
+					{
+						for (int j = 0; j < base.Count; j++)
+						{
+							this.nameLookup[base[j].Name] = base[j];
+						}
+					}
 					// A null name throws here when the lookup exists. An unknown name returns
 					// null.
 					if (this.nameLookup.ContainsKey(name))
