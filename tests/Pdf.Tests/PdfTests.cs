@@ -137,6 +137,13 @@ namespace Pdf.Tests
             Assert.Equal("B", collection["B"].Name);
             Assert.Null(collection["a"]);
             Assert.Null(collection["b"]);
+
+            // Name trees need byte order.
+            collection.Add(new PdfNamedDestination("_"));
+            collection.Add(new PdfNamedDestination("a"));
+            collection.Sort();
+            Assert.Equal(new[] { "B", "_", "a", "c" }, collection.Select(d => d.Name));
+            Assert.Equal(new[] { "B", "_", "a", "c" }, Enumerable.Range(0, 4).Select(i => ((PdfCosString)collection.NamesArray[2 * i]).Value));
         }
 
         private static string XmlNormal(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);

@@ -1253,11 +1253,11 @@ namespace Mivoza.Pdf.Destinations
 				flag = true;
 				for (int i = 0; i < base.Count - 1; i++)
 				{
-					if (base[i].Name.CompareTo(base[i + 1].Name) > 0)
+					if (string.CompareOrdinal(base[i].Name, base[i + 1].Name) > 0)
 					{
 						PdfNamedDestination pdfNamedDestination = base[i];
 						// Swapping through the indexer goes through SetItem, so namesArray is
-						// reordered in step. CompareTo is culture-sensitive, not ordinal.
+						// reordered in step. Name trees need the keys' byte order, not a culture's.
 						base[i] = base[i + 1];
 						base[i + 1] = pdfNamedDestination;
 						flag = false;
