@@ -8,7 +8,10 @@ using Mivoza.Pdf;
 using Mivoza.Pdf.Actions;
 using Mivoza.Pdf.Annotations;
 using Mivoza.Pdf.Core;
+using Mivoza.Pdf.Core.Cos;
+using Mivoza.Pdf.Destinations;
 using Mivoza.Pdf.Graphics;
+using Mivoza.Pdf.Pcl;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Actions;
 using Xunit;
@@ -65,6 +68,104 @@ namespace Pdf.Tests
             Assert.Equal("/NotRegistered", unknown.Value);
             Assert.NotSame(unknown, PdfNames.GetMatchingName("/NotRegistered"));
             Assert.NotSame(PdfNames.Type, PdfNames.GetMatchingName("Type"));
+        }
+
+        [Fact]
+        public void CleanWindowWritesNegativeWholeNumbers()
+        {
+            var stream = new MemoryStream();
+            TextFileStack.CleanWindow(stream, -5, 0, 120, -3071);
+            Assert.Equal("-5 0 120 -3071 ", Encoding.ASCII.GetString(stream.ToArray()));
+        }
+
+        [Fact]
+        public void CcittDecoderDecodesAgainAfterReset()
+        {
+            // Rows of 8 pixels, 0 black. K 1: tag bit 1 (1D), white run 0, black run 8, twice. K -1:
+            // horizontal mode, white 0, black 8; then vertical 0 on what must again be a white row.
+            foreach (var (k, first, second, rows) in new[]
+            {
+                (1, new byte[] { 0x9A, 0x8A }, new byte[] { 0x9A, 0x8A }, new byte[] { 0x00, 0x00 }),
+                (-1, new byte[] { 0x26, 0xA2, 0x80 }, new byte[] { 0x80 }, new byte[] { 0x00, 0xFF })
+            })
+            {
+                var parameters = new PdfCosDictionary();
+                parameters[PdfNames.GetMatchingName("/K")] = new PdfCosNumber(k);
+                parameters[PdfNames.GetMatchingName("/Columns")] = new PdfCosNumber(8);
+                var decoder = new AspectScope(parameters);
+                var bitmaps = new[] { new PdfBlockStream(), new PdfBlockStream() };
+                decoder.TogglePath(new MemoryStream(first), bitmaps[0]);
+                decoder.ClearResource();
+                decoder.TogglePath(new MemoryStream(second), bitmaps[1]);
+                Assert.Equal(rows, bitmaps.SelectMany(b => b.ToArray()));
+            }
+        }
+
+        [Fact]
+        public void XmlDocumentSavesWellFormedXml()
+        {
+            foreach (string xml in new[] { "<root a=\"1\"><child>text</child></root>", "<root xmlns=\"urn:x\"><child /></root>" })
+            {
+                var document = new Mivoza.Pdf.Core.Xml.XmlDocument();
+                document.Load(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+                var saved = new MemoryStream();
+                // A stream that can't seek, as a compressing one, shows a byte order mark written late.
+                using (var deflate = new DeflateStream(saved, CompressionLevel.Optimal, true))
+                {
+                    document.Save(deflate);
+                }
+                var read = new System.Xml.XmlDocument();
+                read.Load(new DeflateStream(new MemoryStream(saved.ToArray()), CompressionMode.Decompress));
+                Assert.Equal(XmlNormal(xml), XmlNormal(read.DocumentElement.OuterXml));
+            }
+        }
+
+        [Fact]
+        public void NamedDestinationsStayInStepWithTheirNameArray()
+        {
+            // A bare destination array, as a document may hold it, then set through the collection.
+            var collection = Destinations("b", "a");
+            var page3 = new PdfPageNumberDestination(PdfFixedDocument.CreateArray(3, 0, 792, 1));
+            collection["a"].Destination = page3;
+            Assert.Same(page3.CosArray, ((PdfCosDictionary)collection.NamesArray[3])[PdfNames.D]);
+
+            // The lookup follows additions, replacements and removals.
+            collection.Add(new PdfNamedDestination("c"));
+            collection[0] = new PdfNamedDestination("B");
+            collection.RemoveAt(1);
+            Assert.Equal("c", collection["c"].Name);
+            Assert.Equal("B", collection["B"].Name);
+            Assert.Null(collection["a"]);
+            Assert.Null(collection["b"]);
+
+            // Name trees need byte order.
+            collection.Add(new PdfNamedDestination("_"));
+            collection.Add(new PdfNamedDestination("a"));
+            collection.Sort();
+            Assert.Equal(new[] { "B", "_", "a", "c" }, collection.Select(d => d.Name));
+            Assert.Equal(new[] { "B", "_", "a", "c" }, Enumerable.Range(0, 4).Select(i => ((PdfCosString)collection.NamesArray[2 * i]).Value));
+        }
+
+        private static string XmlNormal(string xml) => System.Xml.Linq.XElement.Parse(xml).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+
+        /// <summary>
+        /// A lookup collection over a catalog whose /Names /Dests tree holds each name with a bare array.
+        /// </summary>
+        private static PdfNamedDestinationCollection Destinations(params string[] names)
+        {
+            var pairs = new PdfCosArray();
+            foreach (string name in names)
+            {
+                pairs.Add(new PdfCosString(name));
+                pairs.Add(PdfFixedDocument.CreateArray(0, 0, 792, 1));
+            }
+            var tree = new PdfCosDictionary();
+            tree[PdfNames.Names] = pairs;
+            var nameDictionary = new PdfCosDictionary();
+            nameDictionary[PdfNames.Dests] = tree;
+            var catalog = new PdfCosDictionary();
+            catalog[PdfNames.Names] = nameDictionary;
+            return new PdfNamedDestinationCollection(catalog, true);
         }
 
         /// <summary>

@@ -216,7 +216,8 @@ namespace Mivoza.Pdf.Core.Xml
 		{
 			Mivoza.Pdf.Pcl.TextFileStack.BuildNode(stream, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n");
 			XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
-			xmlWriterSettings.Encoding = System.Text.Encoding.UTF8;
+			xmlWriterSettings.Encoding = new System.Text.UTF8Encoding(false);
+			xmlWriterSettings.OmitXmlDeclaration = true;
 			XmlWriter xmlWriter = XmlWriter.Create(stream, xmlWriterSettings);
 			this.root.Save(xmlWriter);
 			// The flush makes buffered output reach the stream before returning.
@@ -809,7 +810,14 @@ namespace Mivoza.Pdf.Core.Xml
 				}
 				else
 				{
-					xtw.WriteStartElement(this.name.Value);
+					// Started in the default namespace that the node's own xmlns declares, if any, so
+					// that writing that attribute below redefines nothing.
+					string text2 = null;
+					if (this.attributes != null)
+					{
+						this.attributes.TryGetValue(new XmlName("xmlns"), out text2);
+					}
+					xtw.WriteStartElement(this.name.Value, text2);
 				}
 				if (this.attributes != null)
 				{
@@ -1110,9 +1118,11 @@ namespace Mivoza.Pdf.Destinations
 					if (pdfCosArray != null)
 					{
 						// A bare destination array is wrapped in a new dictionary under /D so
-						// every item has one.
+						// every item has one. The wrapper takes the array's place in namesArray,
+						// so a destination set on the item is kept there.
 						pdfCosDictionary3 = new PdfCosDictionary();
 						pdfCosDictionary3[PdfNames.D] = pdfCosArray;
+						this.namesArray[i + 1] = pdfCosDictionary3;
 					}
 				}
 				if (pdfCosDictionary3 != null)
@@ -1127,8 +1137,9 @@ namespace Mivoza.Pdf.Destinations
 			}
 			if (buildLookup)
 			{
-				// Built once here. With duplicate names the lookup keeps the last entry, while the
-				// linear scan in the indexer finds the first.
+				// Built here, emptied by each change to the items and built again by the indexer.
+				// With duplicate names the lookup keeps the last entry, while the linear scan in the
+				// indexer finds the first.
 				this.nameLookup = new Dictionary<string, PdfNamedDestination>();
 				for (int j = 0; j < base.Count; j++)
 				{
@@ -1206,6 +1217,7 @@ namespace Mivoza.Pdf.Destinations
 					this.namesArray.Insert(index * 2, newItem.CosName);
 				}
 				this.namesArray.Insert(index * 2 + 1, newItem.CosDictionary);
+				this.nameLookup?.Clear();
 			}
 		}
 
@@ -1214,6 +1226,7 @@ namespace Mivoza.Pdf.Destinations
 			base.SetItem(index, newItem);
 			this.namesArray[index * 2] = newItem.CosName;
 			this.namesArray[index * 2 + 1] = newItem.CosDictionary;
+			this.nameLookup?.Clear();
 		}
 
 		protected override void RemoveItem(int index)
@@ -1223,12 +1236,14 @@ namespace Mivoza.Pdf.Destinations
 			// removed.
 			this.namesArray.RemoveAt(index * 2 + 1);
 			this.namesArray.RemoveAt(index * 2);
+			this.nameLookup?.Clear();
 		}
 
 		protected override void ClearItems()
 		{
 			this.namesArray.Clear();
 			base.ClearItems();
+			this.nameLookup?.Clear();
 		}
 		internal void Sort()
 		{
@@ -1238,11 +1253,11 @@ namespace Mivoza.Pdf.Destinations
 				flag = true;
 				for (int i = 0; i < base.Count - 1; i++)
 				{
-					if (base[i].Name.CompareTo(base[i + 1].Name) > 0)
+					if (string.CompareOrdinal(base[i].Name, base[i + 1].Name) > 0)
 					{
 						PdfNamedDestination pdfNamedDestination = base[i];
 						// Swapping through the indexer goes through SetItem, so namesArray is
-						// reordered in step. CompareTo is culture-sensitive, not ordinal.
+						// reordered in step. Name trees need the keys' byte order, not a culture's.
 						base[i] = base[i + 1];
 						base[i + 1] = pdfNamedDestination;
 						flag = false;
@@ -1257,6 +1272,13 @@ namespace Mivoza.Pdf.Destinations
 				PdfNamedDestination result = null;
 				if (this.nameLookup != null)
 				{
+					if (this.nameLookup.Count == 0)
+					{
+						for (int j = 0; j < base.Count; j++)
+						{
+							this.nameLookup[base[j].Name] = base[j];
+						}
+					}
 					// A null name throws here when the lookup exists. An unknown name returns
 					// null.
 					if (this.nameLookup.ContainsKey(name))
