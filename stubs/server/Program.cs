@@ -1,4 +1,4 @@
-// Stand-in for the app's REST backend (the service that 001_Certificates' RestService calls), which
+// Stand-in for the app's REST backend (the service that Certificates' RestService calls), which
 // can't be had here: an ASP.NET Core minimal API with the routes and status codes RestService uses,
 // over the in-memory Store seeded from seed.json. Payments are a billing service: they answer unpaid.
 // Start: dotnet run --project stubs/server (127.0.0.1, port from SERVER_PORT, default 5080, or --urls).
