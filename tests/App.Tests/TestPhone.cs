@@ -54,7 +54,7 @@ namespace App.Tests
                 var configuration = dir.Parent.Name;
                 while (!File.Exists(Path.Combine(dir.FullName, "Certificates.slnx")))
                     dir = dir.Parent;
-                return Path.Combine(dir.FullName, "004_CertificatesDroid", "bin", configuration, "net10.0", "Certificates.Droid.dll");
+                return Path.Combine(dir.FullName, "Certificates.Droid", "bin", configuration, "net10.0", "Certificates.Droid.dll");
             }
         }
 
