@@ -122,11 +122,11 @@ namespace Certificates.Droid
         /// <returns></returns>
         public bool SelfCheckPermissions(string[] requiredPermissions)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 foreach (var requiredPermission in requiredPermissions)
                 {
-                    var hasPermission = (Permission)this.CheckSelfPermission(requiredPermission);
+                    var hasPermission = this.CheckSelfPermission(requiredPermission);
                     if (hasPermission == Permission.Denied)
                     {
                         return false;
