@@ -131,7 +131,7 @@ namespace Certificates.Droid.Services
       document.FinishPage(page);
 
 
-      byte[] pdfBytes = new byte[10000];
+      byte[] pdfBytes;
       // Write PDF to memory stream
       using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
       {
