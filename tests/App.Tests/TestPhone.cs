@@ -12,7 +12,7 @@ using Shared.DTOs;
 namespace App.Tests
 {
     /// <summary>
-    /// The stand-in phone with the app installed: Launch starts the app (004's Certificates.Droid.dll) as a child
+    /// The stand-in phone with the app installed: Launch starts the app (Certificates.Droid.dll) as a child
     /// process, Do types an action on its standard input, WaitFor waits for text on its screen (standard output),
     /// Quit sends the app to sleep and ends it; Launch again relaunches it on the same app data folder (APP_DATA, a
     /// temp folder deleted on Dispose). CERTIFICATES_API points at a closed port on this machine unless the
@@ -45,7 +45,7 @@ namespace App.Tests
             get { lock (_records) return string.Join("\n", _output); }
         }
 
-        // 004's build output, in the configuration of this test build.
+        // Certificates.Droid's build output, in the configuration of this test build.
         private static string AppPath
         {
             get
