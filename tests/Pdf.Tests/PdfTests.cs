@@ -92,11 +92,11 @@ namespace Pdf.Tests
                 var parameters = new PdfCosDictionary();
                 parameters[PdfNames.GetMatchingName("/K")] = new PdfCosNumber(k);
                 parameters[PdfNames.GetMatchingName("/Columns")] = new PdfCosNumber(8);
-                var decoder = new AspectScope(parameters);
+                var decoder = new CcittFaxDecoder(parameters);
                 var bitmaps = new[] { new PdfBlockStream(), new PdfBlockStream() };
-                decoder.TogglePath(new MemoryStream(first), bitmaps[0]);
-                decoder.ClearResource();
-                decoder.TogglePath(new MemoryStream(second), bitmaps[1]);
+                decoder.Decode(new MemoryStream(first), bitmaps[0]);
+                decoder.Reset();
+                decoder.Decode(new MemoryStream(second), bitmaps[1]);
                 Assert.Equal(rows, bitmaps.SelectMany(b => b.ToArray()));
             }
         }

@@ -40,7 +40,7 @@ namespace Mivoza.Pdf.Core
     }
 
     /// <summary>
-    /// The decoded rows of an image, as the CCITT decoder (AspectScope) writes them.
+    /// The decoded rows of an image, as CcittFaxDecoder writes them.
     /// </summary>
     internal class PdfBlockStream : MemoryStream
     {
@@ -49,17 +49,17 @@ namespace Mivoza.Pdf.Core
     /// <summary>
     /// The CCITT decoder's state between code words.
     /// </summary>
-    internal enum MethodQueue
+    internal enum CcittDecoderState
     {
         /// <summary>Reading the next mode or run of a row.</summary>
-        logID,
+        NextCode,
         /// <summary>A makeup code was read; the run of the same colour goes on.</summary>
-        childWindow,
+        MakeupCode,
         /// <summary>Horizontal mode: reading its first run.</summary>
-        fontInitialized,
+        HorizontalFirstRun,
         /// <summary>Horizontal mode: reading its second run.</summary>
-        currentHandler,
+        HorizontalSecondRun,
         /// <summary>The row is complete and being written out.</summary>
-        optionsMap
+        RowDone
     }
 }

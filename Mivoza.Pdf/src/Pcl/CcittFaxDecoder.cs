@@ -6,7 +6,7 @@ using Mivoza.Pdf.Core.Cos;
 
 namespace Mivoza.Pdf.Pcl
 {
-    internal class AspectScope
+    internal class CcittFaxDecoder
     {
         private const int WhiteLookupBits = 8;
         private const int BlackLookupBits = 7;
@@ -52,9 +52,9 @@ namespace Mivoza.Pdf.Pcl
         private uint inputBuffer;
         private byte[] currentRow;
         private byte[] referenceRow;
-        private MethodQueue state;
+        private CcittDecoderState state;
 
-        internal AspectScope(PdfCosDictionary parameters)
+        internal CcittFaxDecoder(PdfCosDictionary parameters)
         {
             if(parameters == null)
             {
@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Pcl
             rowIndex = 0;
             inputBufferCapacity = 32;
             inputBuffer = 0;
-            state = MethodQueue.logID;
+            state = CcittDecoderState.NextCode;
             codingPosition = -1;
             isBlack = false;
             eolCount = 0;
@@ -105,7 +105,7 @@ namespace Mivoza.Pdf.Pcl
 	 };
 
         /// Reset the decoder state.
-        internal void ClearResource()
+        internal void Reset()
         {
             // Reset all the fields.
             this.rowIndex = 0;
@@ -152,20 +152,20 @@ namespace Mivoza.Pdf.Pcl
                 if(endIndex != 0)
                 {
                     buffer[firstByte] |=
-                        (byte)(Mivoza.Pdf.Pcl.AspectScope.startMasks[startIndex] &
-                        Mivoza.Pdf.Pcl.AspectScope.endMasks[endIndex]);
+                        (byte)(startMasks[startIndex] &
+                        endMasks[endIndex]);
                 }
             }
             else
             {
-                buffer[firstByte] |= Mivoza.Pdf.Pcl.AspectScope.startMasks[startIndex];
+                buffer[firstByte] |= startMasks[startIndex];
                 for(int i = firstByte + 1; i < lastByte; ++i)
                 {
                     buffer[i] = 0xFF;
                 }
                 if(endIndex != 0)
                 {
-                    buffer[lastByte] |= Mivoza.Pdf.Pcl.AspectScope.endMasks[endIndex];
+                    buffer[lastByte] |= endMasks[endIndex];
                 }
             }
         }
@@ -235,11 +235,11 @@ namespace Mivoza.Pdf.Pcl
             }
             if(isBlack)
             {
-                code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.blackCodes, BlackLookupBits);
+                code = DecodeCode(blackCodes, BlackLookupBits);
             }
             else
             {
-                code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.whiteCodes, WhiteLookupBits);
+                code = DecodeCode(whiteCodes, WhiteLookupBits);
             }
             if(code == CodeUnsupported)
             {
@@ -261,11 +261,11 @@ namespace Mivoza.Pdf.Pcl
             if(code < 64)
             {
                 isBlack = !isBlack;
-                state = MethodQueue.logID;
+                state = CcittDecoderState.NextCode;
             }
             else
             {
-                state = MethodQueue.childWindow;
+                state = CcittDecoderState.MakeupCode;
             }
             return true;
         }
@@ -274,8 +274,8 @@ namespace Mivoza.Pdf.Pcl
         private bool DecodeTwoDimensional()
         {
             int code;
-            if(state == MethodQueue.fontInitialized ||
-               state == MethodQueue.currentHandler)
+            if(state == CcittDecoderState.HorizontalFirstRun ||
+               state == CcittDecoderState.HorizontalSecondRun)
             {
                 if(codingPosition == -1)
                 {
@@ -283,11 +283,11 @@ namespace Mivoza.Pdf.Pcl
                 }
                 if(isBlack)
                 {
-                    code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.blackCodes, BlackLookupBits);
+                    code = DecodeCode(blackCodes, BlackLookupBits);
                 }
                 else
                 {
-                    code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.whiteCodes, WhiteLookupBits);
+                    code = DecodeCode(whiteCodes, WhiteLookupBits);
                 }
                 if(code == CodeUnsupported)
                 {
@@ -309,18 +309,18 @@ namespace Mivoza.Pdf.Pcl
                 if(code < 64)
                 {
                     isBlack = !isBlack;
-                    if(state == MethodQueue.fontInitialized)
+                    if(state == CcittDecoderState.HorizontalFirstRun)
                     {
-                        state = MethodQueue.currentHandler;
+                        state = CcittDecoderState.HorizontalSecondRun;
                     }
-                    else if(state == MethodQueue.currentHandler)
+                    else if(state == CcittDecoderState.HorizontalSecondRun)
                     {
-                        state = MethodQueue.logID;
+                        state = CcittDecoderState.NextCode;
                     }
                 }
                 return true;
             }
-            code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.modeCodes, ModeLookupBits);
+            code = DecodeCode(modeCodes, ModeLookupBits);
             int color;
             if(isBlack)
             {
@@ -336,7 +336,7 @@ namespace Mivoza.Pdf.Pcl
             switch(helper)
             {
                 case ModeHorizontal:
-                    state = MethodQueue.fontInitialized;
+                    state = CcittDecoderState.HorizontalFirstRun;
                     break;
                 case ModePass:
                     startX = FindReferenceChange(referenceRow, codingPosition, columns, _color);
@@ -452,7 +452,7 @@ namespace Mivoza.Pdf.Pcl
         }
 
         /// The main decoding loop.
-        internal void TogglePath(Stream stream, PdfBlockStream bitmap)
+        internal void Decode(Stream stream, PdfBlockStream bitmap)
 
         {
             bool moreRows = true;
@@ -529,9 +529,9 @@ namespace Mivoza.Pdf.Pcl
                             }
                         }
                     }
-                    if((state != MethodQueue.childWindow) &&
-                       (state != MethodQueue.fontInitialized) &&
-                       (state != MethodQueue.currentHandler))
+                    if((state != CcittDecoderState.MakeupCode) &&
+                       (state != CcittDecoderState.HorizontalFirstRun) &&
+                       (state != CcittDecoderState.HorizontalSecondRun))
                     {
                         if((eolCount != 0) || (codingPosition >= columns))
                         {
@@ -551,7 +551,7 @@ namespace Mivoza.Pdf.Pcl
                     continue;
                 if(moreRows)
                 {
-                    state = MethodQueue.optionsMap;
+                    state = CcittDecoderState.RowDone;
                     if(blackIs1)
                     {
                         bitmap.Write(currentRow, 0, currentRow.Length);
@@ -570,7 +570,7 @@ namespace Mivoza.Pdf.Pcl
                     // clear
                     Array.Clear(currentRow, 0, currentRow.Length);
                     // next row
-                    state = MethodQueue.logID;
+                    state = CcittDecoderState.NextCode;
                     isBlack = false;
                     codingPosition = -1;
                     rowIndex++;
