@@ -81,12 +81,12 @@ namespace Mivoza.Pdf.Pcl
 
         static byte[] startMasks =
 		{
-			(byte)0xFF, (byte)0x7F, (byte)0x3F, (byte)0x1F, (byte)0x0F, (byte)0x07, (byte)0x03, (byte)0x01
+			0xFF, 0x7F, 0x3F, 0x1F, 0x0F, 0x07, 0x03, 0x01
 		};
 
         static byte[] endMasks =
 		{
-			(byte)0x00, (byte)0x80, (byte)0xC0, (byte)0xE0, (byte)0xF0, (byte)0xF8, (byte)0xFC, (byte)0xFE
+			0x00, 0x80, 0xC0, 0xE0, 0xF0, 0xF8, 0xFC, 0xFE
 		};
 
         static short[] whiteCodes =
@@ -186,7 +186,7 @@ namespace Mivoza.Pdf.Pcl
             }
             for(; startX < endX; ++startX)
             {
-                var bi = (buffer[(startX >> 3)] >> (7 - (startX & 7))) & (byte)1;
+                var bi = (buffer[(startX >> 3)] >> (7 - (startX & 7))) & 1;
                 if(color != bi)
                 {
                     break;
@@ -200,7 +200,7 @@ namespace Mivoza.Pdf.Pcl
         {
             startX = FindNextChange(buffer, startX, endX);
 
-            if(((startX < endX) && ((buffer[(startX >> 3)] >> (7 - (startX & 7))) & (byte)1) != color))
+            if(((startX < endX) && ((buffer[(startX >> 3)] >> (7 - (startX & 7))) & 1) != color))
             {
                 startX = FindNextChange(buffer, startX, endX);
             }
@@ -331,15 +331,13 @@ namespace Mivoza.Pdf.Pcl
                 color = 1;
             }
             int startX, nextX;
-            int _color = color;
-            var helper = code;
-            switch(helper)
+            switch(code)
             {
                 case ModeHorizontal:
                     state = CcittDecoderState.HorizontalFirstRun;
                     break;
                 case ModePass:
-                    startX = FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         nextX = columns;
@@ -355,7 +353,7 @@ namespace Mivoza.Pdf.Pcl
                     codingPosition = nextX;
                     break;
                 case ModeVertical0:
-                    startX = FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(isBlack)
                     {
                         FillRun(currentRow, codingPosition, startX);
@@ -364,7 +362,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR1:
-                    startX = 1 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 1 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -377,7 +375,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR2:
-                    startX = 2 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 2 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -390,7 +388,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR3:
-                    startX = 3 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 3 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -403,7 +401,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL1:
-                    startX = -1 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -1 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -416,7 +414,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL2:
-                    startX = -2 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -2 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -429,7 +427,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL3:
-                    startX = -3 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -3 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -466,13 +464,13 @@ namespace Mivoza.Pdf.Pcl
                     if(codingPosition <= 0)
                         moreRows = false;
                 }
-                else if((uint)(inputBuffer >> 20) == FillMarker)
+                else if((inputBuffer >> 20) == FillMarker)
                 {
                     SkipBits(FillLength);
                 }
                 else
                 {
-                    if((uint)(inputBuffer >> 20) == EolMarker)
+                    if((inputBuffer >> 20) == EolMarker)
                     {
                         SkipBits(EolLength);
                         eolCount++;
