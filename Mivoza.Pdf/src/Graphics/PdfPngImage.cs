@@ -96,8 +96,8 @@ namespace Mivoza.Pdf.Graphics
             }
             color.Position = 0;
             alpha.Position = 0;
-            CosImage = CreateImage(TemplateOptions.CleanWindow(color), colorSpace, colors, bitDepth);
-            CosImage[PdfNames.SMask] = CreateImage(TemplateOptions.CleanWindow(alpha), PdfNames.DeviceGray, 1, bitDepth);
+            CosImage = CreateImage(FlateEncoder.Encode(color), colorSpace, colors, bitDepth);
+            CosImage[PdfNames.SMask] = CreateImage(FlateEncoder.Encode(alpha), PdfNames.DeviceGray, 1, bitDepth);
         }
 
         /// <summary>

@@ -152,7 +152,7 @@ namespace Mivoza.Pdf.Pcl
 
             // Rewind so the whole content is read, not just what follows the last write.
             logID.InternalStream.Position = 0;
-            logID.InternalStream = TemplateOptions.CleanWindow(logID.InternalStream);
+            logID.InternalStream = FlateEncoder.Encode(logID.InternalStream);
             // Readers decode the stream with this filter, so its data has to be in Flate format.
             logID[PdfNames.Filter] = PdfNames.FlateDecode;
         }

@@ -3,13 +3,13 @@ using System.IO.Compression;
 
 namespace Mivoza.Pdf.Core
 {
-    internal class TemplateOptions
+    internal class FlateEncoder
     {
         /// <summary>
         /// Compresses the rest of source into the zlib format that /FlateDecode reads: the two-byte
         /// header, the deflate data and the Adler-32 checksum, big-endian. The result is rewound.
         /// </summary>
-        internal static Stream CleanWindow(Stream source)
+        internal static Stream Encode(Stream source)
         {
             MemoryStream output = new MemoryStream();
             output.WriteByte(0x78);
