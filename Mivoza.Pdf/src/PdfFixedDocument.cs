@@ -39,28 +39,28 @@ namespace Mivoza.Pdf
             List<PdfCosObject> objects = new List<PdfCosObject>();
             Number(catalog, objects);
             MemoryStream output = new MemoryStream();
-            TextFileStack.ShowTemplate(output, "1.7");
+            PdfRawWriter.WriteHeader(output, "1.7");
             List<long> offsets = new List<long>();
             foreach (PdfCosObject item in objects)
             {
                 offsets.Add(output.Position);
-                TextFileStack.CleanWindow(output, item.ObjectNumber, 0);
-                TextFileStack.BuildNode(output, "obj\n");
+                PdfRawWriter.WriteIntegers(output, item.ObjectNumber, 0);
+                PdfRawWriter.WriteText(output, "obj\n");
                 item.Write(output);
-                TextFileStack.BuildNode(output, "\nendobj\n");
+                PdfRawWriter.WriteText(output, "\nendobj\n");
             }
             long xref = output.Position;
-            TextFileStack.BuildNode(output, "xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f\r\n");
+            PdfRawWriter.WriteText(output, "xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f\r\n");
             foreach (long offset in offsets)
             {
-                TextFileStack.BuildNode(output, offset.ToString("D10") + " 00000 n\r\n");
+                PdfRawWriter.WriteText(output, offset.ToString("D10") + " 00000 n\r\n");
             }
             PdfCosDictionary trailer = new PdfCosDictionary();
             trailer[PdfNames.Size] = new PdfCosNumber(objects.Count + 1);
             trailer[PdfNames.Root] = catalog;
-            TextFileStack.BuildNode(output, "trailer\n");
+            PdfRawWriter.WriteText(output, "trailer\n");
             trailer.Write(output);
-            TextFileStack.BuildNode(output, "\nstartxref\n" + xref + "\n%%EOF\n");
+            PdfRawWriter.WriteText(output, "\nstartxref\n" + xref + "\n%%EOF\n");
             foreach (PdfCosObject item in objects)
             {
                 item.ObjectNumber = 0;
@@ -145,7 +145,7 @@ namespace Mivoza.Pdf
             PdfStandardRectangle mediaBox = new PdfStandardRectangle(0, 0, Width, Height);
             PdfCosStream content = new PdfCosStream();
             Graphics.Content.WriteTo(content.InternalStream);
-            TextFileStack.DisableActivator(content, mediaBox);
+            PdfRawWriter.DisableActivator(content, mediaBox);
             PdfCosDictionaryContainer page = new PdfCosDictionaryContainer();
             page[PdfNames.Type] = PdfNames.Page;
             page[PdfNames.Parent] = parent;

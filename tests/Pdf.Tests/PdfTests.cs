@@ -71,10 +71,10 @@ namespace Pdf.Tests
         }
 
         [Fact]
-        public void CleanWindowWritesNegativeWholeNumbers()
+        public void WriteIntegersWritesNegativeWholeNumbers()
         {
             var stream = new MemoryStream();
-            TextFileStack.CleanWindow(stream, -5, 0, 120, -3071);
+            PdfRawWriter.WriteIntegers(stream, -5, 0, 120, -3071);
             Assert.Equal("-5 0 120 -3071 ", Encoding.ASCII.GetString(stream.ToArray()));
         }
 

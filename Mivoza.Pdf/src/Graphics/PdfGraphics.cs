@@ -86,27 +86,27 @@ namespace Mivoza.Pdf.Graphics
                 imageNames[image] = name;
                 images[name] = image.CosImage;
             }
-            TextFileStack.BuildNode(Content, "q ");
-            TextFileStack.ExitDrive(Content, width, 0, 0, height, x, pageHeight - y - height);
-            TextFileStack.BuildNode(Content, "cm ");
+            PdfRawWriter.WriteText(Content, "q ");
+            PdfRawWriter.WriteNumbers(Content, width, 0, 0, height, x, pageHeight - y - height);
+            PdfRawWriter.WriteText(Content, "cm ");
             name.Write(Content);
-            TextFileStack.BuildNode(Content, "Do Q\n");
+            PdfRawWriter.WriteText(Content, "Do Q\n");
         }
 
         public void DrawLine(PdfPen pen, double x1, double y1, double x2, double y2)
         {
-            TextFileStack.BuildNode(Content, "q ");
-            TextFileStack.DisconnectDockingPane(Content, pen.Color, 0, 3, true);
+            PdfRawWriter.WriteText(Content, "q ");
+            PdfRawWriter.WriteColor(Content, pen.Color, 0, 3, true);
             if (pen.DashPattern != null && pen.DashPattern.Length > 0)
             {
-                TextFileStack.BuildNode(Content, "[");
-                TextFileStack.ExitDrive(Content, (double[])pen.DashPattern.Clone());
-                TextFileStack.BuildNode(Content, "] 0 d ");
+                PdfRawWriter.WriteText(Content, "[");
+                PdfRawWriter.WriteNumbers(Content, (double[])pen.DashPattern.Clone());
+                PdfRawWriter.WriteText(Content, "] 0 d ");
             }
-            TextFileStack.ExitDrive(Content, x1, pageHeight - y1);
-            TextFileStack.BuildNode(Content, "m ");
-            TextFileStack.ExitDrive(Content, x2, pageHeight - y2);
-            TextFileStack.BuildNode(Content, "l S Q\n");
+            PdfRawWriter.WriteNumbers(Content, x1, pageHeight - y1);
+            PdfRawWriter.WriteText(Content, "m ");
+            PdfRawWriter.WriteNumbers(Content, x2, pageHeight - y2);
+            PdfRawWriter.WriteText(Content, "l S Q\n");
         }
 
         public void DrawString(string text, PdfStringAppearanceOptions appearance, PdfStringLayoutOptions layout)
@@ -118,26 +118,26 @@ namespace Mivoza.Pdf.Graphics
                 fontNames[font.BaseFont] = name;
                 fonts[name] = font.CreateCosFont();
             }
-            TextFileStack.BuildNode(Content, "q ");
-            TextFileStack.DisconnectDockingPane(Content, (appearance.Brush ?? new PdfBrush()).Color, 0, 3, false);
-            TextFileStack.BuildNode(Content, "BT ");
+            PdfRawWriter.WriteText(Content, "q ");
+            PdfRawWriter.WriteColor(Content, (appearance.Brush ?? new PdfBrush()).Color, 0, 3, false);
+            PdfRawWriter.WriteText(Content, "BT ");
             name.Write(Content);
-            TextFileStack.ExitDrive(Content, font.Size);
-            TextFileStack.BuildNode(Content, "Tf\n");
+            PdfRawWriter.WriteNumbers(Content, font.Size);
+            PdfRawWriter.WriteText(Content, "Tf\n");
             List<string> lines = Wrap(text, font, layout.Width);
             for (int i = 0; i < lines.Count; i++)
             {
                 double x = layout.HorizontalAlign == PdfStringHorizontalAlign.Center ? (layout.Width - font.Measure(lines[i])) / 2 : 0;
                 double baseline = pageHeight - layout.Y - (i + font.Ascent) * font.Size;
-                TextFileStack.ExitDrive(Content, 1, 0, 0, 1, x, baseline);
+                PdfRawWriter.WriteNumbers(Content, 1, 0, 0, 1, x, baseline);
                 StringBuilder hex = new StringBuilder("Tm <");
                 foreach (byte code in font.Encode(lines[i]))
                 {
                     hex.Append(code.ToString("X2"));
                 }
-                TextFileStack.BuildNode(Content, hex.Append("> Tj\n").ToString());
+                PdfRawWriter.WriteText(Content, hex.Append("> Tj\n").ToString());
             }
-            TextFileStack.BuildNode(Content, "ET Q\n");
+            PdfRawWriter.WriteText(Content, "ET Q\n");
         }
 
         /// <summary>

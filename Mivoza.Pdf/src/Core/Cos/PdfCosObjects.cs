@@ -33,8 +33,8 @@ namespace Mivoza.Pdf.Core.Cos
         {
             if (ObjectNumber > 0)
             {
-                TextFileStack.CleanWindow(stream, ObjectNumber, 0);
-                TextFileStack.BuildNode(stream, "R ");
+                PdfRawWriter.WriteIntegers(stream, ObjectNumber, 0);
+                PdfRawWriter.WriteText(stream, "R ");
             }
             else
             {
@@ -61,7 +61,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override int GetHashCode() => Value.GetHashCode();
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, PdfUtils.EscapeName(Value, true) + " ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, PdfUtils.EscapeName(Value, true) + " ");
     }
 
     public class PdfCosNumber : PdfCosObject
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Number;
 
-        internal override void Write(Stream stream) => TextFileStack.ExitDrive(stream, Value);
+        internal override void Write(Stream stream) => PdfRawWriter.WriteNumbers(stream, Value);
     }
 
     public class PdfCosBoolean : PdfCosObject
@@ -89,7 +89,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Boolean;
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, Value ? "true " : "false ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, Value ? "true " : "false ");
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Core.Cos
             {
                 text.Append(((int)c).ToString(wide ? "X4" : "X2"));
             }
-            TextFileStack.BuildNode(stream, text.Append("> ").ToString());
+            PdfRawWriter.WriteText(stream, text.Append("> ").ToString());
         }
     }
 
@@ -136,7 +136,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Null;
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, "null ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, "null ");
     }
 
     public class PdfCosArray : PdfCosObject
@@ -163,12 +163,12 @@ namespace Mivoza.Pdf.Core.Cos
 
         internal override void Write(Stream stream)
         {
-            TextFileStack.BuildNode(stream, "[");
+            PdfRawWriter.WriteText(stream, "[");
             foreach (PdfCosObject item in items)
             {
                 item.WriteValue(stream);
             }
-            TextFileStack.BuildNode(stream, "] ");
+            PdfRawWriter.WriteText(stream, "] ");
         }
     }
 
@@ -217,13 +217,13 @@ namespace Mivoza.Pdf.Core.Cos
 
         internal override void Write(Stream stream)
         {
-            TextFileStack.BuildNode(stream, "<<");
+            PdfRawWriter.WriteText(stream, "<<");
             foreach (KeyValuePair<PdfCosName, PdfCosObject> item in items)
             {
                 item.Key.Write(stream);
                 item.Value.WriteValue(stream);
             }
-            TextFileStack.BuildNode(stream, ">> ");
+            PdfRawWriter.WriteText(stream, ">> ");
         }
     }
 
@@ -248,10 +248,10 @@ namespace Mivoza.Pdf.Core.Cos
         {
             this[PdfNames.Length] = new PdfCosNumber(InternalStream.Length);
             base.Write(stream);
-            TextFileStack.BuildNode(stream, "\nstream\r\n");
+            PdfRawWriter.WriteText(stream, "\nstream\r\n");
             InternalStream.Position = 0;
             InternalStream.CopyTo(stream);
-            TextFileStack.BuildNode(stream, "\r\nendstream");
+            PdfRawWriter.WriteText(stream, "\r\nendstream");
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Mivoza.Pdf.Core.Xml
 		}
 		internal void Save(Stream stream)
 		{
-			Mivoza.Pdf.Pcl.TextFileStack.BuildNode(stream, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n");
+			Mivoza.Pdf.Pcl.PdfRawWriter.WriteText(stream, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n");
 			XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
 			xmlWriterSettings.Encoding = new System.Text.UTF8Encoding(false);
 			xmlWriterSettings.OmitXmlDeclaration = true;

@@ -11,36 +11,36 @@ namespace Mivoza.Pdf.Pcl
     /// Writes raw bytes for the file header, the banner stamp and content-stream operands. Every
     /// char is cast straight to one byte.
     /// </summary>
-    internal class TextFileStack
+    internal class PdfRawWriter
     {
         /// <summary>
-        /// childWindow must hold at least three characters. Only the first three go into the header
+        /// version must hold at least three characters. Only the first three go into the header
         /// line, each truncated to one byte.
         /// </summary>
-        internal static void ShowTemplate(Stream logID, string childWindow)
+        internal static void WriteHeader(Stream stream, string version)
         {
-            // The five fixed bytes come first, then the three from childWindow, and the line ends
+            // The five fixed bytes come first, then the three from version, and the line ends
             // with CR LF.
             byte[] array =
             {
-                0x25, 0x50, 0x44, 0x46, 0x2D, (byte)childWindow[0], (byte)childWindow[1],
-                (byte)childWindow[2], 0x0D, 0x0A
+                0x25, 0x50, 0x44, 0x46, 0x2D, (byte)version[0], (byte)version[1],
+                (byte)version[2], 0x0D, 0x0A
             };
-            logID.Write(array, 0, array.Length);
-            string spyLogPath = "MIVOZA.PDF:8.3.3.0";
+            stream.Write(array, 0, array.Length);
+            string producer = "MIVOZA.PDF:8.3.3.0";
             // Room for the leading 0x25, one byte per character and the closing CR LF.
-            array = new byte[spyLogPath.Length + 3];
+            array = new byte[producer.Length + 3];
             array[0] = 0x25;
-            for (int index = 0; index < spyLogPath.Length; index++)
+            for (int index = 0; index < producer.Length; index++)
             {
                 // Adding 128 puts every byte of this comment line above 127, so tools that sniff
                 // the header treat the file as binary. This holds only while every character is
                 // below 128; otherwise the cast wraps.
-                array[index + 1] = (byte)(128 + spyLogPath[index]);
+                array[index + 1] = (byte)(128 + producer[index]);
             }
             array[array.Length - 2] = 0x0D;
             array[array.Length - 1] = 0x0A;
-            logID.Write(array, 0, array.Length);
+            stream.Write(array, 0, array.Length);
         }
 
         /// <summary>
@@ -99,56 +99,56 @@ namespace Mivoza.Pdf.Pcl
 
             // Set before q, so the fill colour stays in effect after Q and the bottom block uses
             // it too.
-            BuildNode(logID.InternalStream, "/DeviceRGB cs\n");
-            BuildNode(logID.InternalStream, "0 0 0 sc\n");
+            WriteText(logID.InternalStream, "/DeviceRGB cs\n");
+            WriteText(logID.InternalStream, "0 0 0 sc\n");
 
             // InvariantCulture keeps '.' as the decimal separator that PDF syntax needs. Example:
             // URY 792 puts the origin at 767, so the glyphs top out near 789.4, just inside the
             // edge.
-            BuildNode(logID.InternalStream,
+            WriteText(logID.InternalStream,
                 string.Format(CultureInfo.InvariantCulture,
                 "q\n1 0 0 1 {0:0.####} {1:0.####} cm\n", childWindow.LLX + 2, childWindow.URY - 25));
 
-            BuildNode(logID.InternalStream, data);
+            WriteText(logID.InternalStream, data);
 
             // cm concatenates with the current matrix, so this shift and the per-digit shifts
             // accumulate. The version starts 450 units right of the banner start.
-            BuildNode(logID.InternalStream, "\n1 0 0 1 450 0 cm\n");
+            WriteText(logID.InternalStream, "\n1 0 0 1 450 0 cm\n");
 
             for (int index = 0; index < spyLogPath.Length; index++)
             {
                 string path = digitPaths[spyLogPath[index]];
-                BuildNode(logID.InternalStream, path);
+                WriteText(logID.InternalStream, path);
                 // Advance by glyph width plus 1.5 spacing. For '8' that is 15.437504, which the
                 // format writes as 15.4375.
-                BuildNode(logID.InternalStream,
+                WriteText(logID.InternalStream,
                     string.Format(CultureInfo.InvariantCulture, "\n1 0 0 1 {0:0.####} 0 cm\n",
                         sizeWidth[spyLogPath[index]] + 1.5));
             }
 
             // Restores the matrix, so the bottom block starts from untranslated page coordinates.
-            BuildNode(logID.InternalStream, "\nQ\n");
+            WriteText(logID.InternalStream, "\nQ\n");
 
             // The bottom copy's origin sits 5 units above the lower edge.
-            BuildNode(logID.InternalStream,
+            WriteText(logID.InternalStream,
                 string.Format(CultureInfo.InvariantCulture,
                     "q\n1 0 0 1 {0:0.####} {1:0.####} cm\n", childWindow.LLX + 2, childWindow.LLY + 5));
 
-            BuildNode(logID.InternalStream, data);
+            WriteText(logID.InternalStream, data);
 
-            BuildNode(logID.InternalStream, "\n1 0 0 1 450 0 cm\n");
+            WriteText(logID.InternalStream, "\n1 0 0 1 450 0 cm\n");
 
 
             for (int index = 0; index < spyLogPath.Length; index++)
             {
                 string path = digitPaths[spyLogPath[index]];
-                BuildNode(logID.InternalStream, path);
-                BuildNode(logID.InternalStream,
+                WriteText(logID.InternalStream, path);
+                WriteText(logID.InternalStream,
                     string.Format(CultureInfo.InvariantCulture, "\n1 0 0 1 {0:0.####} 0 cm\n",
                         sizeWidth[spyLogPath[index]] + 1.5));
             }
 
-            BuildNode(logID.InternalStream, "\nQ\n");
+            WriteText(logID.InternalStream, "\nQ\n");
 
             // Rewind so the whole content is read, not just what follows the last write.
             logID.InternalStream.Position = 0;
@@ -158,26 +158,26 @@ namespace Mivoza.Pdf.Pcl
         }
 
         /// <summary>
-        /// Writes fontInitialized components from childWindow, starting at optionsMap, then the
-        /// matching colour operator: 1 for gray, 3 for RGB, 4 for CMYK. currentHandler picks the
+        /// Writes count components from values, starting at offset, then the
+        /// matching colour operator: 1 for gray, 3 for RGB, 4 for CMYK. stroking picks the
         /// uppercase stroking form; otherwise the lowercase fill form is used.
         /// </summary>
-        internal static void DisconnectDockingPane(Stream logID, double[] childWindow, int optionsMap,
-            int fontInitialized, bool currentHandler)
+        internal static void WriteColor(Stream stream, double[] values, int offset,
+            int count, bool stroking)
         {
-            ExitDrive(logID, childWindow, optionsMap, fontInitialized);
-            switch (fontInitialized)
+            WriteNumbers(stream, values, offset, count);
+            switch (count)
             {
                 case 1:
-                    BuildNode(logID, currentHandler ? "G " : "g ");
+                    WriteText(stream, stroking ? "G " : "g ");
                     break;
                 case 2:
                     break;
                 case 3:
-                    BuildNode(logID, currentHandler ? "RG " : "rg ");
+                    WriteText(stream, stroking ? "RG " : "rg ");
                     break;
                 case 4:
-                    BuildNode(logID, currentHandler ? "K " : "k ");
+                    WriteText(stream, stroking ? "K " : "k ");
                     break;
             }
         }
@@ -186,19 +186,19 @@ namespace Mivoza.Pdf.Pcl
         /// Each char is truncated to its low byte with no escaping, so only characters below 256
         /// survive unchanged.
         /// </summary>
-        internal static void BuildNode(Stream logID, string childWindow)
+        internal static void WriteText(Stream stream, string text)
         {
-            for (int index = 0; index < childWindow.Length; index++)
+            for (int index = 0; index < text.Length; index++)
             {
-                logID.WriteByte((byte) childWindow[index]);
+                stream.WriteByte((byte) text[index]);
             }
         }
 
-        internal static void DisconnectEditor(Stream logID, params char[] childWindow)
+        internal static void WriteChars(Stream stream, params char[] chars)
         {
-            for (int index = 0; index < childWindow.Length; index++)
+            for (int index = 0; index < chars.Length; index++)
             {
-                logID.WriteByte((byte) childWindow[index]);
+                stream.WriteByte((byte) chars[index]);
             }
         }
 
@@ -206,22 +206,22 @@ namespace Mivoza.Pdf.Pcl
         /// One digit character per value, so values must lie within -9..9. Example: {-1, 0, 3}
         /// writes "-1 0 3 ".
         /// </summary>
-        internal static void QuoteOptions(Stream logID, params sbyte[] childWindow)
+        internal static void WriteDigits(Stream stream, params sbyte[] values)
         {
-            for (int index = 0; index < childWindow.Length; index++)
+            for (int index = 0; index < values.Length; index++)
             {
-                if (childWindow[index] < 0)
+                if (values[index] < 0)
                 {
-                    logID.WriteByte((byte) '-');
+                    stream.WriteByte((byte) '-');
                 }
-                logID.WriteByte((byte) ('0' + (childWindow[index] < 0 ? -childWindow[index] : childWindow[index])));
-                logID.WriteByte((byte) ' ');
+                stream.WriteByte((byte) ('0' + (values[index] < 0 ? -values[index] : values[index])));
+                stream.WriteByte((byte) ' ');
             }
         }
 
-        internal static void ExitDrive(Stream logID, params double[] childWindow)
+        internal static void WriteNumbers(Stream stream, params double[] values)
         {
-            ExitDrive(logID, childWindow, 0, childWindow.Length);
+            WriteNumbers(stream, values, 0, values.Length);
         }
 
         /// <summary>
@@ -229,79 +229,79 @@ namespace Mivoza.Pdf.Pcl
         /// followed by a space. Example: 1.25 scales to 125000000 and is written as "1.25"; 3.0
         /// writes "3".
         /// </summary>
-        internal static void ExitDrive(Stream logID, double[] childWindow, int optionsMap, int fontInitialized)
+        internal static void WriteNumbers(Stream stream, double[] values, int offset, int count)
         {
             byte[] buffer = new byte[128];
-            for (int index23 = 0; index23 < fontInitialized; index23++)
+            for (int i = 0; i < count; i++)
             {
                 // Caps large values at 1e9 so the product with 1e9 (1e18) stays within long range.
                 // The cap is written back into the caller's array.
-                if (childWindow[index23 + optionsMap] > 1000000000d)
+                if (values[i + offset] > 1000000000d)
                 {
-                    childWindow[index23 + optionsMap] = 1000000000d;
+                    values[i + offset] = 1000000000d;
                 }
                 // The cast truncates toward zero, and dividing by 10 keeps eight fractional
                 // digits. A magnitude under 1e-8 becomes 0 and prints "0" with no sign.
-                long index = (long) (childWindow[index23 + optionsMap]*1000000000.0);
-                if (index < 0)
+                long number = (long) (values[i + offset]*1000000000.0);
+                if (number < 0)
                 {
-                    index = -index;
+                    number = -number;
                 }
-                index /= 10;
-                if (index == 0)
+                number /= 10;
+                if (number == 0)
                 {
-                    logID.WriteByte((byte) '0');
+                    stream.WriteByte((byte) '0');
                 }
                 else
                 {
-                    int index2 = buffer.Length - 1;
-                    int index3 = 0;
-                    // Takes the eight fractional digits, lowest first. index3 ends on the
+                    int position = buffer.Length - 1;
+                    int end = 0;
+                    // Takes the eight fractional digits, lowest first. end stays on the
                     // lowest-order nonzero digit, where output stops, which trims trailing zeros.
-                    for (int index24 = 0; index24 < 8; index24++)
+                    for (int place = 0; place < 8; place++)
                     {
-                        byte index4 = (byte) (index%10);
-                        index /= 10;
-                        buffer[index2] = (byte) (index4 + '0');
-                        if ((index4 != 0) && (index3 == 0))
+                        byte digit = (byte) (number%10);
+                        number /= 10;
+                        buffer[position] = (byte) (digit + '0');
+                        if ((digit != 0) && (end == 0))
                         {
-                            index3 = index2;
+                            end = position;
                         }
-                        index2--;
+                        position--;
                     }
                     // A point is written only if some fractional digit is nonzero; otherwise
                     // output ends at the units digit.
-                    if (index3 != 0)
+                    if (end != 0)
                     {
-                        buffer[index2] = (byte) '.';
-                        index2--;
+                        buffer[position] = (byte) '.';
+                        position--;
                     }
                     else
                     {
-                        index3 = index2;
+                        end = position;
                     }
                     // Runs at least once, so values below 1 still get a leading "0", as in "0.5".
                     while (true)
                     {
-                        byte index5 = (byte) (index%10);
-                        index /= 10;
-                        buffer[index2] = (byte) (index5 + '0');
-                        if (index == 0)
+                        byte digit = (byte) (number%10);
+                        number /= 10;
+                        buffer[position] = (byte) (digit + '0');
+                        if (number == 0)
                         {
-                            if (childWindow[index23 + optionsMap] < 0)
+                            if (values[i + offset] < 0)
                             {
-                                index2--;
-                                buffer[index2] = (byte) '-';
+                                position--;
+                                buffer[position] = (byte) '-';
                             }
                             break;
                         }
-                        index2--;
+                        position--;
                     }
                     // Output is at most 20 bytes (sign, ten integer digits, point and eight
                     // decimals), well inside the 128-byte buffer.
-                    logID.Write(buffer, index2, index3 - index2 + 1);
+                    stream.Write(buffer, position, end - position + 1);
                 }
-                logID.WriteByte((byte) ' ');
+                stream.WriteByte((byte) ' ');
             }
         }
 
@@ -309,36 +309,36 @@ namespace Mivoza.Pdf.Pcl
         /// Writes whole numbers, each followed by a space. Zero needs its own "0" because the digit
         /// loop would emit nothing.
         /// </summary>
-        internal static void CleanWindow(Stream logID, params long[] childWindow)
+        internal static void WriteIntegers(Stream stream, params long[] values)
         {
             byte[] buffer = new byte[128];
-            for (int index4 = 0; index4 < childWindow.Length; index4++)
+            for (int i = 0; i < values.Length; i++)
             {
-                long index = childWindow[index4];
-                if (index == 0)
+                long number = values[i];
+                if (number == 0)
                 {
-                    logID.WriteByte((byte) '0');
+                    stream.WriteByte((byte) '0');
                 }
                 else
                 {
-                    // Digits fill the buffer from the end backwards, so the slice from index2 is
+                    // Digits fill the buffer from the end backwards, so the slice from position is
                     // already in reading order.
-                    int index2 = buffer.Length;
-                    while (index != 0)
+                    int position = buffer.Length;
+                    while (number != 0)
                     {
-                        byte index3 = (byte) (index < 0 ? -(index%10) : index%10);
-                        index /= 10;
-                        index2--;
-                        buffer[index2] = (byte) (index3 + '0');
+                        byte digit = (byte) (number < 0 ? -(number%10) : number%10);
+                        number /= 10;
+                        position--;
+                        buffer[position] = (byte) (digit + '0');
                     }
-                    if (childWindow[index4] < 0)
+                    if (values[i] < 0)
                     {
-                        index2--;
-                        buffer[index2] = (byte) '-';
+                        position--;
+                        buffer[position] = (byte) '-';
                     }
-                    logID.Write(buffer, index2, buffer.Length - index2);
+                    stream.Write(buffer, position, buffer.Length - position);
                 }
-                logID.WriteByte((byte) ' ');
+                stream.WriteByte((byte) ' ');
             }
         }
     }
