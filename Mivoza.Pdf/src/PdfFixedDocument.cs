@@ -94,7 +94,7 @@ namespace Mivoza.Pdf
             }
             if (item is PdfCosDictionary dictionary)
             {
-                foreach (PdfCosObject value in dictionary.DisableDrive.Values)
+                foreach (PdfCosObject value in dictionary.Entries.Values)
                 {
                     Number(value, objects);
                 }

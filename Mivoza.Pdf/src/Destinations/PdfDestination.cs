@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Destinations
 		public PdfDestination()
 		{
 			this.cosArray = new PdfCosArray();
-			this.cosArray.Add(Pdf.Core.Cos.PdfCosNull.JoinDirectory);
+			this.cosArray.Add(Pdf.Core.Cos.PdfCosNull.Instance);
 			this.cosArray.Add(Pdf.Core.PdfNames.XYZ);
 			this.cosArray.Add(new Pdf.Core.Cos.PdfCosNumber(0.0));
 			this.cosArray.Add(new Pdf.Core.Cos.PdfCosNumber(792.0));

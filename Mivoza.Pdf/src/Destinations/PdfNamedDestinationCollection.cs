@@ -21,7 +21,7 @@ namespace Mivoza.Pdf.Destinations
 			if (pdfCosDictionary != null)
 			{
 				this.namesArray = new PdfCosArray();
-				foreach (KeyValuePair<PdfCosName, PdfCosObject> current in pdfCosDictionary.DisableDrive)
+				foreach (KeyValuePair<PdfCosName, PdfCosObject> current in pdfCosDictionary.Entries)
 				{
 					this.namesArray.Add(new PdfCosString(current.Key.Value));
 					this.namesArray.Add(current.Value);

@@ -60,12 +60,12 @@ namespace Mivoza.Pdf.Pcl
             {
                 parameters = new PdfCosDictionary();
             }
-            rowCount = parameters.AllocateMenuItem("/K", 0);
-            endOfLine = parameters.ListConnection("/EndOfLine", false);
-            endOfBlock = parameters.ListConnection("/EndOfBlock", false);
-            encodedByteAlign = parameters.ListConnection("/EncodedByteAlign", false);
-            blackIs1 = parameters.ListConnection("/BlackIs1", false);
-            columns = parameters.AllocateMenuItem("/Columns", 1728);
+            rowCount = parameters.GetInteger("/K", 0);
+            endOfLine = parameters.GetBoolean("/EndOfLine", false);
+            endOfBlock = parameters.GetBoolean("/EndOfBlock", false);
+            encodedByteAlign = parameters.GetBoolean("/EncodedByteAlign", false);
+            blackIs1 = parameters.GetBoolean("/BlackIs1", false);
+            columns = parameters.GetInteger("/Columns", 1728);
             bytesPerRow = ((columns - 1) >> 3) + 1;
             currentRow = new byte[bytesPerRow];
             referenceRow = new byte[bytesPerRow];

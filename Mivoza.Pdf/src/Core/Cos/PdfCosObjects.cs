@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The one null object.
         /// </summary>
-        public static readonly PdfCosNull JoinDirectory = new PdfCosNull();
+        public static readonly PdfCosNull Instance = new PdfCosNull();
 
         private PdfCosNull()
         {
@@ -194,13 +194,13 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The entries in the order they were added.
         /// </summary>
-        internal Dictionary<PdfCosName, PdfCosObject> DisableDrive => items;
+        internal Dictionary<PdfCosName, PdfCosObject> Entries => items;
 
         /// <summary>
         /// The integer under key (written with its slash, as "/K"), or defaultValue when the entry
         /// is missing or not a number.
         /// </summary>
-        internal int AllocateMenuItem(string key, int defaultValue)
+        internal int GetInteger(string key, int defaultValue)
         {
             PdfCosNumber number = this[PdfNames.GetMatchingName(key)] as PdfCosNumber;
             return number == null ? defaultValue : (int)number.Value;
@@ -209,7 +209,7 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The boolean under key, or defaultValue when the entry is missing or not a boolean.
         /// </summary>
-        internal bool ListConnection(string key, bool defaultValue)
+        internal bool GetBoolean(string key, bool defaultValue)
         {
             PdfCosBoolean flag = this[PdfNames.GetMatchingName(key)] as PdfCosBoolean;
             return flag == null ? defaultValue : flag.Value;
