@@ -23,7 +23,7 @@ namespace Mivoza.Pdf.Pcl
 			byte[] array = new byte[256];
 			for (num = 0; num < pattern.Length; num++)
 			{
-				array[(int)pattern[num]] = (byte)(pattern.Length - num - 1);
+				array[pattern[num]] = (byte)(pattern.Length - num - 1);
 			}
 			num = startIndex;
 			while (num <= data.Length - pattern.Length)
@@ -40,7 +40,7 @@ namespace Mivoza.Pdf.Pcl
 				// The shift lines up the mismatched data byte with its rightmost copy in the
 				// pattern, and is never less than 1. Example for pattern "abc" (a=2, b=1, c=0): a
 				// mismatch at i=2 on data byte 'a' gives 2-3+1+2 = 2.
-				num += Math.Max(array[(int)data[num + i]] - pattern.Length + 1 + i, 1);
+				num += Math.Max(array[data[num + i]] - pattern.Length + 1 + i, 1);
 			}
 			return -1;
 		}
@@ -98,7 +98,7 @@ namespace Mivoza.Pdf.Pcl
 			{
 				// Delimiters, white space, '#', '%' and non-ASCII characters become #XX. Example:
 				// a space becomes "#20". The byte cast keeps only the low 8 bits.
-				if (PdfUtils.IsDelimiter((int)name[i]) || PdfUtils.IsWhiteSpace((int)name[i]) || name[i] > '\u007f' || name[i] == '#' || name[i] == '%')
+				if (PdfUtils.IsDelimiter(name[i]) || PdfUtils.IsWhiteSpace(name[i]) || name[i] > '\u007f' || name[i] == '#' || name[i] == '%')
 				{
 					stringBuilder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "#{0:X2}", new object[]
 					{
@@ -125,9 +125,7 @@ namespace Mivoza.Pdf.Pcl
 				{
 					// Each '#' must be followed by two hex digits, or Substring or Parse throws.
 					// Example: "A#20B" becomes "A B".
-					string value = name.Substring(i + 1, 2);
-					int value2 = int.Parse(value, System.Globalization.NumberStyles.HexNumber);
-					stringBuilder.Append((char)value2);
+					stringBuilder.Append((char)int.Parse(name.Substring(i + 1, 2), System.Globalization.NumberStyles.HexNumber));
 					i += 2;
 				}
 				else
@@ -163,7 +161,7 @@ namespace Mivoza.Pdf.Pcl
 		{
 			byte[] array = new byte[length];
 			// The summed seed is cast to int, keeping only its low 32 bits.
-			System.Random random = new System.Random((int)(System.GC.GetTotalMemory(false) + System.DateTime.Now.Ticks + (long)System.Environment.TickCount));
+			System.Random random = new System.Random((int)(System.GC.GetTotalMemory(false) + System.DateTime.Now.Ticks + System.Environment.TickCount));
 			random.NextBytes(array);
 			return array;
 		}

@@ -133,8 +133,7 @@ namespace Mivoza.Pdf.Core.Xml
 								{
 									this.css = new Dictionary<string, Dictionary<string, string>>();
 								}
-								string value = xmlReader.Value;
-								string[] array = value.Split(new char[]
+								string[] array = xmlReader.Value.Split(new char[]
 								{
 									'{',
 									'}'
@@ -154,8 +153,7 @@ namespace Mivoza.Pdf.Core.Xml
 									int j = 0;
 									while (j < collection.Length)
 									{
-										string text2 = collection[j];
-										string[] array2 = text2.Split(new char[]
+										string[] array2 = collection[j].Split(new char[]
 										{
 											':'
 										});
@@ -194,8 +192,7 @@ namespace Mivoza.Pdf.Core.Xml
 				{
 					xmlNodeType = xmlReader.NodeType;
 				}
-				XmlName name = this.nameCache.GetName(xmlReader.Name);
-				this.root = new XmlNode(name);
+				this.root = new XmlNode(this.nameCache.GetName(xmlReader.Name));
 				this.root.ChildNodes = new List<XmlNode>();
 				if (xmlReader.HasAttributes)
 				{
@@ -211,8 +208,7 @@ namespace Mivoza.Pdf.Core.Xml
 			node.Attributes = new Dictionary<XmlName, string>();
 			while (xmlReader.MoveToNextAttribute())
 			{
-				XmlName key = this.nameCache.GetName(xmlReader.Name);
-				node.Attributes[key] = xmlReader.Value;
+				node.Attributes[this.nameCache.GetName(xmlReader.Name)] = xmlReader.Value;
 			}
 			// Moving back to the element is needed before IsEmptyElement is checked. On an
 			// attribute it reports false.
@@ -477,8 +473,7 @@ namespace Mivoza.Pdf.Core.Xml
 						string text2 = "";
 						for (int i = 0; i < array.Length; i++)
 						{
-							string text3 = array[i];
-							string[] array2 = text3.Split(new char[]
+							string[] array2 = array[i].Split(new char[]
 							{
 								':'
 							});
@@ -618,8 +613,7 @@ namespace Mivoza.Pdf.Core.Xml
 					string localName = this.name.LocalName;
 					if (this.xmlNamespace != null)
 					{
-						string namespaceName = this.attributes[this.xmlNamespace];
-						xtw.WriteStartElement(prefix, localName, namespaceName);
+						xtw.WriteStartElement(prefix, localName, this.attributes[this.xmlNamespace]);
 					}
 					else
 					{
