@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Core
         }
 
         /// <summary>
-        /// Registers the names declared at the top of the reference file, which are not in
+        /// Registers the names declared at the top of PdfNames.KnownNames.cs, which are not in
         /// alphabetical order. Like every helper, it is private, called once from the static
         /// constructor, and needs logID to be non-null.
         /// </summary>
