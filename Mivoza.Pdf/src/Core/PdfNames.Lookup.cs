@@ -22,16 +22,16 @@ namespace Mivoza.Pdf.Core
             // The helpers add entries only through the indexer, which overwrites an existing key
             // instead of throwing as Add would. Call order therefore matters only if two helpers
             // write the same key, and then the later write wins.
-            DisableActivator();
-            DisconnectDockingPane();
-            BuildNode();
-            DisconnectEditor();
-            QuoteOptions();
-            ExitDrive();
-            // This is the last helper, and after it returns the registry is complete. Nothing in
-            // the shown code writes to logID again, and Dictionary supports concurrent readers
+            RegisterUnsortedNames();
+            RegisterNames3DToContent();
+            RegisterNamesContentsToForm();
+            RegisterNamesFormTypeToMCR();
+            RegisterNamesMetadataToReference();
+            RegisterNamesRegistryToTrueType();
+            // This is the last helper, and after it returns the registry is complete. Nothing
+            // writes to logID again, and Dictionary supports concurrent readers
             // while no writer is active.
-            CleanWindow();
+            RegisterNamesTUToZoom();
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Core
         /// alphabetical order. Like every helper, it is private, called once from the static
         /// constructor, and needs logID to be non-null.
         /// </summary>
-        private static void DisableActivator()
+        private static void RegisterUnsortedNames()
         {
             logID["/VerticesPerRow"] = VerticesPerRow;
             logID["/BitsPerFlag"] = BitsPerFlag;
@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Core
             logID["/Cloud"] = Cloud;
             logID["/LAT"] = LAT;
             logID["/LON"] = LON;
-            // /ALT is a separate entry from /Alt, which DisconnectDockingPane registers. The
+            // /ALT is a separate entry from /Alt, which RegisterNames3DToContent registers. The
             // case-sensitive keys keep the two apart.
             logID["/ALT"] = ALT;
             logID["/XPTS"] = XPTS;
@@ -114,8 +114,9 @@ namespace Mivoza.Pdf.Core
             logID["/GoTo3DView"] = GoTo3DView;
             logID["/DeviceN"] = DeviceN;
             logID["/DefaultForPrinting"] = DefaultForPrinting;
-            // /PickTrayByPDFSize and /PickTrayByPdfSize, registered in QuoteOptions, differ only
-            // in case. Both are stored, and each returns its own object.
+            // /PickTrayByPDFSize and /PickTrayByPdfSize, registered in
+            // RegisterNamesMetadataToReference, differ only in case. Both are stored, and each
+            // returns its own object.
             logID["/PickTrayByPDFSize"] = PickTrayByPDFSize;
             logID["/Pagination"] = Pagination;
             logID["/BatesN"] = BatesN;
@@ -123,9 +124,9 @@ namespace Mivoza.Pdf.Core
 
         /// <summary>
         /// Registers /PieceInfo, /OPI, /Subtype2, /Ref and /Matte, then the alphabetical run from
-        /// /3D through /Content. BuildNode picks up at /Contents.
+        /// /3D through /Content. RegisterNamesContentsToForm picks up at /Contents.
         /// </summary>
-        private static void DisconnectDockingPane()
+        private static void RegisterNames3DToContent()
         {
             logID["/PieceInfo"] = PieceInfo;
             logID["/OPI"] = OPI;
@@ -255,10 +256,10 @@ namespace Mivoza.Pdf.Core
         }
 
         /// <summary>
-        /// Registers the alphabetical run from /Contents through /Form. DisconnectEditor picks up
-        /// at /FormType.
+        /// Registers the alphabetical run from /Contents through /Form. RegisterNamesFormTypeToMCR
+        /// picks up at /FormType.
         /// </summary>
-        private static void BuildNode()
+        private static void RegisterNamesContentsToForm()
         {
             logID["/Contents"] = Contents;
             logID["/Coords"] = Coords;
@@ -385,10 +386,10 @@ namespace Mivoza.Pdf.Core
         }
 
         /// <summary>
-        /// Registers the alphabetical run from /FormType through /MCR. QuoteOptions picks up at
-        /// /Metadata.
+        /// Registers the alphabetical run from /FormType through /MCR. RegisterNamesMetadataToReference
+        /// picks up at /Metadata.
         /// </summary>
-        private static void DisconnectEditor()
+        private static void RegisterNamesFormTypeToMCR()
         {
             logID["/FormType"] = FormType;
             logID["/FOV"] =  FOV;
@@ -503,8 +504,8 @@ namespace Mivoza.Pdf.Core
             logID["/Marked"] = Marked;
             logID["/MarkInfo"] = MarkInfo;
             logID["/Mask"]  = Mask;
-            // /max and /Max, like /min and /Min in QuoteOptions, are separate entries that differ
-            // only in case.
+            // /max and /Max, like /min and /Min in RegisterNamesMetadataToReference, are separate
+            // entries that differ only in case.
             logID["/max"] = max;
             logID["/Max"] = Max;
             logID["/MaxLen"] = MaxLen;
@@ -516,10 +517,10 @@ namespace Mivoza.Pdf.Core
         }
 
         /// <summary>
-        /// Registers the alphabetical run from /Metadata through /Reference. ExitDrive picks up at
-        /// /Registry.
+        /// Registers the alphabetical run from /Metadata through /Reference.
+        /// RegisterNamesRegistryToTrueType picks up at /Registry.
         /// </summary>
-        private static void QuoteOptions()
+        private static void RegisterNamesMetadataToReference()
         {
             logID["/Metadata"] = Metadata;
             logID["/min"] = min;
@@ -646,10 +647,10 @@ namespace Mivoza.Pdf.Core
         }
 
         /// <summary>
-        /// Registers the alphabetical run from /Registry through /TrueType. CleanWindow picks up at
-        /// /TU.
+        /// Registers the alphabetical run from /Registry through /TrueType. RegisterNamesTUToZoom picks
+        /// up at /TU.
         /// </summary>
-        private static void ExitDrive()
+        private static void RegisterNamesRegistryToTrueType()
         {
             logID["/Registry"] = Registry;
             logID["/RegistryName"] = RegistryName;
@@ -778,7 +779,7 @@ namespace Mivoza.Pdf.Core
         /// <summary>
         /// Registers the alphabetical run from /TU through /Zoom.
         /// </summary>
-        private static void CleanWindow()
+        private static void RegisterNamesTUToZoom()
         {
             logID["/TU"] = TU;
             logID["/TwoColumnLeft"] = TwoColumnLeft;
