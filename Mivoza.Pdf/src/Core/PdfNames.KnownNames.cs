@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Core
     /// </summary>
     public partial class PdfNames
     {
-        private static Dictionary<string, PdfCosName> logID;
+        private static Dictionary<string, PdfCosName> registry;
         /// <summary>
         /// /adbe.pkcs7.s5
         /// </summary>
