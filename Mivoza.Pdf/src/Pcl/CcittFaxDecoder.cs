@@ -595,7 +595,7 @@ namespace Mivoza.Pdf.Pcl
                         {
                             if(endOfLine) // fill
                             {
-                                SkipBits(12 - inputBufferCapacity & 7);
+                                SkipBits(EolLength - inputBufferCapacity & 7);
                             }
                             else // Discard up to next byte boundary.
                             {
