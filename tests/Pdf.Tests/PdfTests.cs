@@ -71,10 +71,10 @@ namespace Pdf.Tests
         }
 
         [Fact]
-        public void CleanWindowWritesNegativeWholeNumbers()
+        public void WriteIntegersWritesNegativeWholeNumbers()
         {
             var stream = new MemoryStream();
-            TextFileStack.CleanWindow(stream, -5, 0, 120, -3071);
+            PdfRawWriter.WriteIntegers(stream, -5, 0, 120, -3071);
             Assert.Equal("-5 0 120 -3071 ", Encoding.ASCII.GetString(stream.ToArray()));
         }
 
@@ -92,11 +92,11 @@ namespace Pdf.Tests
                 var parameters = new PdfCosDictionary();
                 parameters[PdfNames.GetMatchingName("/K")] = new PdfCosNumber(k);
                 parameters[PdfNames.GetMatchingName("/Columns")] = new PdfCosNumber(8);
-                var decoder = new AspectScope(parameters);
+                var decoder = new CcittFaxDecoder(parameters);
                 var bitmaps = new[] { new PdfBlockStream(), new PdfBlockStream() };
-                decoder.TogglePath(new MemoryStream(first), bitmaps[0]);
-                decoder.ClearResource();
-                decoder.TogglePath(new MemoryStream(second), bitmaps[1]);
+                decoder.Decode(new MemoryStream(first), bitmaps[0]);
+                decoder.Reset();
+                decoder.Decode(new MemoryStream(second), bitmaps[1]);
                 Assert.Equal(rows, bitmaps.SelectMany(b => b.ToArray()));
             }
         }

@@ -33,8 +33,8 @@ namespace Mivoza.Pdf.Core.Cos
         {
             if (ObjectNumber > 0)
             {
-                TextFileStack.CleanWindow(stream, ObjectNumber, 0);
-                TextFileStack.BuildNode(stream, "R ");
+                PdfRawWriter.WriteIntegers(stream, ObjectNumber, 0);
+                PdfRawWriter.WriteText(stream, "R ");
             }
             else
             {
@@ -61,7 +61,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override int GetHashCode() => Value.GetHashCode();
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, PdfUtils.EscapeName(Value, true) + " ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, PdfUtils.EscapeName(Value, true) + " ");
     }
 
     public class PdfCosNumber : PdfCosObject
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Number;
 
-        internal override void Write(Stream stream) => TextFileStack.ExitDrive(stream, Value);
+        internal override void Write(Stream stream) => PdfRawWriter.WriteNumbers(stream, Value);
     }
 
     public class PdfCosBoolean : PdfCosObject
@@ -89,7 +89,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Boolean;
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, Value ? "true " : "false ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, Value ? "true " : "false ");
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Core.Cos
             {
                 text.Append(((int)c).ToString(wide ? "X4" : "X2"));
             }
-            TextFileStack.BuildNode(stream, text.Append("> ").ToString());
+            PdfRawWriter.WriteText(stream, text.Append("> ").ToString());
         }
     }
 
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The one null object.
         /// </summary>
-        public static readonly PdfCosNull JoinDirectory = new PdfCosNull();
+        public static readonly PdfCosNull Instance = new PdfCosNull();
 
         private PdfCosNull()
         {
@@ -136,7 +136,7 @@ namespace Mivoza.Pdf.Core.Cos
 
         public override PdfCosObjectType Type => PdfCosObjectType.Null;
 
-        internal override void Write(Stream stream) => TextFileStack.BuildNode(stream, "null ");
+        internal override void Write(Stream stream) => PdfRawWriter.WriteText(stream, "null ");
     }
 
     public class PdfCosArray : PdfCosObject
@@ -163,12 +163,12 @@ namespace Mivoza.Pdf.Core.Cos
 
         internal override void Write(Stream stream)
         {
-            TextFileStack.BuildNode(stream, "[");
+            PdfRawWriter.WriteText(stream, "[");
             foreach (PdfCosObject item in items)
             {
                 item.WriteValue(stream);
             }
-            TextFileStack.BuildNode(stream, "] ");
+            PdfRawWriter.WriteText(stream, "] ");
         }
     }
 
@@ -194,13 +194,13 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The entries in the order they were added.
         /// </summary>
-        internal Dictionary<PdfCosName, PdfCosObject> DisableDrive => items;
+        internal Dictionary<PdfCosName, PdfCosObject> Entries => items;
 
         /// <summary>
         /// The integer under key (written with its slash, as "/K"), or defaultValue when the entry
         /// is missing or not a number.
         /// </summary>
-        internal int AllocateMenuItem(string key, int defaultValue)
+        internal int GetInteger(string key, int defaultValue)
         {
             PdfCosNumber number = this[PdfNames.GetMatchingName(key)] as PdfCosNumber;
             return number == null ? defaultValue : (int)number.Value;
@@ -209,7 +209,7 @@ namespace Mivoza.Pdf.Core.Cos
         /// <summary>
         /// The boolean under key, or defaultValue when the entry is missing or not a boolean.
         /// </summary>
-        internal bool ListConnection(string key, bool defaultValue)
+        internal bool GetBoolean(string key, bool defaultValue)
         {
             PdfCosBoolean flag = this[PdfNames.GetMatchingName(key)] as PdfCosBoolean;
             return flag == null ? defaultValue : flag.Value;
@@ -217,13 +217,13 @@ namespace Mivoza.Pdf.Core.Cos
 
         internal override void Write(Stream stream)
         {
-            TextFileStack.BuildNode(stream, "<<");
+            PdfRawWriter.WriteText(stream, "<<");
             foreach (KeyValuePair<PdfCosName, PdfCosObject> item in items)
             {
                 item.Key.Write(stream);
                 item.Value.WriteValue(stream);
             }
-            TextFileStack.BuildNode(stream, ">> ");
+            PdfRawWriter.WriteText(stream, ">> ");
         }
     }
 
@@ -248,10 +248,10 @@ namespace Mivoza.Pdf.Core.Cos
         {
             this[PdfNames.Length] = new PdfCosNumber(InternalStream.Length);
             base.Write(stream);
-            TextFileStack.BuildNode(stream, "\nstream\r\n");
+            PdfRawWriter.WriteText(stream, "\nstream\r\n");
             InternalStream.Position = 0;
             InternalStream.CopyTo(stream);
-            TextFileStack.BuildNode(stream, "\r\nendstream");
+            PdfRawWriter.WriteText(stream, "\r\nendstream");
         }
     }
 }

@@ -6,7 +6,7 @@ using Mivoza.Pdf.Core.Cos;
 
 namespace Mivoza.Pdf.Pcl
 {
-    internal class AspectScope
+    internal class CcittFaxDecoder
     {
         private const int WhiteLookupBits = 8;
         private const int BlackLookupBits = 7;
@@ -52,27 +52,27 @@ namespace Mivoza.Pdf.Pcl
         private uint inputBuffer;
         private byte[] currentRow;
         private byte[] referenceRow;
-        private MethodQueue state;
+        private CcittDecoderState state;
 
-        internal AspectScope(PdfCosDictionary parameters)
+        internal CcittFaxDecoder(PdfCosDictionary parameters)
         {
             if(parameters == null)
             {
                 parameters = new PdfCosDictionary();
             }
-            rowCount = parameters.AllocateMenuItem("/K", 0);
-            endOfLine = parameters.ListConnection("/EndOfLine", false);
-            endOfBlock = parameters.ListConnection("/EndOfBlock", false);
-            encodedByteAlign = parameters.ListConnection("/EncodedByteAlign", false);
-            blackIs1 = parameters.ListConnection("/BlackIs1", false);
-            columns = parameters.AllocateMenuItem("/Columns", 1728);
+            rowCount = parameters.GetInteger("/K", 0);
+            endOfLine = parameters.GetBoolean("/EndOfLine", false);
+            endOfBlock = parameters.GetBoolean("/EndOfBlock", false);
+            encodedByteAlign = parameters.GetBoolean("/EncodedByteAlign", false);
+            blackIs1 = parameters.GetBoolean("/BlackIs1", false);
+            columns = parameters.GetInteger("/Columns", 1728);
             bytesPerRow = ((columns - 1) >> 3) + 1;
             currentRow = new byte[bytesPerRow];
             referenceRow = new byte[bytesPerRow];
             rowIndex = 0;
             inputBufferCapacity = 32;
             inputBuffer = 0;
-            state = MethodQueue.logID;
+            state = CcittDecoderState.NextCode;
             codingPosition = -1;
             isBlack = false;
             eolCount = 0;
@@ -81,12 +81,12 @@ namespace Mivoza.Pdf.Pcl
 
         static byte[] startMasks =
 		{
-			(byte)0xFF, (byte)0x7F, (byte)0x3F, (byte)0x1F, (byte)0x0F, (byte)0x07, (byte)0x03, (byte)0x01
+			0xFF, 0x7F, 0x3F, 0x1F, 0x0F, 0x07, 0x03, 0x01
 		};
 
         static byte[] endMasks =
 		{
-			(byte)0x00, (byte)0x80, (byte)0xC0, (byte)0xE0, (byte)0xF0, (byte)0xF8, (byte)0xFC, (byte)0xFE
+			0x00, 0x80, 0xC0, 0xE0, 0xF0, 0xF8, 0xFC, 0xFE
 		};
 
         static short[] whiteCodes =
@@ -105,7 +105,7 @@ namespace Mivoza.Pdf.Pcl
 	 };
 
         /// Reset the decoder state.
-        internal void ClearResource()
+        internal void Reset()
         {
             // Reset all the fields.
             this.rowIndex = 0;
@@ -152,20 +152,20 @@ namespace Mivoza.Pdf.Pcl
                 if(endIndex != 0)
                 {
                     buffer[firstByte] |=
-                        (byte)(Mivoza.Pdf.Pcl.AspectScope.startMasks[startIndex] &
-                        Mivoza.Pdf.Pcl.AspectScope.endMasks[endIndex]);
+                        (byte)(startMasks[startIndex] &
+                        endMasks[endIndex]);
                 }
             }
             else
             {
-                buffer[firstByte] |= Mivoza.Pdf.Pcl.AspectScope.startMasks[startIndex];
+                buffer[firstByte] |= startMasks[startIndex];
                 for(int i = firstByte + 1; i < lastByte; ++i)
                 {
                     buffer[i] = 0xFF;
                 }
                 if(endIndex != 0)
                 {
-                    buffer[lastByte] |= Mivoza.Pdf.Pcl.AspectScope.endMasks[endIndex];
+                    buffer[lastByte] |= endMasks[endIndex];
                 }
             }
         }
@@ -186,7 +186,7 @@ namespace Mivoza.Pdf.Pcl
             }
             for(; startX < endX; ++startX)
             {
-                var bi = (buffer[(startX >> 3)] >> (7 - (startX & 7))) & (byte)1;
+                var bi = (buffer[(startX >> 3)] >> (7 - (startX & 7))) & 1;
                 if(color != bi)
                 {
                     break;
@@ -200,7 +200,7 @@ namespace Mivoza.Pdf.Pcl
         {
             startX = FindNextChange(buffer, startX, endX);
 
-            if(((startX < endX) && ((buffer[(startX >> 3)] >> (7 - (startX & 7))) & (byte)1) != color))
+            if(((startX < endX) && ((buffer[(startX >> 3)] >> (7 - (startX & 7))) & 1) != color))
             {
                 startX = FindNextChange(buffer, startX, endX);
             }
@@ -235,11 +235,11 @@ namespace Mivoza.Pdf.Pcl
             }
             if(isBlack)
             {
-                code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.blackCodes, BlackLookupBits);
+                code = DecodeCode(blackCodes, BlackLookupBits);
             }
             else
             {
-                code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.whiteCodes, WhiteLookupBits);
+                code = DecodeCode(whiteCodes, WhiteLookupBits);
             }
             if(code == CodeUnsupported)
             {
@@ -261,11 +261,11 @@ namespace Mivoza.Pdf.Pcl
             if(code < 64)
             {
                 isBlack = !isBlack;
-                state = MethodQueue.logID;
+                state = CcittDecoderState.NextCode;
             }
             else
             {
-                state = MethodQueue.childWindow;
+                state = CcittDecoderState.MakeupCode;
             }
             return true;
         }
@@ -274,8 +274,8 @@ namespace Mivoza.Pdf.Pcl
         private bool DecodeTwoDimensional()
         {
             int code;
-            if(state == MethodQueue.fontInitialized ||
-               state == MethodQueue.currentHandler)
+            if(state == CcittDecoderState.HorizontalFirstRun ||
+               state == CcittDecoderState.HorizontalSecondRun)
             {
                 if(codingPosition == -1)
                 {
@@ -283,11 +283,11 @@ namespace Mivoza.Pdf.Pcl
                 }
                 if(isBlack)
                 {
-                    code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.blackCodes, BlackLookupBits);
+                    code = DecodeCode(blackCodes, BlackLookupBits);
                 }
                 else
                 {
-                    code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.whiteCodes, WhiteLookupBits);
+                    code = DecodeCode(whiteCodes, WhiteLookupBits);
                 }
                 if(code == CodeUnsupported)
                 {
@@ -309,18 +309,18 @@ namespace Mivoza.Pdf.Pcl
                 if(code < 64)
                 {
                     isBlack = !isBlack;
-                    if(state == MethodQueue.fontInitialized)
+                    if(state == CcittDecoderState.HorizontalFirstRun)
                     {
-                        state = MethodQueue.currentHandler;
+                        state = CcittDecoderState.HorizontalSecondRun;
                     }
-                    else if(state == MethodQueue.currentHandler)
+                    else if(state == CcittDecoderState.HorizontalSecondRun)
                     {
-                        state = MethodQueue.logID;
+                        state = CcittDecoderState.NextCode;
                     }
                 }
                 return true;
             }
-            code = DecodeCode(Mivoza.Pdf.Pcl.AspectScope.modeCodes, ModeLookupBits);
+            code = DecodeCode(modeCodes, ModeLookupBits);
             int color;
             if(isBlack)
             {
@@ -331,15 +331,13 @@ namespace Mivoza.Pdf.Pcl
                 color = 1;
             }
             int startX, nextX;
-            int _color = color;
-            var helper = code;
-            switch(helper)
+            switch(code)
             {
                 case ModeHorizontal:
-                    state = MethodQueue.fontInitialized;
+                    state = CcittDecoderState.HorizontalFirstRun;
                     break;
                 case ModePass:
-                    startX = FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         nextX = columns;
@@ -355,7 +353,7 @@ namespace Mivoza.Pdf.Pcl
                     codingPosition = nextX;
                     break;
                 case ModeVertical0:
-                    startX = FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(isBlack)
                     {
                         FillRun(currentRow, codingPosition, startX);
@@ -364,7 +362,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR1:
-                    startX = 1 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 1 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -377,7 +375,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR2:
-                    startX = 2 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 2 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -390,7 +388,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalR3:
-                    startX = 3 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = 3 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX >= columns)
                     {
                         startX = columns;
@@ -403,7 +401,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL1:
-                    startX = -1 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -1 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -416,7 +414,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL2:
-                    startX = -2 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -2 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -429,7 +427,7 @@ namespace Mivoza.Pdf.Pcl
                     isBlack = !isBlack;
                     break;
                 case ModeVerticalL3:
-                    startX = -3 + FindReferenceChange(referenceRow, codingPosition, columns, _color);
+                    startX = -3 + FindReferenceChange(referenceRow, codingPosition, columns, color);
                     if(startX < 0)
                     {
                         startX = 0;
@@ -452,7 +450,7 @@ namespace Mivoza.Pdf.Pcl
         }
 
         /// The main decoding loop.
-        internal void TogglePath(Stream stream, PdfBlockStream bitmap)
+        internal void Decode(Stream stream, PdfBlockStream bitmap)
 
         {
             bool moreRows = true;
@@ -466,13 +464,13 @@ namespace Mivoza.Pdf.Pcl
                     if(codingPosition <= 0)
                         moreRows = false;
                 }
-                else if((uint)(inputBuffer >> 20) == FillMarker)
+                else if((inputBuffer >> 20) == FillMarker)
                 {
                     SkipBits(FillLength);
                 }
                 else
                 {
-                    if((uint)(inputBuffer >> 20) == EolMarker)
+                    if((inputBuffer >> 20) == EolMarker)
                     {
                         SkipBits(EolLength);
                         eolCount++;
@@ -529,9 +527,9 @@ namespace Mivoza.Pdf.Pcl
                             }
                         }
                     }
-                    if((state != MethodQueue.childWindow) &&
-                       (state != MethodQueue.fontInitialized) &&
-                       (state != MethodQueue.currentHandler))
+                    if((state != CcittDecoderState.MakeupCode) &&
+                       (state != CcittDecoderState.HorizontalFirstRun) &&
+                       (state != CcittDecoderState.HorizontalSecondRun))
                     {
                         if((eolCount != 0) || (codingPosition >= columns))
                         {
@@ -551,7 +549,7 @@ namespace Mivoza.Pdf.Pcl
                     continue;
                 if(moreRows)
                 {
-                    state = MethodQueue.optionsMap;
+                    state = CcittDecoderState.RowDone;
                     if(blackIs1)
                     {
                         bitmap.Write(currentRow, 0, currentRow.Length);
@@ -570,7 +568,7 @@ namespace Mivoza.Pdf.Pcl
                     // clear
                     Array.Clear(currentRow, 0, currentRow.Length);
                     // next row
-                    state = MethodQueue.logID;
+                    state = CcittDecoderState.NextCode;
                     isBlack = false;
                     codingPosition = -1;
                     rowIndex++;
@@ -597,7 +595,7 @@ namespace Mivoza.Pdf.Pcl
                         {
                             if(endOfLine) // fill
                             {
-                                SkipBits(12 - inputBufferCapacity & 7);
+                                SkipBits(EolLength - inputBufferCapacity & 7);
                             }
                             else // Discard up to next byte boundary.
                             {
