@@ -1,6 +1,6 @@
 namespace SELDETO.AdvertisedData.Scoring.DataCollection {
     using System;
-    using MissingDependencies;
+    using Helpers;
 
     public abstract class DataSetBase {
         protected readonly Version FirstVersionWithFlowReductionInCompressionScore = new Version("1.4.2.150");

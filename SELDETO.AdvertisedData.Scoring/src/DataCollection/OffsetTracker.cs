@@ -1,5 +1,4 @@
 namespace SELDETO.AdvertisedData.Scoring.DataCollection {
-    using MissingDependencies;
 
     internal class OffsetTracker {
         public OffsetTracker() {

@@ -1,5 +1,5 @@
 using System;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 
 namespace SELDETO.AdvertisedData.Scoring.DataCollection
 {

@@ -1,4 +1,4 @@
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 
 namespace SELDETO.AdvertisedData.Scoring.DataCollection
 {

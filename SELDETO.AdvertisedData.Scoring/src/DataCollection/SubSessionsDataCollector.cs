@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using SELDETO.AdvertisedData.Scoring.Context;
 using SELDETO.AdvertisedData.Scoring.Feedback;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 using SELDETO.AdvertisedData.Scoring.Records;
 
 namespace SELDETO.AdvertisedData.Scoring.DataCollection

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SELDETO.AdvertisedData.Scoring.Context;
 using SELDETO.AdvertisedData.Scoring.Feedback;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 using SELDETO.AdvertisedData.Scoring.Records;
 using SELDETO.AdvertisedData.Scoring.BusinessLogic;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SELDETO.AdvertisedData.Scoring.Context;
 using SELDETO.AdvertisedData.Scoring.DataCollection;
 using SELDETO.AdvertisedData.Scoring.Feedback;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
 using SELDETO.AdvertisedData.Scoring.Records.Interfaces;
 
 namespace SELDETO.AdvertisedData.Scoring.Records.Dtos {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace SELDETO.AdvertisedData.Scoring.MissingDependencies {
+namespace SELDETO.AdvertisedData.Scoring.Helpers {
     internal static class Log {
         public static bool ShowInfo { get; set; }
         public static bool ShowDebug { get; set; }

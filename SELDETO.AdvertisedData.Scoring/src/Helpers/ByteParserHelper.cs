@@ -1,4 +1,4 @@
-namespace SELDETO.AdvertisedData.Scoring.MissingDependencies {
+namespace SELDETO.AdvertisedData.Scoring.Helpers {
     internal class ByteParserHelper {
         internal static ushort GetU8(byte[] bytes, int startPosition) {
             return bytes[startPosition];
