@@ -97,8 +97,8 @@ namespace SELDETO.AdvertisedData.Scoring
 
         public static bool HasRollOver(PerformanceData firstData)
         {
-            var compressionRollOver = firstData.Compressions > 5;
-            var ventilationRollOver = firstData.Ventilations > 1;
+            var compressionRollOver = firstData.Compressions > ScoringConstants.NUMBER_OF_COMPRESSIONS_ROLLOVER_THRESHOLD;
+            var ventilationRollOver = firstData.Ventilations > ScoringConstants.NUMBER_OF_VENTILATIONS_ROLLOVER_THRESHOLD;
             return compressionRollOver || ventilationRollOver;
         }
 
@@ -271,13 +271,13 @@ namespace SELDETO.AdvertisedData.Scoring
             var singleCompressions = new List<PerformanceData>();
             var singleVentilations = new List<PerformanceData>();
 
-            var offsetCompressions = Math.Min(offset.Compressions, 8);
+            var offsetCompressions = Math.Min(offset.Compressions, ScoringConstants.MAX_NUMBER_OF_COMPRESSIONS_PER_SAMPLE_USED_IN_SCORING);
             for (int i = 0; i < offsetCompressions; i++)
             {
                 singleCompressions.Add(offset);
             }
 
-            var offsetVentilations = Math.Min(offset.Ventilations, 2);
+            var offsetVentilations = Math.Min(offset.Ventilations, ScoringConstants.MAX_NUMBER_OF_VENTILATIONS_PER_SAMPLE_USED_IN_SCORING);
             for (int i = 0; i < offsetVentilations; i++)
             {
                 singleVentilations.Add(offset);
@@ -290,11 +290,11 @@ namespace SELDETO.AdvertisedData.Scoring
 
                 var lastCompressions = previous.Compressions;
                 var newCompressions = currentPerformance.Compressions - lastCompressions;
-                AddSingles(singleCompressions, currentPerformance, newCompressions, 8);
+                AddSingles(singleCompressions, currentPerformance, newCompressions, ScoringConstants.MAX_NUMBER_OF_COMPRESSIONS_PER_SAMPLE_USED_IN_SCORING);
 
                 var lastVentilations = previous.Ventilations;
                 var newVentilations = currentPerformance.Ventilations - lastVentilations;
-                AddSingles(singleVentilations, currentPerformance, newVentilations, 2);
+                AddSingles(singleVentilations, currentPerformance, newVentilations, ScoringConstants.MAX_NUMBER_OF_VENTILATIONS_PER_SAMPLE_USED_IN_SCORING);
             }
 
             singleCompressions = RemoveOffsetAndArtifacts(singleCompressions, offsetCompressions, 2);
