@@ -13,7 +13,7 @@ namespace SELDETO.AdvertisedData.Scoring
 {
     public class PerformanceDataInterpretation : IPerformanceDataInterpretation
     {
-        private const float MAXIMUM_SCORE = 100;
+        private const float MAXIMUM_SCORE = ScoringConstants.MAXIMUM_SCORE;
 
         private readonly DerivedPerformanceData _derived;
         private PerformanceData _facts = null!; // will be properly initialized in SetFacts
@@ -236,7 +236,7 @@ namespace SELDETO.AdvertisedData.Scoring
         {
             var score = Math.Round(SeldetoScore, decimals);
 
-            if (score >= 99.995f)
+            if (score >= ScoringConstants.PERFECT_SCORE_THRESHOLD)
             {
                 return ScoreLevel.Perfect;
             }

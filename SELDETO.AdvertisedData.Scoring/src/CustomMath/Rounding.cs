@@ -21,7 +21,7 @@ namespace SELDETO.AdvertisedData.Scoring.CustomMath
 
         internal static int CustomRoundScore(double value)
         {
-            if (value >= 99.995f)
+            if (value >= ScoringConstants.PERFECT_SCORE_THRESHOLD)
             {
                 return 100;
             }

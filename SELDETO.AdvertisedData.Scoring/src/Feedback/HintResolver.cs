@@ -44,7 +44,7 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
                 if (context.ScoringContextType == ScoringContextType.TestSummary) {
                     if (performance.Ventilations < 1) {
                         // if there are no ventilations given, we want the hint to be equal to what the student is doing, or get no hint
-                        if (interpretation.VentilationScore <= 0.005f) {
+                        if (interpretation.VentilationScore <= ScoringConstants.MARGIN) {
                             reductionsByHint.Add(HintOfImprovement.VentilationCycles , 25f);
                         }
                     }
@@ -54,7 +54,7 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
 
                     if (performance.Compressions < 1) {
                         // if there are no compressions given, we want the hint to be equal to what the student is doing, or get no hint
-                        if (interpretation.CompressionScore <= 0.005f) {
+                        if (interpretation.CompressionScore <= ScoringConstants.MARGIN) {
                             reductionsByHint.Add(HintOfImprovement.CompressionCycles , 75f);
                         }
                     }

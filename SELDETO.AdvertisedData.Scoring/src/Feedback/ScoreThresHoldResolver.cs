@@ -8,15 +8,15 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
             }
 
             if (context.SessionMode == SessionMode.Race) {
-                return 99.995F;
+                return ScoringConstants.PERFECT_SCORE_THRESHOLD;
             }
 
-            return 99.5F;
+            return ScoringConstants.DEFAULT_SCORE_THRESHOLD;
         }
 
         private static float GetLiveScoreThreshold(ScoringContext context) {
             if (context.SessionType == SessionType.VentilationsOnly) {
-                return 99.995F;
+                return ScoringConstants.PERFECT_SCORE_THRESHOLD;
             }
 
             return context.SettingsScoreThreshold;
