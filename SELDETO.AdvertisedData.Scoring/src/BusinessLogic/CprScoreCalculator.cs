@@ -4,7 +4,7 @@ namespace SELDETO.AdvertisedData.Scoring.BusinessLogic
     {
         public static float GetNaiveCprScore(float compressionScore, float ventilationScore)
         {
-            return (0.75f * compressionScore) + (0.25f * ventilationScore);
+            return (ScoringConstants.COMPRESSION_SCORE_CONTRIBUTION_IN_CPR_SCORE * compressionScore) + (ScoringConstants.VENTILATION_SCORE_CONTRIBUTION_IN_CPR_SCORE * ventilationScore);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
                     if (performance.Ventilations < 1) {
                         // if there are no ventilations given, we want the hint to be equal to what the student is doing, or get no hint
                         if (interpretation.VentilationScore <= ScoringConstants.MARGIN) {
-                            reductionsByHint.Add(HintOfImprovement.VentilationCycles , 25f);
+                            reductionsByHint.Add(HintOfImprovement.VentilationCycles , ScoringConstants.VENTILATION_VS_COMPRESSION_CONTRIBUTION_PERCENTAGE_IN_CPR_SCORE);
                         }
                     }
                     else {
@@ -55,7 +55,7 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
                     if (performance.Compressions < 1) {
                         // if there are no compressions given, we want the hint to be equal to what the student is doing, or get no hint
                         if (interpretation.CompressionScore <= ScoringConstants.MARGIN) {
-                            reductionsByHint.Add(HintOfImprovement.CompressionCycles , 75f);
+                            reductionsByHint.Add(HintOfImprovement.CompressionCycles , ScoringConstants.COMPRESSION_VS_VENTILATION_CONTRIBUTION_PERCENTAGE_IN_CPR_SCORE);
                         }
                     }
                     else {
