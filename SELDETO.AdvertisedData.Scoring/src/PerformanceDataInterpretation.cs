@@ -155,9 +155,9 @@ namespace SELDETO.AdvertisedData.Scoring
 
         private SessionType GetRelevantSessionType()
         {
-            var anyCompressions = Compressions >= 2;
+            var anyCompressions = Compressions >= RequirementConstants.MINIMAL_AMOUNT_OF_COMPRESSIONS_REQUIRED_IN_CPR_SCORE;
 
-            if (Ventilations < 2)
+            if (Ventilations < RequirementConstants.MINIMAL_AMOUNT_OF_VENTILATIONS_REQUIRED_IN_CPR_SCORE)
             {
                 return SessionType.CompressionsOnly;
             }
@@ -167,12 +167,12 @@ namespace SELDETO.AdvertisedData.Scoring
                 return SessionType.VentilationsOnly;
             }
 
-            if (Compressions / Ventilations > 100)
+            if (Compressions / Ventilations > ScoringConstants.COMPRESSIONS_VS_VENTILATIONS_FOCUS_FACTOR)
             {
                 return SessionType.CompressionsOnly;
             }
 
-            if (Ventilations / Compressions > 5)
+            if (Ventilations / Compressions > ScoringConstants.VENTILATIONS_VS_COMPRESSIONS_FOCUS_FACTOR)
             {
                 return SessionType.VentilationsOnly;
             }
