@@ -75,9 +75,9 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             ushort stateAsInt = ByteParserHelper.GetU8(scanRecord, 13);
             switch (stateAsInt)
             {
-                case 0xE:
+                case (ushort) SensorState.InProgress:
                     return SensorState.InProgress;
-                case 0xF:
+                case (ushort) SensorState.InActive:
                     return SensorState.InActive;
                 default:
                     return SensorState.Unknown;
