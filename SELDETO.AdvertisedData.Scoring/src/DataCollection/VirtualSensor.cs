@@ -25,7 +25,6 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private int _firstTimeStampInRecording;
         private List<Sample> _samplesInSubSession;
         private readonly List<List<Sample>> _allSamples;
-        private const int _defaultSpeedNoActivity = 0;
 
         public VirtualSensor(Guid id, string manikinLabel, ScoringConfig config)
         {
@@ -407,7 +406,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 return result;
             }
             Log.Debug(Identifier + " - Default race score");
-            return _defaultSpeedNoActivity;
+            return ScoringConstants.DEFAULT_SCORE;
         }
     }
 }
