@@ -303,14 +303,14 @@ namespace SELDETO.AdvertisedData.Scoring
             return GetweightedAverageOverSingleEvents(singleCompressions, singleVentilations);
         }
 
-        private static void AddSingles(List<PerformanceData> singles, PerformanceData currentPerformance, int news, int max)
+        private static void AddSingles(List<PerformanceData> singles, PerformanceData currentPerformance, int newCount, int max)
         {
-            if (news < 1)
+            if (newCount < 1)
             {
                 return;
             }
 
-            if (news >= max)
+            if (newCount >= max)
             {
                 for (int n = 0; n < max; n++)
                 {
@@ -321,16 +321,16 @@ namespace SELDETO.AdvertisedData.Scoring
             }
 
             var singlesBefore = singles.Count;
-            var sinceOffsetDifference = max - news;
+            var sinceOffsetDifference = max - newCount;
             var lineInPreviousDataCount = Math.Min(singlesBefore, sinceOffsetDifference);
             var previousLineStart = singlesBefore - lineInPreviousDataCount;
 
             var currentPerformanceLine = AverageOverValues(singles.GetRange(previousLineStart, lineInPreviousDataCount));
 
             var extrapolated = ExtrapolateCurrentPerformance(currentPerformanceLine, currentPerformance,
-                            lineInPreviousDataCount, news);
+                            lineInPreviousDataCount, newCount);
 
-            for (int n = 0; n < news; n++)
+            for (int n = 0; n < newCount; n++)
             {
                 singles.Add(extrapolated);
             }

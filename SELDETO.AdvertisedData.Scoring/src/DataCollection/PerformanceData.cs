@@ -83,7 +83,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection {
             };
         }
         public static PerformanceData Subtract(PerformanceData current, PerformanceData previous){
-            int MinBy(Func<PerformanceData, int> selectedProperty) {
+            int CountDiffBy(Func<PerformanceData, int> selectedProperty) {
                 return selectedProperty(current) - selectedProperty(previous);
             }
             float DiffBy(Func<PerformanceData, float?> selectedProperty) {
@@ -92,11 +92,11 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection {
                 return x - y;
             }
             return new PerformanceData {
-                Compressions = MinBy(p => p.Compressions),
-                CompressionsWithAdequateDepth = MinBy(p => p.CompressionsWithAdequateDepth),
-                CompressionsWithLeaning = MinBy(p => p.CompressionsWithLeaning),
-                Ventilations = MinBy(p => p.Ventilations),
-                VentilationsWithAdequateVolume = MinBy(p => p.VentilationsWithAdequateVolume),
+                Compressions = CountDiffBy(p => p.Compressions),
+                CompressionsWithAdequateDepth = CountDiffBy(p => p.CompressionsWithAdequateDepth),
+                CompressionsWithLeaning = CountDiffBy(p => p.CompressionsWithLeaning),
+                Ventilations = CountDiffBy(p => p.Ventilations),
+                VentilationsWithAdequateVolume = CountDiffBy(p => p.VentilationsWithAdequateVolume),
                 CompressionDepth = DiffBy(p => p.CompressionDepth),
                 DepthScoreReduction = DiffBy(p => p.DepthScoreReduction),
                 IncompleteReleaseScoreReduction = DiffBy(p => p.IncompleteReleaseScoreReduction),

@@ -99,15 +99,15 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
 
                 list.Add(HintOfImprovement.UnKnown);
             } else {
-                var hintDescriptions = GetHintsOfImprovementDesc(interpretation);
-                if (hintDescriptions.Count == 0) {
+                var hintsDescending = GetHintsOfImprovementDesc(interpretation);
+                if (hintsDescending.Count == 0) {
                     if (returnFlawsOnly) {
                         return list;
                     }
 
                     list.Add(HintOfImprovement.Good);
                 } else if (returnFlawsOnly || !interpretation.ScoreIsEqualOrHigherThanThreshold) {
-                    list = hintDescriptions
+                    list = hintsDescending
                            .Take(maxNHints)
                            .Select(hr => hr.Key)
                            .ToList();

@@ -11,11 +11,11 @@ namespace SELDETO.AdvertisedData.Scoring.Scoring
         {
             foreach (var currentIndividual in individualResults)
             {
-                int ix(Func<IndividualResult, float> score) => individualResults.Count(i => score(i) > score(currentIndividual)) + 1;
+                int Rank(Func<IndividualResult, float> score) => individualResults.Count(i => score(i) > score(currentIndividual)) + 1;
 
-                currentIndividual.CprScoreRank = ix(i => i.CprScore);
-                currentIndividual.CompressionScoreRank = ix(i => i.CompressionScore);
-                currentIndividual.VentilationScoreRank = ix(i => i.VentilationScore);
+                currentIndividual.CprScoreRank = Rank(i => i.CprScore);
+                currentIndividual.CompressionScoreRank = Rank(i => i.CompressionScore);
+                currentIndividual.VentilationScoreRank = Rank(i => i.VentilationScore);
             }
         }
     }
