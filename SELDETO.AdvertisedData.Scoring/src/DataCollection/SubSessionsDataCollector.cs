@@ -478,7 +478,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 Interval = 500
             };
 
-            raceScoreUpdateTimer.Elapsed += (forCompilationPurposes, e) =>
+            raceScoreUpdateTimer.Elapsed += (sender, e) =>
             {
                 if (CurrentSessionMode != SessionMode.Race)
                 {

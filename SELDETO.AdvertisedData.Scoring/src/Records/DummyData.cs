@@ -156,7 +156,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             
             // Both results carry the per-sub-session interpretation. The ranks are fixed numbers
             // and are not derived from scores.
-            var summaryOverIndividuals1 = new IndividualResult()
+            var individualResult1 = new IndividualResult()
             {
                 ManikinName = manikin1,
                 CprScoreRank = 1,
@@ -166,7 +166,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 Interpretation = interpretation
                 
             };
-            var summaryOverIndividuals2 = new IndividualResult()
+            var individualResult2 = new IndividualResult()
             {
                 ManikinName = manikin2,
                 CprScoreRank = 2,
@@ -178,14 +178,14 @@ namespace SELDETO.AdvertisedData.Scoring.Records
 
             // Counts are scaled by 6, one for each sub-session (three trainings plus three tests).
             // Example: 30 compressions become 180.
-            var increaseSum = 6;
+            var subSessionCount = 6;
             var dataSum = new PerformanceData
             {
-                Compressions = data.Compressions * increaseSum,
-                Ventilations = data.Ventilations * increaseSum,
-                VentilationsWithAdequateVolume = data.VentilationsWithAdequateVolume * increaseSum,
-                CompressionsWithLeaning = data.CompressionsWithLeaning * increaseSum,
-                CompressionsWithAdequateDepth = data.CompressionsWithAdequateDepth * increaseSum,
+                Compressions = data.Compressions * subSessionCount,
+                Ventilations = data.Ventilations * subSessionCount,
+                VentilationsWithAdequateVolume = data.VentilationsWithAdequateVolume * subSessionCount,
+                CompressionsWithLeaning = data.CompressionsWithLeaning * subSessionCount,
+                CompressionsWithAdequateDepth = data.CompressionsWithAdequateDepth * subSessionCount,
                 CompressionDepth = data.CompressionDepth,
                 CompressionRate = data.CompressionRate,
                 PerSetVentilationScoreReduction = data.PerSetVentilationScoreReduction,
@@ -206,15 +206,15 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             
             // The summed counts are scaled again by 2, one for each individual. Example: 180
             // compressions become 360 in the session summary.
-            var increaseDivide = 2;
+            var individualCount = 2;
             var interpretationSummary = new PerformanceDataInterpretation(
                 new PerformanceData
                 {
-                    Compressions = dataSum.Compressions * increaseDivide,
-                    Ventilations = dataSum.Ventilations * increaseDivide,
-                    VentilationsWithAdequateVolume = dataSum.VentilationsWithAdequateVolume * increaseDivide,
-                    CompressionsWithLeaning = dataSum.CompressionsWithLeaning * increaseDivide,
-                    CompressionsWithAdequateDepth = dataSum.CompressionsWithAdequateDepth * increaseDivide,
+                    Compressions = dataSum.Compressions * individualCount,
+                    Ventilations = dataSum.Ventilations * individualCount,
+                    VentilationsWithAdequateVolume = dataSum.VentilationsWithAdequateVolume * individualCount,
+                    CompressionsWithLeaning = dataSum.CompressionsWithLeaning * individualCount,
+                    CompressionsWithAdequateDepth = dataSum.CompressionsWithAdequateDepth * individualCount,
                     CompressionDepth = dataSum.CompressionDepth,
                     CompressionRate = dataSum.CompressionRate,
                     PerSetVentilationScoreReduction = dataSum.PerSetVentilationScoreReduction,
@@ -243,7 +243,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.IncompleteRelease,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -255,7 +255,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationCycles,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -267,7 +267,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationVolumeGood,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -284,7 +284,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.IncompleteRelease,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -296,7 +296,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationCycles,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -308,7 +308,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationVolumeGood,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),

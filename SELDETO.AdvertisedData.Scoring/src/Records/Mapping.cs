@@ -9,9 +9,9 @@ namespace SELDETO.AdvertisedData.Scoring.Records
         /// The mapper configuration is built once, on first access. Lazy&lt;T&gt; by default lets
         /// only one thread run the factory.
         /// </summary>
-        public static IMapper Mapper => Lazy.Value;
+        public static IMapper Mapper => LazyMapper.Value;
 
-        private static readonly Lazy<IMapper> Lazy = new Lazy<IMapper>(() =>
+        private static readonly Lazy<IMapper> LazyMapper = new Lazy<IMapper>(() =>
         {
             var config = new MapperConfiguration(cfg =>
             {
