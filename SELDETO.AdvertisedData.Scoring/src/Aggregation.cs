@@ -154,7 +154,7 @@ namespace SELDETO.AdvertisedData.Scoring
             }
 
 
-            var fill = new PerformanceData
+            return new PerformanceData
             {
                 CompressionRate = ExtrapolationHelper(p => p.CompressionRate, false),
                 CompressionDepth = ExtrapolationHelper(p => p.CompressionDepth, false),
@@ -170,8 +170,6 @@ namespace SELDETO.AdvertisedData.Scoring
                 TooHighCompressionRateScoreReduction = ExtrapolationHelper(p => p.TooHighCompressionRateScoreReduction, true),
                 TooLowCompressionRateScoreReduction = ExtrapolationHelper(p => p.TooLowCompressionRateScoreReduction, true),
             };
-
-            return fill;
         }
 
         private static PerformanceData GetWeightedAverage(IEnumerable<PerformanceData> performanceDatas)

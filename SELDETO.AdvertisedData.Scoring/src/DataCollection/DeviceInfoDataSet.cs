@@ -46,12 +46,11 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             {
                 return null;
             }
-            var firmwareVersion = new Version(
+            return new Version(
                 $"{ByteParserHelper.GetU8(scanRecord, 9)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 10)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 11)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 12)}");
-            return firmwareVersion;
         }
 
         public override string ToString()

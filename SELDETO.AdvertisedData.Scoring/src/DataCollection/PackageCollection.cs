@@ -44,7 +44,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 }
                 else
                 {
-                    var result = new PerformanceData
+                    return new PerformanceData
                     {
                         AggregationLevel = AggregationLevel.Sample,
                         Compressions = _scoringDataset.TotalCompressions,
@@ -66,7 +66,6 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                         PreVentsTooManyScoreReduction = _deviceInfoDataset.PreVentsTooManyScoreReduction,
                         FlowFractionScoreReduction = _deviceInfoDataset.CompressionFlowFractionScoreReduction
                     };
-                    return result;
                 }
             }
         }

@@ -257,9 +257,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private VirtualSensor MakeVirtualSensor(ISensor device)
         {
             Log.Debug("DeviceName: " + device.ManikinName);
-            var name = device.ManikinName;
-
-            var virtualSensor = new VirtualSensor(device.BluetoothUid, name, _config)
+            var virtualSensor = new VirtualSensor(device.BluetoothUid, device.ManikinName, _config)
             {
                 ScoringContext = _liveFeedbackContext 
             };

@@ -283,8 +283,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
 
         private void StoreRecording()
         {
-            var offset = _offsetTracker.Offset;
-            _recorder.StoreRecording(offset, ScoringContext.SessionType);
+            _recorder.StoreRecording(_offsetTracker.Offset, ScoringContext.SessionType);
             if (ScoringContext.Profile == ScoringAndFeedbackProfile.Research)
             {
                 StoreSampleForResearch();
@@ -303,7 +302,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private Sample MakeSample(PerformanceData data)
         {
             var interpretation = new PerformanceDataInterpretation(data, ScoringContext);
-            var sample = new Sample()
+            return new Sample()
             {
                 BatteryLevel = BatteryLevel ?? 100,
                 Interpretation = interpretation,
@@ -316,7 +315,6 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 SensorId = SensorId,
                 AllFlawsDescending = HintResolver.GetHintsOfImprovementDesc(new PerformanceDataInterpretation(data, ScoringContext))
             };
-            return sample;
         }
 
         public void FinishSubsession()

@@ -21,8 +21,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             PerformanceData data = null)
         {
             var completeScoringDataSet = CreateCompleteScoringDummyDataSet(data);
-            var dto = Mapping.Mapper.Map<ScoringDataSetDto>(completeScoringDataSet);
-            return dto;
+            return Mapping.Mapper.Map<ScoringDataSetDto>(completeScoringDataSet);
         }
         private static CompleteScoringDataSet CreateCompleteScoringDummyDataSet(
             PerformanceData data = null)
@@ -231,7 +230,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 },
                 scoringContext);
             // A fresh Guid is drawn on every call, so two calls never produce sets with equal ids.
-            var dataSet = new CompleteScoringDataSet(Guid.NewGuid())
+            return new CompleteScoringDataSet(Guid.NewGuid())
             {
                 Trainings = new List<SubSessionDataSet>(new[]
                 {
@@ -350,8 +349,6 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 },
                 Races = new List<SubSessionDataSet>()
             };
-
-            return dataSet;
         }
            
     }

@@ -19,8 +19,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 cfg.ShouldMapProperty = p => p.GetMethod.IsPublic;
                 cfg.AddProfile<MappingProfile>();
             });
-            var mapper = config.CreateMapper();
-            return mapper;
+            return config.CreateMapper();
         });
     }
 }
