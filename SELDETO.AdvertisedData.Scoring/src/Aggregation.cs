@@ -97,8 +97,8 @@ namespace SELDETO.AdvertisedData.Scoring
 
         public static bool HasRollOver(PerformanceData firstData)
         {
-            var compressionRollOver = firstData.Compressions > 5;
-            var ventilationRollOver = firstData.Ventilations > 1;
+            var compressionRollOver = firstData.Compressions > ScoringConstants.NUMBER_OF_COMPRESSIONS_ROLLOVER_THRESHOLD;
+            var ventilationRollOver = firstData.Ventilations > ScoringConstants.NUMBER_OF_VENTILATIONS_ROLLOVER_THRESHOLD;
             return compressionRollOver || ventilationRollOver;
         }
 
@@ -154,7 +154,7 @@ namespace SELDETO.AdvertisedData.Scoring
             }
 
 
-            var fill = new PerformanceData
+            return new PerformanceData
             {
                 CompressionRate = ExtrapolationHelper(p => p.CompressionRate, false),
                 CompressionDepth = ExtrapolationHelper(p => p.CompressionDepth, false),
@@ -170,8 +170,6 @@ namespace SELDETO.AdvertisedData.Scoring
                 TooHighCompressionRateScoreReduction = ExtrapolationHelper(p => p.TooHighCompressionRateScoreReduction, true),
                 TooLowCompressionRateScoreReduction = ExtrapolationHelper(p => p.TooLowCompressionRateScoreReduction, true),
             };
-
-            return fill;
         }
 
         private static PerformanceData GetWeightedAverage(IEnumerable<PerformanceData> performanceDatas)
@@ -271,13 +269,13 @@ namespace SELDETO.AdvertisedData.Scoring
             var singleCompressions = new List<PerformanceData>();
             var singleVentilations = new List<PerformanceData>();
 
-            var offsetCompressions = Math.Min(offset.Compressions, 8);
+            var offsetCompressions = Math.Min(offset.Compressions, ScoringConstants.MAX_NUMBER_OF_COMPRESSIONS_PER_SAMPLE_USED_IN_SCORING);
             for (int i = 0; i < offsetCompressions; i++)
             {
                 singleCompressions.Add(offset);
             }
 
-            var offsetVentilations = Math.Min(offset.Ventilations, 2);
+            var offsetVentilations = Math.Min(offset.Ventilations, ScoringConstants.MAX_NUMBER_OF_VENTILATIONS_PER_SAMPLE_USED_IN_SCORING);
             for (int i = 0; i < offsetVentilations; i++)
             {
                 singleVentilations.Add(offset);
@@ -290,11 +288,11 @@ namespace SELDETO.AdvertisedData.Scoring
 
                 var lastCompressions = previous.Compressions;
                 var newCompressions = currentPerformance.Compressions - lastCompressions;
-                AddSingles(singleCompressions, currentPerformance, newCompressions, 8);
+                AddSingles(singleCompressions, currentPerformance, newCompressions, ScoringConstants.MAX_NUMBER_OF_COMPRESSIONS_PER_SAMPLE_USED_IN_SCORING);
 
                 var lastVentilations = previous.Ventilations;
                 var newVentilations = currentPerformance.Ventilations - lastVentilations;
-                AddSingles(singleVentilations, currentPerformance, newVentilations, 2);
+                AddSingles(singleVentilations, currentPerformance, newVentilations, ScoringConstants.MAX_NUMBER_OF_VENTILATIONS_PER_SAMPLE_USED_IN_SCORING);
             }
 
             singleCompressions = RemoveOffsetAndArtifacts(singleCompressions, offsetCompressions, 2);
@@ -303,14 +301,14 @@ namespace SELDETO.AdvertisedData.Scoring
             return GetweightedAverageOverSingleEvents(singleCompressions, singleVentilations);
         }
 
-        private static void AddSingles(List<PerformanceData> singles, PerformanceData currentPerformance, int news, int max)
+        private static void AddSingles(List<PerformanceData> singles, PerformanceData currentPerformance, int newCount, int max)
         {
-            if (news < 1)
+            if (newCount < 1)
             {
                 return;
             }
 
-            if (news >= max)
+            if (newCount >= max)
             {
                 for (int n = 0; n < max; n++)
                 {
@@ -321,16 +319,16 @@ namespace SELDETO.AdvertisedData.Scoring
             }
 
             var singlesBefore = singles.Count;
-            var sinceOffsetDifference = max - news;
+            var sinceOffsetDifference = max - newCount;
             var lineInPreviousDataCount = Math.Min(singlesBefore, sinceOffsetDifference);
             var previousLineStart = singlesBefore - lineInPreviousDataCount;
 
             var currentPerformanceLine = AverageOverValues(singles.GetRange(previousLineStart, lineInPreviousDataCount));
 
             var extrapolated = ExtrapolateCurrentPerformance(currentPerformanceLine, currentPerformance,
-                            lineInPreviousDataCount, news);
+                            lineInPreviousDataCount, newCount);
 
-            for (int n = 0; n < news; n++)
+            for (int n = 0; n < newCount; n++)
             {
                 singles.Add(extrapolated);
             }

@@ -1,5 +1,5 @@
 using System;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 
 namespace SELDETO.AdvertisedData.Scoring.DataCollection
 {
@@ -46,12 +46,11 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             {
                 return null;
             }
-            var firmwareVersion = new Version(
+            return new Version(
                 $"{ByteParserHelper.GetU8(scanRecord, 9)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 10)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 11)}." +
                 $"{ByteParserHelper.GetU8(scanRecord, 12)}");
-            return firmwareVersion;
         }
 
         public override string ToString()
@@ -75,9 +74,9 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
             ushort stateAsInt = ByteParserHelper.GetU8(scanRecord, 13);
             switch (stateAsInt)
             {
-                case 0xE:
+                case (ushort) SensorState.InProgress:
                     return SensorState.InProgress;
-                case 0xF:
+                case (ushort) SensorState.InActive:
                     return SensorState.InActive;
                 default:
                     return SensorState.Unknown;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using SELDETO.AdvertisedData.Scoring.Context;
 using SELDETO.AdvertisedData.Scoring.Feedback;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 using SELDETO.AdvertisedData.Scoring.Records;
 
 namespace SELDETO.AdvertisedData.Scoring.DataCollection
@@ -257,9 +257,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private VirtualSensor MakeVirtualSensor(ISensor device)
         {
             Log.Debug("DeviceName: " + device.ManikinName);
-            var name = device.ManikinName;
-
-            var virtualSensor = new VirtualSensor(device.BluetoothUid, name, _config)
+            var virtualSensor = new VirtualSensor(device.BluetoothUid, device.ManikinName, _config)
             {
                 ScoringContext = _liveFeedbackContext 
             };
@@ -478,7 +476,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 Interval = 500
             };
 
-            raceScoreUpdateTimer.Elapsed += (forCompilationPurposes, e) =>
+            raceScoreUpdateTimer.Elapsed += (sender, e) =>
             {
                 if (CurrentSessionMode != SessionMode.Race)
                 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SELDETO.AdvertisedData.Scoring.Context;
 using SELDETO.AdvertisedData.Scoring.Feedback;
-using SELDETO.AdvertisedData.Scoring.MissingDependencies;
+using SELDETO.AdvertisedData.Scoring.Helpers;
 using SELDETO.AdvertisedData.Scoring.Records;
 using SELDETO.AdvertisedData.Scoring.BusinessLogic;
 
@@ -25,7 +25,6 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private int _firstTimeStampInRecording;
         private List<Sample> _samplesInSubSession;
         private readonly List<List<Sample>> _allSamples;
-        private const int _defaultSpeedNoActivity = 0;
 
         public VirtualSensor(Guid id, string manikinLabel, ScoringConfig config)
         {
@@ -284,8 +283,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
 
         private void StoreRecording()
         {
-            var offset = _offsetTracker.Offset;
-            _recorder.StoreRecording(offset, ScoringContext.SessionType);
+            _recorder.StoreRecording(_offsetTracker.Offset, ScoringContext.SessionType);
             if (ScoringContext.Profile == ScoringAndFeedbackProfile.Research)
             {
                 StoreSampleForResearch();
@@ -304,7 +302,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
         private Sample MakeSample(PerformanceData data)
         {
             var interpretation = new PerformanceDataInterpretation(data, ScoringContext);
-            var sample = new Sample()
+            return new Sample()
             {
                 BatteryLevel = BatteryLevel ?? 100,
                 Interpretation = interpretation,
@@ -317,7 +315,6 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 SensorId = SensorId,
                 AllFlawsDescending = HintResolver.GetHintsOfImprovementDesc(new PerformanceDataInterpretation(data, ScoringContext))
             };
-            return sample;
         }
 
         public void FinishSubsession()
@@ -407,7 +404,7 @@ namespace SELDETO.AdvertisedData.Scoring.DataCollection
                 return result;
             }
             Log.Debug(Identifier + " - Default race score");
-            return _defaultSpeedNoActivity;
+            return ScoringConstants.DEFAULT_SCORE;
         }
     }
 }

@@ -44,8 +44,8 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
                 if (context.ScoringContextType == ScoringContextType.TestSummary) {
                     if (performance.Ventilations < 1) {
                         // if there are no ventilations given, we want the hint to be equal to what the student is doing, or get no hint
-                        if (interpretation.VentilationScore <= 0.005f) {
-                            reductionsByHint.Add(HintOfImprovement.VentilationCycles , 25f);
+                        if (interpretation.VentilationScore <= ScoringConstants.MARGIN) {
+                            reductionsByHint.Add(HintOfImprovement.VentilationCycles , ScoringConstants.VENTILATION_VS_COMPRESSION_CONTRIBUTION_PERCENTAGE_IN_CPR_SCORE);
                         }
                     }
                     else {
@@ -54,8 +54,8 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
 
                     if (performance.Compressions < 1) {
                         // if there are no compressions given, we want the hint to be equal to what the student is doing, or get no hint
-                        if (interpretation.CompressionScore <= 0.005f) {
-                            reductionsByHint.Add(HintOfImprovement.CompressionCycles , 75f);
+                        if (interpretation.CompressionScore <= ScoringConstants.MARGIN) {
+                            reductionsByHint.Add(HintOfImprovement.CompressionCycles , ScoringConstants.COMPRESSION_VS_VENTILATION_CONTRIBUTION_PERCENTAGE_IN_CPR_SCORE);
                         }
                     }
                     else {
@@ -99,15 +99,15 @@ namespace SELDETO.AdvertisedData.Scoring.Feedback {
 
                 list.Add(HintOfImprovement.UnKnown);
             } else {
-                var hintDescriptions = GetHintsOfImprovementDesc(interpretation);
-                if (hintDescriptions.Count == 0) {
+                var hintsDescending = GetHintsOfImprovementDesc(interpretation);
+                if (hintsDescending.Count == 0) {
                     if (returnFlawsOnly) {
                         return list;
                     }
 
                     list.Add(HintOfImprovement.Good);
                 } else if (returnFlawsOnly || !interpretation.ScoreIsEqualOrHigherThanThreshold) {
-                    list = hintDescriptions
+                    list = hintsDescending
                            .Take(maxNHints)
                            .Select(hr => hr.Key)
                            .ToList();

@@ -21,8 +21,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             PerformanceData data = null)
         {
             var completeScoringDataSet = CreateCompleteScoringDummyDataSet(data);
-            var dto = Mapping.Mapper.Map<ScoringDataSetDto>(completeScoringDataSet);
-            return dto;
+            return Mapping.Mapper.Map<ScoringDataSetDto>(completeScoringDataSet);
         }
         private static CompleteScoringDataSet CreateCompleteScoringDummyDataSet(
             PerformanceData data = null)
@@ -156,7 +155,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             
             // Both results carry the per-sub-session interpretation. The ranks are fixed numbers
             // and are not derived from scores.
-            var summaryOverIndividuals1 = new IndividualResult()
+            var individualResult1 = new IndividualResult()
             {
                 ManikinName = manikin1,
                 CprScoreRank = 1,
@@ -166,7 +165,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 Interpretation = interpretation
                 
             };
-            var summaryOverIndividuals2 = new IndividualResult()
+            var individualResult2 = new IndividualResult()
             {
                 ManikinName = manikin2,
                 CprScoreRank = 2,
@@ -178,14 +177,14 @@ namespace SELDETO.AdvertisedData.Scoring.Records
 
             // Counts are scaled by 6, one for each sub-session (three trainings plus three tests).
             // Example: 30 compressions become 180.
-            var increaseSum = 6;
+            var subSessionCount = 6;
             var dataSum = new PerformanceData
             {
-                Compressions = data.Compressions * increaseSum,
-                Ventilations = data.Ventilations * increaseSum,
-                VentilationsWithAdequateVolume = data.VentilationsWithAdequateVolume * increaseSum,
-                CompressionsWithLeaning = data.CompressionsWithLeaning * increaseSum,
-                CompressionsWithAdequateDepth = data.CompressionsWithAdequateDepth * increaseSum,
+                Compressions = data.Compressions * subSessionCount,
+                Ventilations = data.Ventilations * subSessionCount,
+                VentilationsWithAdequateVolume = data.VentilationsWithAdequateVolume * subSessionCount,
+                CompressionsWithLeaning = data.CompressionsWithLeaning * subSessionCount,
+                CompressionsWithAdequateDepth = data.CompressionsWithAdequateDepth * subSessionCount,
                 CompressionDepth = data.CompressionDepth,
                 CompressionRate = data.CompressionRate,
                 PerSetVentilationScoreReduction = data.PerSetVentilationScoreReduction,
@@ -206,15 +205,15 @@ namespace SELDETO.AdvertisedData.Scoring.Records
             
             // The summed counts are scaled again by 2, one for each individual. Example: 180
             // compressions become 360 in the session summary.
-            var increaseDivide = 2;
+            var individualCount = 2;
             var interpretationSummary = new PerformanceDataInterpretation(
                 new PerformanceData
                 {
-                    Compressions = dataSum.Compressions * increaseDivide,
-                    Ventilations = dataSum.Ventilations * increaseDivide,
-                    VentilationsWithAdequateVolume = dataSum.VentilationsWithAdequateVolume * increaseDivide,
-                    CompressionsWithLeaning = dataSum.CompressionsWithLeaning * increaseDivide,
-                    CompressionsWithAdequateDepth = dataSum.CompressionsWithAdequateDepth * increaseDivide,
+                    Compressions = dataSum.Compressions * individualCount,
+                    Ventilations = dataSum.Ventilations * individualCount,
+                    VentilationsWithAdequateVolume = dataSum.VentilationsWithAdequateVolume * individualCount,
+                    CompressionsWithLeaning = dataSum.CompressionsWithLeaning * individualCount,
+                    CompressionsWithAdequateDepth = dataSum.CompressionsWithAdequateDepth * individualCount,
                     CompressionDepth = dataSum.CompressionDepth,
                     CompressionRate = dataSum.CompressionRate,
                     PerSetVentilationScoreReduction = dataSum.PerSetVentilationScoreReduction,
@@ -231,7 +230,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 },
                 scoringContext);
             // A fresh Guid is drawn on every call, so two calls never produce sets with equal ids.
-            var dataSet = new CompleteScoringDataSet(Guid.NewGuid())
+            return new CompleteScoringDataSet(Guid.NewGuid())
             {
                 Trainings = new List<SubSessionDataSet>(new[]
                 {
@@ -243,7 +242,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.IncompleteRelease,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -255,7 +254,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationCycles,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -267,7 +266,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationVolumeGood,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -284,7 +283,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.IncompleteRelease,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -296,7 +295,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationCycles,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -308,7 +307,7 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                         Hint2 = HintOfImprovement.VentilationVolumeGood,
                         Interpretation = interpretation,
                         TestDurationSeconds = 60,
-                        IndividualResults = new List<IndividualResult>(new [] {summaryOverIndividuals1, summaryOverIndividuals2}),
+                        IndividualResults = new List<IndividualResult>(new [] {individualResult1, individualResult2}),
                         RoundedSeldetoScore = 75,
                         Samples = new List<Sample>(new[]{sample1, sample2}),
                         Start = DateTimeOffset.Now - TimeSpan.FromSeconds(60),
@@ -350,8 +349,6 @@ namespace SELDETO.AdvertisedData.Scoring.Records
                 },
                 Races = new List<SubSessionDataSet>()
             };
-
-            return dataSet;
         }
            
     }
