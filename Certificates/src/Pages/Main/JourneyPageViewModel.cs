@@ -71,7 +71,7 @@ namespace Certificates.Pages.Main
 
         private void StartQuiz()
         {
-            this._navigationService.TryNavigateAsync(nameof(Prime.QuizWelcomePage)).SafeFireAndForget();
+            this._navigationService.TryNavigateAsync(nameof(PageNames.QuizWelcomePage)).SafeFireAndForget();
         }
 
         private void OpenSkillLearning()
@@ -85,7 +85,7 @@ namespace Certificates.Pages.Main
             }
             Update();
 
-            this._navigationService.TryNavigateAsync(nameof(Prime.YoutubePage)).SafeFireAndForget();
+            this._navigationService.TryNavigateAsync(nameof(PageNames.YoutubePage)).SafeFireAndForget();
         }
 
         private void StartCprTraining()
@@ -96,12 +96,12 @@ namespace Certificates.Pages.Main
                 return;
             }
 
-            this._navigationService.TryNavigateAsync(nameof(Prime.CprActivatePage)).SafeFireAndForget();
+            this._navigationService.TryNavigateAsync(nameof(PageNames.CprActivatePage)).SafeFireAndForget();
         }
 
         private void LaunchCertificatePreviewPage()
         {
-            this._navigationService.TryNavigateAsync(nameof(Prime.CertificatePage)).SafeFireAndForget();
+            this._navigationService.TryNavigateAsync(nameof(PageNames.CertificatePage)).SafeFireAndForget();
         }
 
         private static bool _confirmationOngoing = false;
@@ -117,7 +117,7 @@ namespace Certificates.Pages.Main
                 {
                     _appService.ResetAllData();
                     await _navigationService.GoBackToRootAsync();
-                    _navigationService.TryNavigateAsync($"{nameof(Prime.NavigationPage)}/{nameof(Prime.LandingPage)}").SafeFireAndForget();
+                    _navigationService.TryNavigateAsync($"{nameof(PageNames.NavigationPage)}/{nameof(PageNames.LandingPage)}").SafeFireAndForget();
                 }
                 _confirmationOngoing = false;
             });

@@ -3,7 +3,7 @@ namespace Certificates
     /// <summary>
     /// Names of the pages registered for navigation.
     /// </summary>
-    public static class Prime
+    public static class PageNames
     {
         public const string NavigationPage = nameof(NavigationPage);
         public const string LandingPage = nameof(LandingPage);
