@@ -19,7 +19,7 @@ namespace Certificates.Droid
         {
             // Register any platform specific implementations
             containerRegistry.RegisterSingleton(typeof(IPopup), typeof(Popup));
-            containerRegistry.RegisterSingleton(typeof(IMyIO), typeof(MyIO));
+            containerRegistry.RegisterSingleton(typeof(IDeviceIO), typeof(DeviceIO));
             containerRegistry.RegisterSingleton(typeof(IBleProvider), typeof(BleProvider));
             containerRegistry.RegisterSingleton(typeof(IFileShare), typeof(FileShare));
             containerRegistry.RegisterSingleton(typeof(IImageToByteArray), typeof(ImageToByteArray));

@@ -18,16 +18,16 @@ namespace Certificates.Services
     public class AppService
     {
         private readonly RestService _restService;
-        private readonly IMyIO _myIo;
+        private readonly IDeviceIO _deviceIo;
         private readonly IPopup _popupService;
 
         private bool _successfullyLoadedPersistentDataAtStart = false;
 		
-        public AppService(RestService restService, IPopup popupService, IMyIO myIo)
+        public AppService(RestService restService, IPopup popupService, IDeviceIO deviceIo)
         {
             _restService = restService;
             _popupService = popupService;
-            _myIo = myIo;
+            _deviceIo = deviceIo;
             Questions = new List<MultipleChoiceQuestionApp>();
         }
 
@@ -305,7 +305,7 @@ namespace Certificates.Services
                 _popupService.ShortAlert("Great, this Certificate has been paid for");
             });
 
-            if (await _myIo.AwaitCalendarPermissions())
+            if (await _deviceIo.AwaitCalendarPermissions())
             {
                 CalenderService calenderService = new CalenderService();
                 string title = "Your " + CurrentCourse.Name + " Certificate expires soon";

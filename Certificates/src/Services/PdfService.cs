@@ -12,15 +12,15 @@ namespace Certificates.Services
         private bool _hasPermissions;
         private readonly RestService _restService;
         private readonly IPdfMaker _pdfMaker;
-        private readonly IMyIO _myIo;
+        private readonly IDeviceIO _deviceIo;
         private readonly IPopup _popupService;
 
-        public PdfService(AppService appService, RestService restService, IMyIO myIo, IPopup popupService, IPdfMaker pdfMaker)
+        public PdfService(AppService appService, RestService restService, IDeviceIO deviceIo, IPopup popupService, IPdfMaker pdfMaker)
         {
             _appService = appService;
             _restService = restService;
             _pdfMaker = pdfMaker;
-            _myIo = myIo;
+            _deviceIo = deviceIo;
             _popupService = popupService;
         }
 
@@ -31,7 +31,7 @@ namespace Certificates.Services
          */
         public async Task<string> CreatePdf(bool isLocal)
         {
-            _hasPermissions = await _myIo.AwaitStandardPermissions();
+            _hasPermissions = await _deviceIo.AwaitStandardPermissions();
             _popupService?.ShortAlert("Your certificate is being made, please don't close the app");
             var request = MakeRequest();
             var pdf = _pdfMaker.CreatePdf(request, _appService.CurrentRole);
@@ -43,11 +43,11 @@ namespace Certificates.Services
             string path;
             if (isLocal)
             {
-                path = await _myIo.CreatePdfLocal(pdf, fileName);
+                path = await _deviceIo.CreatePdfLocal(pdf, fileName);
             }
             else
             {
-                path = await _myIo.CreateExternalFile(pdf, fileName);
+                path = await _deviceIo.CreateExternalFile(pdf, fileName);
             }
 
             promise.SetResult(path);
@@ -57,7 +57,7 @@ namespace Certificates.Services
 
         public void SharePayment(string link)
         {
-            _myIo.SharePayment(link);
+            _deviceIo.SharePayment(link);
         }
 
         public async Task<string> MakeValidCertificateInApp()
@@ -68,7 +68,7 @@ namespace Certificates.Services
             if (bytes == null)
                 return null;
 
-            var hash = _myIo.CalculateHash(bytes);
+            var hash = _deviceIo.CalculateHash(bytes);
 
             var validCertificate = new ValidCertificateWithPaymentPassword()
             {
@@ -86,18 +86,18 @@ namespace Certificates.Services
             var validInStoredAfterRetrieval = await _restService.ConfirmCertificateValidity(hash);
 
             if (validInStoredAfterRetrieval)
-                return await _myIo.LaunchDownloadedPdf(bytes, MakeFileName());
+                return await _deviceIo.LaunchDownloadedPdf(bytes, MakeFileName());
             return null;
         }
 
         public void OpenDownloadedPdf(string path)
         {
-            _myIo.OpenDownloadedPdf(path);
+            _deviceIo.OpenDownloadedPdf(path);
         }
 
         public void SendPdf(string path)
         {
-            _myIo.SendEmailWithAttachment(path);
+            _deviceIo.SendEmailWithAttachment(path);
         }
 
         private CertificateRequest MakeRequest()

@@ -22,7 +22,7 @@ namespace Certificates.Pages.Init.PickCourse
         private readonly INavigationService _navigationService;
         private readonly AppService _appService;
         private readonly RestService _restService;
-        private readonly IMyIO _myIo;
+        private readonly IDeviceIO _deviceIo;
         private CourseDTO _selectedCourse;
         private List<CourseDTO> _courses = new List<CourseDTO>();
         public ICommand StartQrScanCommand { get; private set; }
@@ -46,13 +46,13 @@ namespace Certificates.Pages.Init.PickCourse
         public CoursePageViewModel(
             AppService appService,
             RestService restService,
-            IMyIO myIo,
+            IDeviceIO deviceIo,
             CrossConnectivityService crossConnectivityService,
             INavigationService navigationService) : base(navigationService)
         {
             _appService = appService;
             _restService = restService;
-            _myIo = myIo;
+            _deviceIo = deviceIo;
             _crossConnectivityService = crossConnectivityService;
             _navigationService = navigationService;
             Header = Shared.AppResources.Localization.coursesHeader;
@@ -109,7 +109,7 @@ namespace Certificates.Pages.Init.PickCourse
                                              {
                                                  try
                                                  {
-                                                     if(!await _myIo.AwaitCameraPermissions())
+                                                     if(!await _deviceIo.AwaitCameraPermissions())
                                                      {
                                                          return;
                                                      }

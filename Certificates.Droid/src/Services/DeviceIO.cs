@@ -14,7 +14,7 @@ namespace Certificates.Droid.Services
   /// The phone's permissions and the certificate's files: private ones in the app's files folder, the ones other apps
   /// open in its external files folder, handed on through the app's file provider.
   /// </summary>
-  public class MyIO : IMyIO
+  public class DeviceIO : IDeviceIO
   {
     private const string FileProviderAuthority = "com.zalrevelmedical.certification.myfileprovider";
 

@@ -5,7 +5,7 @@ namespace Certificates.Services.PlatformSpecific
     /// <summary>
     /// The phone's permissions and files: the pdf paths returned are those of the written files.
     /// </summary>
-    public interface IMyIO
+    public interface IDeviceIO
     {
         Task<bool> AwaitStandardPermissions();
         Task<bool> AwaitCameraPermissions();
