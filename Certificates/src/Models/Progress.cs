@@ -98,8 +98,8 @@ namespace Certificates.Models
         public DateTime CertificateStartDate { get; set; }
 
         [JsonIgnore]
-        private bool _hasProvidedUserDetails;
-        public bool HasApprovedUserDetails { get => _hasProvidedUserDetails; set => SetProperty(ref _hasProvidedUserDetails, value); }
+        private bool _hasApprovedUserDetails;
+        public bool HasApprovedUserDetails { get => _hasApprovedUserDetails; set => SetProperty(ref _hasApprovedUserDetails, value); }
 
         public bool CanGenerateCertificate { get; set; }
 

@@ -136,12 +136,12 @@ namespace Certificates.Services {
                 return null;
             }
 
-            var serializedCourses = string.Empty;
+            var serializedRoles = string.Empty;
             using (var responseContent = response.Content)
-                serializedCourses = await responseContent.ReadAsStringAsync();
+                serializedRoles = await responseContent.ReadAsStringAsync();
 
-            var courses = JsonConvert.DeserializeObject<List<CourseRoleDTO>>(serializedCourses);
-            return courses;
+            var roles = JsonConvert.DeserializeObject<List<CourseRoleDTO>>(serializedRoles);
+            return roles;
         }
 
         public async Task<bool> CheckRolePassword(int roleId, string rolePassword) {

@@ -21,7 +21,7 @@ namespace Certificates.ViewComponents
         public void Add(RadioButton radioButton)
         {
             var tapGesture = new TapGestureRecognizer();
-            tapGesture.Tapped += HandleEventHandler;
+            tapGesture.Tapped += OnRadioButtonTapped;
             radioButton.GestureRecognizers.Add(tapGesture);
 
             Children.Add(radioButton);
@@ -45,7 +45,7 @@ namespace Certificates.ViewComponents
             SelectedIndex = newSelectedIndex;
         }
 
-        void HandleEventHandler(object sender, EventArgs e)
+        void OnRadioButtonTapped(object sender, EventArgs e)
         {
             var selectedRadio = ((RadioButton)sender);
 

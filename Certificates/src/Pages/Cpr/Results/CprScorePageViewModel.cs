@@ -13,7 +13,7 @@ namespace Certificates.Pages.Cpr.Results
 {
     public class CprScorePageViewModel : BasePageViewModel
     {
-        private AppService _app;
+        private AppService _appService;
 
         private readonly INavigationService _navigationService;
 
@@ -39,7 +39,7 @@ namespace Certificates.Pages.Cpr.Results
                 return;
             }
 
-            _app = appService;
+            _appService = appService;
             _navigationService = navigationService;
 
             var minimalCompressions = appService.CurrentRole.CprMinimalCompressions;
@@ -52,15 +52,15 @@ namespace Certificates.Pages.Cpr.Results
 
             var enoughData = compressionsOk && ventilationsOk;
 
-            var passThreshold = _app.CurrentRole.CprPassThresholdScore;
-            var currentScore = _app.CurrentProgress.CurrentCprScore;
+            var passThreshold = _appService.CurrentRole.CprPassThresholdScore;
+            var currentScore = _appService.CurrentProgress.CurrentCprScore;
 
             EnoughData = enoughData;
 
             if (enoughData)
             {
                 ScorePercentage = $"{currentScore}%";
-                Hint = HintProvider.GetHintExplanation(_app.CurrentProgress.CprHintOrCompliment, _app.GetSessionType());
+                Hint = HintProvider.GetHintExplanation(_appService.CurrentProgress.CprHintOrCompliment, _appService.GetSessionType());
                 Encouragement = EncouragementProvider.GetEncouragement(currentScore, passThreshold);
             }
             else

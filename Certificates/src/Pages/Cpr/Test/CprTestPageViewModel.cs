@@ -22,7 +22,7 @@ namespace Certificates.Pages.Cpr.Test
 		public event EventHandler TestStarted;
 		public event EventHandler<HintOfImprovement> HintReceived;
 
-		private readonly AppService _app;
+		private readonly AppService _appService;
 		private readonly INavigationService _navigationService;
 		private readonly ScoringDataProvider _scoringDataProvider;
 		private Timer _secondsRemainingTimer = new Timer {Interval = 500};
@@ -41,7 +41,7 @@ namespace Certificates.Pages.Cpr.Test
 				return;
 			}
 
-			_app = appService;
+			_appService = appService;
 			_scoringDataProvider = scoringDataProvider;
 			_navigationService = navigationService;
 
@@ -53,7 +53,7 @@ namespace Certificates.Pages.Cpr.Test
 				? "cpr_ongoing.png"
 				: "cpr_ongoing_ventilations.png";
 
-			SessionDurationSeconds = _app.CurrentRole.CprPracticalDurationMinutes * 60;
+			SessionDurationSeconds = _appService.CurrentRole.CprPracticalDurationMinutes * 60;
 
 			_secondsRemainingTimer.Elapsed += secondsRemainingTimer_Elapsed;
 
@@ -192,28 +192,28 @@ namespace Certificates.Pages.Cpr.Test
 		private void StoreResults()
 		{
 			var result = _scoringDataProvider.EndTest();
-			var scoreThreshold = _app.CurrentRole.CprPassThresholdScore;
+			var scoreThreshold = _appService.CurrentRole.CprPassThresholdScore;
 			var score = Rounding.RoundToInt(result.CprScore);
 			var passScore = score >= scoreThreshold;
 			
-			var compressionThreshold = _app.CurrentRole.CprMinimalCompressions;
+			var compressionThreshold = _appService.CurrentRole.CprMinimalCompressions;
 			var compressions = result.Compressions;
 			var passCompressions = compressions >= compressionThreshold;
 			
-			var ventilationThreshold = _app.CurrentRole.CprMinimalVentilations;
+			var ventilationThreshold = _appService.CurrentRole.CprMinimalVentilations;
 			var ventilations = result.Ventilations;
 			var passVentilations = ventilations >= ventilationThreshold;
 			
 			var overallPass = passCompressions && passVentilations && passScore;
 			
-			_app.CurrentProgress.SetCprScore(score);
-			_app.CurrentProgress.CurrentCprNumberOfCompressions = result.Interpretation.Compressions;
-			_app.CurrentProgress.CurrentCprNumberOfVentilations = result.Interpretation.Ventilations;
-			_app.CurrentProgress.CprHintOrCompliment = result.Interpretation.HintOrCompliment;
+			_appService.CurrentProgress.SetCprScore(score);
+			_appService.CurrentProgress.CurrentCprNumberOfCompressions = result.Interpretation.Compressions;
+			_appService.CurrentProgress.CurrentCprNumberOfVentilations = result.Interpretation.Ventilations;
+			_appService.CurrentProgress.CprHintOrCompliment = result.Interpretation.HintOrCompliment;
 
 			if (overallPass)
 			{
-				_app.CurrentProgress.HasPassedCpr = true;
+				_appService.CurrentProgress.HasPassedCpr = true;
 			}
 
 			var testSummary = new PracticalTestSummary
@@ -226,7 +226,7 @@ namespace Certificates.Pages.Cpr.Test
 				VentilationsRequired = ventilationThreshold
 			};
 			
-			_app.OnFinishedPractice(testSummary);
+			_appService.OnFinishedPractice(testSummary);
 		}
 		
 		private static string FormatSecondsToMinutesAndSeconds(int seconds)

@@ -14,9 +14,9 @@ namespace Certificates.Pages.Init.PickCountry {
         public ICommand JapanTapped { get; }
         public ICommand KoreaTapped { get; }
 
-        public CountryPickerPageViewModel(AppService appServiceService, INavigationService navigationService) : base(navigationService)
+        public CountryPickerPageViewModel(AppService appService, INavigationService navigationService) : base(navigationService)
         {
-            _appService = appServiceService;
+            _appService = appService;
             _navigationService = navigationService;
 
             NorwayTapped = new Command(() => SelectCountry(Country.Norway));

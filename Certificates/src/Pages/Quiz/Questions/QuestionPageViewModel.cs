@@ -31,10 +31,10 @@ namespace Certificates.Pages.Quiz.Questions
         private bool _backButtonPressed = false;
         private int _score;
 
-        public QuestionPageViewModel(AppService appServiceService, INavigationService navigationService):
+        public QuestionPageViewModel(AppService appService, INavigationService navigationService):
             base(navigationService)
         {
-            _appService = appServiceService;
+            _appService = appService;
             _navigationService = navigationService;
             _questions = _appService.Questions;
             
@@ -99,19 +99,19 @@ namespace Certificates.Pages.Quiz.Questions
 
         public ICommand Choose => new Command(OnChoice);
         
-        async void OnChoice(object a)
+        async void OnChoice(object parameter)
         {
-            var para = (AnswerParameter) a;
+            var choice = (AnswerParameter) parameter;
             if (!CurrentQuestion.CanBeAnwsered)
                 return;
 
-            if(CurrentQuestion.CheckAwnser(para.Answer))
+            if(CurrentQuestion.CheckAwnser(choice.Answer))
             {
-                OnCorrectAnswer(para.Frame); 
+                OnCorrectAnswer(choice.Frame); 
             }
             else
             {
-                OnFalseAnswer(para.Frame); 
+                OnFalseAnswer(choice.Frame); 
             }
             // Keeps the coloured answer visible for a second before moving on. NextQuestion calls
             // Finish when no question remains.
