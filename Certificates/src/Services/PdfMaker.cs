@@ -27,21 +27,21 @@ namespace Certificates.Services
 
         public byte[] MakePdf(CertificateRequest request, CourseDTO course, CourseRoleDTO role, BytesAndMime background, bool isPreview)
         {
-            var certificate = _imageToByteArray.GetRibbonIcon();
+            var ribbon = _imageToByteArray.GetRibbonIcon();
             var logo = _imageToByteArray.GetZalrevelIcon();
             // Create a new fixed document.
             var fixedDocument = new PdfFixedDocument();
             // Add a new page to the new document.
             var page = fixedDocument.Pages.Add();
-            var huge = new PdfStandardFont(PdfStandardFontFace.Helvetica, 24);
-            var large = new PdfStandardFont(PdfStandardFontFace.Helvetica, 40);
-            var courier = new PdfStandardFont(PdfStandardFontFace.Helvetica, 34);
+            var textFont = new PdfStandardFont(PdfStandardFontFace.Helvetica, 24);
+            var titleFont = new PdfStandardFont(PdfStandardFontFace.Helvetica, 40);
+            var nameFont = new PdfStandardFont(PdfStandardFontFace.Helvetica, 34);
 
             double lastY = 0;
-            if (certificate != null && certificate.Length != 0)
+            if (ribbon != null && ribbon.Length != 0)
             {
                 PdfPngImage image;
-                using (Stream stream = new MemoryStream(certificate))
+                using (Stream stream = new MemoryStream(ribbon))
                 {
                     image = new PdfPngImage(stream);
                 }
@@ -50,14 +50,14 @@ namespace Certificates.Services
                 page.Graphics.DrawImage(image, page.Width / 2 - image.Width * 0.14 / 2, 50, image.Width * 0.14, image.Height * 0.14);
             }
 
-            lastY = AddTitle(request, role, page, large, lastY);
-            lastY = AddName(request, page, courier, lastY);
-            lastY = AddCompletedText(page, huge, lastY);
-            lastY = AddCompletionDate(request, page, huge, lastY);
-            lastY = AddCompletionText(page, huge, lastY);
-            lastY = AddRenewalDate(request, role, page, huge, lastY);
-            lastY = AddRenewalText(page, huge, lastY);
-            lastY = AddAprovedByText(page, huge, lastY);
+            lastY = AddTitle(request, role, page, titleFont, lastY);
+            lastY = AddName(request, page, nameFont, lastY);
+            lastY = AddCompletedText(page, textFont, lastY);
+            lastY = AddCompletionDate(request, page, textFont, lastY);
+            lastY = AddCompletionText(page, textFont, lastY);
+            lastY = AddRenewalDate(request, role, page, textFont, lastY);
+            lastY = AddRenewalText(page, textFont, lastY);
+            lastY = AddAprovedByText(page, textFont, lastY);
 
             if (logo != null && logo.Length != 0)
             {
@@ -94,15 +94,15 @@ namespace Certificates.Services
             }
         }
 
-        private static double AddTitle(CertificateRequest request, CourseRoleDTO role, PdfPage page, PdfStandardFont large, double lastY)
+        private static double AddTitle(CertificateRequest request, CourseRoleDTO role, PdfPage page, PdfStandardFont titleFont, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
 
             lastY += 25;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
-                Font = large,
-                Brush = blueBrush
+                Font = titleFont,
+                Brush = brush
             };
             appearanceOptions.Font.Bold = true;
 
@@ -115,18 +115,18 @@ namespace Certificates.Services
 
             page.Graphics.DrawString("CPR Certificate", appearanceOptions, layoutOptions);
 
-            lastY += large.Size;
+            lastY += titleFont.Size;
             return lastY;
         }
 
-        private static double AddName(CertificateRequest request, PdfPage page, PdfStandardFont courier, double lastY)
+        private static double AddName(CertificateRequest request, PdfPage page, PdfStandardFont nameFont, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 25;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
-                Font = courier,
-                Brush = blueBrush
+                Font = nameFont,
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -139,7 +139,7 @@ namespace Certificates.Services
 
             page.Graphics.DrawString(request.FirstName + " " + request.MiddleName + " " + request.LastName, appearanceOptions, layoutOptions);
 
-            lastY += courier.Size;
+            lastY += nameFont.Size;
 
             var pen = new PdfPen
             {
@@ -151,12 +151,12 @@ namespace Certificates.Services
 
         private static double AddCompletedText(PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 25;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -175,12 +175,12 @@ namespace Certificates.Services
 
         private static double AddCompletionDate(CertificateRequest request, PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 25;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -205,12 +205,12 @@ namespace Certificates.Services
 
         private static double AddCompletionText(PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 8;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -228,12 +228,12 @@ namespace Certificates.Services
 
         private static double AddRenewalDate(CertificateRequest request, CourseRoleDTO role, PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 25;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -258,12 +258,12 @@ namespace Certificates.Services
 
         private static double AddRenewalText(PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
             lastY += 8;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
             appearanceOptions.Font.Bold = false;
 
@@ -281,13 +281,13 @@ namespace Certificates.Services
 
         private static double AddAprovedByText(PdfPage page, PdfStandardFont helvetica, double lastY)
         {
-            var blueBrush = new PdfBrush();
+            var brush = new PdfBrush();
 
             lastY += 50;
             var appearanceOptions = new PdfStringAppearanceOptions
             {
                 Font = helvetica,
-                Brush = blueBrush
+                Brush = brush
             };
 
             appearanceOptions.Font.Bold = false;
