@@ -12,8 +12,7 @@ namespace Certificates.Persistence
 
         public static CourseDTO ParseCourse(string content)
         {
-            var json = JsonConvert.DeserializeObject<CourseDTO>(content);
-            return json;
+            return JsonConvert.DeserializeObject<CourseDTO>(content);
         }
 
         public static CourseDTO TryLoad()

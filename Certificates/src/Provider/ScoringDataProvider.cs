@@ -176,8 +176,7 @@ namespace Certificates.Provider
         {
             if (_manufactureDataOffset < 0)
             {
-                var bytes = scanRecord;
-                var index = Array.IndexOf(bytes, (byte)255);
+                var index = Array.IndexOf(scanRecord, (byte)255);
                 _manufactureDataOffset = index + 1;
             }
                 

@@ -247,8 +247,7 @@ namespace Certificates.Services
             EnableCertificationIfReady();
 
             var type = summary.HasPassed ? EventType.CprPassed : EventType.CprFailed;
-            double value = summary.Score;
-            UploadEvent(type, value);
+            UploadEvent(type, summary.Score);
         }
 
         #endregion

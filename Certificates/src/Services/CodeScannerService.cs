@@ -25,8 +25,7 @@ namespace Certificates.Services
             try
             {
                 var result = await scanner.Scan(scannerOptions);
-                var s = result.Text;
-                return s;
+                return result.Text;
             }
             catch (Exception e)
             {

@@ -88,9 +88,7 @@ namespace Certificates.Services
             {
                 fixedDocument.Save(byteStream);
                 byteStream.Flush();
-                byte[] bytes = byteStream.ToArray();
-
-                return bytes;
+                return byteStream.ToArray();
             }
         }
 

@@ -38,7 +38,6 @@ namespace Certificates.Services
             if (pdf == null)
                 return null;
 
-            var promise = new TaskCompletionSource<string>();
             var fileName = MakeFileName();
             string path;
             if (isLocal)
@@ -50,8 +49,7 @@ namespace Certificates.Services
                 path = await _deviceIo.CreateExternalFile(pdf, fileName);
             }
 
-            promise.SetResult(path);
-            return await promise.Task;
+            return path;
         }
 
 

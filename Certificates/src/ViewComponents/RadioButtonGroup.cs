@@ -47,7 +47,7 @@ namespace Certificates.ViewComponents
 
         void OnRadioButtonTapped(object sender, EventArgs e)
         {
-            var selectedRadio = ((RadioButton)sender);
+            var selectedRadio = (RadioButton)sender;
 
             int index = _radioButtons.IndexOf(selectedRadio);
 
@@ -56,8 +56,6 @@ namespace Certificates.ViewComponents
                 return;
             }
 
-            var radioButton = _radioButtons[index];
-
             if (index == SelectedIndex)
             {
                 return;
@@ -65,7 +63,7 @@ namespace Certificates.ViewComponents
 
             SetSelectedOption(index);
 
-            SelectedOptionChanged?.Invoke(radioButton, radioButton.TextLabel.Text);
+            SelectedOptionChanged?.Invoke(selectedRadio, selectedRadio.TextLabel.Text);
         }
 
         internal void ResetButtonStates()

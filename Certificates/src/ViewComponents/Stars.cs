@@ -60,21 +60,19 @@ namespace Certificates.ViewComponents
 
             if(numberOfStarsToShow == 0) { return; }
 
-            int numberOfStars = numberOfStarsToShow;
+            AddStarsIfDefaultStarsAreHidden(numberOfStarsToShow);
 
-            AddStarsIfDefaultStarsAreHidden(numberOfStars);
-
-            uint singleAnimationDuration = (uint)(animationDurationMs / numberOfStars);
+            uint singleAnimationDuration = (uint)(animationDurationMs / numberOfStarsToShow);
 
             var firstStar = AnimateStar(_star1, singleAnimationDuration);
 
-            if (numberOfStars > 1)
+            if (numberOfStarsToShow > 1)
             {
                 var secondStar = firstStar.ContinueWith(task => AnimateStar(_star2, singleAnimationDuration)).Unwrap();
 
-                if (numberOfStars > 2)
+                if (numberOfStarsToShow > 2)
                 {
-                    var thirdStar = secondStar.ContinueWith(task => AnimateStar(_star3, singleAnimationDuration));
+                    secondStar.ContinueWith(task => AnimateStar(_star3, singleAnimationDuration));
                 }
             }
         }

@@ -81,7 +81,7 @@ namespace Certificates.Pages.Quiz.Questions
         }
          
 
-        public double Progress => (double) _nextQuestionIndex / (double) NumberOfQuestion;
+        public double Progress => (double) _nextQuestionIndex / NumberOfQuestion;
 
         public string QuestionCount => $"{_nextQuestionIndex}/{NumberOfQuestion}";
 
