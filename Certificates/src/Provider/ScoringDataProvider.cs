@@ -3,6 +3,7 @@ using System.Linq;
 using Certificates.Helpers;
 using Certificates.Services;
 using Certificates.Services.PlatformSpecific;
+using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
 using SELDETO.AdvertisedData.Scoring;
 using SELDETO.AdvertisedData.Scoring.Context;
@@ -176,7 +177,7 @@ namespace Certificates.Provider
         {
             if (_manufactureDataOffset < 0)
             {
-                var index = Array.IndexOf(scanRecord, (byte)255);
+                var index = Array.IndexOf(scanRecord, (byte)AdvertisementRecordType.ManufacturerSpecificData);
                 _manufactureDataOffset = index + 1;
             }
                 
