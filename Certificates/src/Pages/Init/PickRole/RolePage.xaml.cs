@@ -1,4 +1,3 @@
-using AsyncAwaitBestPractices;
 using Certificates.Services;
 using Shared.DTOs;
 using Xamarin.Forms;
