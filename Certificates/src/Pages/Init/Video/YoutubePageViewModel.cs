@@ -17,9 +17,9 @@ namespace Certificates.Pages.Init.Video
             this._appService = appService;
             this._navigationService = navigationService;
 
-            string youtubeUrlPath = this._appService.CurrentCourse.YouTubeVideoId;
+            string youtubeVideoId = this._appService.CurrentCourse.YouTubeVideoId;
 
-            YoutubeUrl = DesignMode.IsDesignModeEnabled ? "" : "https://www.youtube.com/embed/" + youtubeUrlPath;
+            YoutubeUrl = DesignMode.IsDesignModeEnabled ? "" : "https://www.youtube.com/embed/" + youtubeVideoId;
         }
         public ICommand ContinueCommand => new Command(Continue);
 
