@@ -21,7 +21,7 @@ namespace Certificates.ViewComponents
         public void Add(RadioButton radioButton)
         {
             var tapGesture = new TapGestureRecognizer();
-            tapGesture.Tapped += HandleEventHandler;
+            tapGesture.Tapped += OnRadioButtonTapped;
             radioButton.GestureRecognizers.Add(tapGesture);
 
             Children.Add(radioButton);
@@ -45,9 +45,9 @@ namespace Certificates.ViewComponents
             SelectedIndex = newSelectedIndex;
         }
 
-        void HandleEventHandler(object sender, EventArgs e)
+        void OnRadioButtonTapped(object sender, EventArgs e)
         {
-            var selectedRadio = ((RadioButton)sender);
+            var selectedRadio = (RadioButton)sender;
 
             int index = _radioButtons.IndexOf(selectedRadio);
 
@@ -56,8 +56,6 @@ namespace Certificates.ViewComponents
                 return;
             }
 
-            var radioButton = _radioButtons[index];
-
             if (index == SelectedIndex)
             {
                 return;
@@ -65,7 +63,7 @@ namespace Certificates.ViewComponents
 
             SetSelectedOption(index);
 
-            SelectedOptionChanged?.Invoke(radioButton, radioButton.TextLabel.Text);
+            SelectedOptionChanged?.Invoke(selectedRadio, selectedRadio.TextLabel.Text);
         }
 
         internal void ResetButtonStates()
