@@ -166,11 +166,16 @@ namespace App.Tests
             Assert.Empty(server.Store.Events);
 
             using var relaunched = new TestPhone(new Dictionary<string, string>(server.Environment) { ["APP_DATA"] = phone.AppData });
-            relaunched.Launch();
-            relaunched.WaitFor("--- JourneyPage");
-            WaitForEvent(server, EventType.TheoryLearn, null);
-            Assert.Equal(0, relaunched.Quit());
-            Assert.False(phone.StoredProperties().ContainsKey("EventsJSON"));
+            // Sent at each start while kept: the app drops it when the server's answer comes, which a quit can come before.
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                var sent = server.Store.Events.Count(e => e.Type == EventType.TheoryLearn);
+                relaunched.Launch();
+                relaunched.WaitFor("--- JourneyPage");
+                Assert.True(SpinWait.SpinUntil(() => server.Store.Events.Count(e => e.Type == EventType.TheoryLearn) > sent, TestPhone.Timeout), "kept event not sent");
+                Assert.Equal(0, relaunched.Quit());
+                return !phone.StoredProperties().ContainsKey("EventsJSON");
+            }, TestPhone.Timeout), "sent event still kept");
         }
 
         // Launches the app, taps Start and the country's flag, and waits for the courses.
