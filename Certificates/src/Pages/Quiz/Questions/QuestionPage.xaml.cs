@@ -81,24 +81,27 @@ namespace Certificates.Pages.Quiz.Questions
 
         Task RunProgressBar(uint durationInSeconds)
         {
+            // This question's token: the field is replaced when the next question comes, which may be before this
+            // task resumes after its animation was stopped.
+            var token = _token;
             return Task.Factory.StartNew(async () => {
 
                 //Checking cancellation token to see if progress bar was reset.
-                _token.ThrowIfCancellationRequested();
+                token.ThrowIfCancellationRequested();
 
                 await CircleProgress.ProgressTo(0.0, 0, Easing.Linear);
 
                 //Checking cancellation token to see if progress bar was reset.
-                _token.ThrowIfCancellationRequested();
+                token.ThrowIfCancellationRequested();
 
                 await CircleProgress.ProgressTo(1, durationInSeconds * 1000, Easing.Linear);
 
                 //Checking cancellation token to see if progress bar was reset.
-                _token.ThrowIfCancellationRequested();
+                token.ThrowIfCancellationRequested();
 
                 OnTimeOut();
 
-            },_token);
+            },token);
         }
 
         void OnSelection(object sender, string option)
