@@ -144,6 +144,11 @@ namespace App.Tests
             phone.WaitFor("alert: " + Localization.areYouSure);
             phone.Do("answer " + Localization.continueWithThisCourse);
             Assert.DoesNotContain("alert:", phone.WaitFor("--- JourneyPage"));
+            // A second journey, reached through the video's Continue, restarts to Landing too.
+            phone.Do("tap " + Localization.journeySkillLearning);
+            phone.WaitFor("--- YoutubePage");
+            phone.Do("tap " + Localization.continueButton);
+            phone.WaitFor("--- JourneyPage");
             phone.Do("tap " + Localization.restart);
             phone.WaitFor("alert: " + Localization.areYouSure);
             phone.Do("answer " + Localization.agreeToloseAll);

@@ -117,7 +117,7 @@ namespace Certificates.Pages.Main
                 {
                     _appService.ResetAllData();
                     await _navigationService.GoBackToRootAsync();
-                    _navigationService.TryNavigateAsync($"{nameof(PageNames.NavigationPage)}/{nameof(PageNames.LandingPage)}").SafeFireAndForget();
+                    _navigationService.TryNavigateAsync($"/{nameof(PageNames.NavigationPage)}/{nameof(PageNames.LandingPage)}").SafeFireAndForget();
                 }
                 _confirmationOngoing = false;
             });
